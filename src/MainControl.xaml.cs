@@ -1,4 +1,5 @@
 using Ixtelin.Synapse3.ButtonAssignment;
+using MouseFunction = Ixtelin.Synapse3.ButtonAssignment.MouseFunction;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Model;
 using System;

@@ -17,23 +17,14 @@ using Ixtelin.Synapse3.CommonResources.Common;
 using Ixtelin.Synapse3.CommonViews;
 using Ixtelin.Synapse3.Configurator.Plugins;
 using Ixtelin.Synapse3.Darlene;
-using Ixtelin.Synapse3.Hypershift;
-using Ixtelin.Synapse3.KeyboardFunctionModel;
 using Ixtelin.Synapse3.Logging;
 using Ixtelin.Synapse3.Model;
 using Ixtelin.Synapse3.ProfileControl;
 using Ixtelin.Synapse3.NewMouseSensitivityControl;
 using System.Windows.Forms;
 using Ixtelin.Synapse3.Advanced.ViewModel;
-using Ixtelin.Synapse3.BrightnessModel;
-using Ixtelin.Synapse3.BrightnessControl;
-using Ixtelin.Synapse3.ButtonGroupModel;
-using Ixtelin.Synapse3.DarleneModel;
-using Contract.LightingEffects;
 using Ixtelin.Synapse3.CombinedLightingEffects;
 using System.Timers;
-using Contract.Mappings;
-using Ixtelin.Synapse3.InterdeviceModel;
 using Ixtelin.Synapse3.BatteryIndicator;
 
 namespace Ixtelin.Darlene.UI
@@ -462,7 +453,112 @@ namespace Ixtelin.Darlene.UI
             });
         }
 
+        /// <summary>
+        /// The active profile was set: select it and show it in the profile controls.
+        /// </summary>
+        private void Dec_OnEventSetProfileChanged(Device device, Guid guid)
+        {
+            Dec_OnProfileChanged(device, guid);
+            OnActiveProfileChanged(objDarleneVM.GetProfileList.Select(p => p.DeviceProfile).FirstOrDefault(p => p.ProfileId == guid));
+        }
+
+        /// <summary>
+        /// A profile was added, deleted or renamed: read the device's profiles again.
+        /// </summary>
+        private void Dec_OnEventAddProfileChanged(Device device, Guid guid)
+        {
+            System.Windows.Application.Current.Dispatcher.Invoke(ReloadProfiles);
+        }
+
+        private void Dec_OnEventDeleteProfileChanged(Device device, Guid guid)
+        {
+            LoadProfiles();
+        }
+
+        private void Dec_OnEventRenameProfileChanged(Device device, Guid guid)
+        {
+            LoadProfiles();
+        }
+
+        /// <summary>
+        /// The mappings of a profile were set: show those of the selected profile again.
+        /// </summary>
+        private void Dec_OnEventSetMappingsChanged(Device device, Guid guid)
+        {
+            if (objDarleneVM.SelectedProfile != null && objDarleneVM.SelectedProfile.DeviceProfile.ProfileId == guid)
+            {
+                objKeyMappingList = objMappingClient.GetByDeviceHandle(device.Handle);
+                OnActiveProfileMappingsChanged(new ObservableCollection<Contract.MappingsLib.Mapping>(objKeyMappingList.MappingList), isHyperShift);
+            }
+        }
+
+        /// <summary>
+        /// The sensitivity or its stages were set: show the sensitivity stages again.
+        /// </summary>
+        private void Dec_OnEventSetDpiChanged(Device device, Guid guid)
+        {
+            objDarleneVM.LoadNewMouseSensitivityStage();
+        }
+
+        private void Dec_OnEventSetDpiStagesChanged(Device device, Guid guid)
+        {
+            objDarleneVM.LoadNewMouseSensitivityStage();
+        }
+
+        private void UtilityFunctions_runAnimationForDpi(object sender, EventArgs e)
+        {
+            objDarleneVM.LoadNewMouseSensitivityStage();
+        }
+
+        private void UtilityFunctions_runAnimationForDpiStages(object sender, EventArgs e)
+        {
+            objDarleneVM.LoadNewMouseSensitivityStage();
+        }
+
         #endregion Dpi event handling
+
+        #region On-board memory events
+
+        /// <summary>
+        /// The on-board memory was reset: empty slots show their text again, and the memory icon its colour.
+        /// </summary>
+        private void Dec_OnEventResetOnboardMemChanged(Device device, Guid guid)
+        {
+            objDarleneVM.AddDragHereText();
+            objDarleneVM.SetMemoryIconColor(objCurrentSelectedProfile);
+            OnCurrentMemoryUpdated(Ixtelin.Synapse3.Messages.Darlene.DarleneModel.CurrentDeviceOnBoardMemory);
+        }
+
+        /// <summary>
+        /// The profile finished loading into the on-board memory: it is no longer being processed.
+        /// </summary>
+        private void Dec_OnEventLoadingOnboardMemCompleted(Device device, Guid guid)
+        {
+            UtilityFunctions.OBMProcessingProfilesIds.Remove(guid);
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                if (UtilityFunctions.OBMProcessingProfilesIds.Count == 0)
+                {
+                    customizeTabBusyAnimation.Visibility = Visibility.Hidden;
+                }
+            }));
+            objDarleneVM.SetMemoryIconColor(objCurrentSelectedProfile);
+        }
+
+        #endregion On-board memory events
+
+        #region Theme
+
+        /// <summary>
+        /// The app's theme changed: colour the memory icon and the buttons of the top view again.
+        /// </summary>
+        private void UtilityFunctions_ThemeChange(object sender, EventArgs e)
+        {
+            objDarleneVM.SetMemoryIconColor(objCurrentSelectedProfile);
+            objDarleneTopViewControl.AssignmentBinding();
+        }
+
+        #endregion Theme
 
         #region Keyboard Events
 

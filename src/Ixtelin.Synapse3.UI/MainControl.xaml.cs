@@ -12,10 +12,8 @@ using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.ButtonAssignment;
 using Contract.KeymappingsLib;
 using Contract.MappingsLib;
-using Contract.Macro;
 using Contract.LightingEffectsLib;
 using Contract.Common;
-using Ixtelin.Synapse3.KeyboardFunctionLib;
 using Ixtelin.Synapse3.Logging;
 
 namespace Ixtelin.Darlene.UI

@@ -3,13 +3,10 @@ using Contract.DefaultMappingsLib;
 using Contract.LightingEffectsLib;
 using Contract.MappingsLib;
 using Contract.MacroLib;
-using MDT16A.ViewModel;
 using Ixtelin.Darlene.UI;
 using Ixtelin.Synapse3.ButtonAssignment;
-using Ixtelin.Synapse3.Calibration.CalibrationVM;
 using Ixtelin.Synapse3.CalibrationControl.Orca5;
 using Ixtelin.Synapse3.Common;
-using Ixtelin.Synapse3.CommonResources.Colors;
 using Ixtelin.Synapse3.Configurator.Plugins.CommonResources;
 using Ixtelin.Synapse3.Darlene;
 using Ixtelin.Synapse3.Logging;
@@ -17,7 +14,6 @@ using Ixtelin.Synapse3.Model;
 using Ixtelin.Synapse3.MouseLib;
 using Ixtelin.Synapse3.ProfileControl;
 using Ixtelin.Synapse3.ScrollWheelModeControl;
-using Ixtelin.Synapse3.ViewModelCommon;
 using Ixtelin.Synapse3.Advanced.ViewModel;
 using System;
 using System.Collections.Generic;
@@ -34,7 +30,6 @@ using System.Windows.Media.Effects;
 using Unity;
 using Ixtelin.Synapse3.CommonViews.DualDongle;
 using Timer = System.Timers.Timer;
-using Ixtelin.Synapse3.DynamicTabMenu;
 
 namespace Ixtelin.Darlene.UI
 {
@@ -67,7 +62,6 @@ namespace Ixtelin.Darlene.UI
 
         List<Profile> objProfileList = new List<Profile>();
 
-        public IBaseModel GetSetObjIBaseModel { get; set; }
         private IBaseModel getSetObjIBaseModel;
 
         private IBaseModel oldButtonActionBaseModel;
@@ -281,6 +275,7 @@ namespace Ixtelin.Darlene.UI
             lastSelectedButtonModel = null;
 
             objDarleneVM = new DarleneVM(this, memoryIcon, container);
+            objDarleneVM.GetDarlene.PropertyChanged += GetDarlene_PropertyChanged;
             objLightPacks = new List<Contract.LightingEffectsLib.LightingEffects>();
 
             dec = DeviceEventsClient.getInstance();
@@ -397,10 +392,16 @@ namespace Ixtelin.Darlene.UI
             objDarleneVM.BatteryViewModel.LoadBatteryDetails(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice);
         }
 
+        private bool SetDefaultMappings()
+        {
+            _defaultMappings = _defaultMappingsClient.GetByDeviceHandle(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle);
+            return _defaultMappings != null;
+        }
+
         private bool CheckForDirtyChange()
         {
             var result = false;
-            if (ButtonAssignmentFunctionHelper.ButtonAssignmentFunctionHelper.IsButtonAssignmentValueChanged(getSetObjIBaseModel, oldButtonActionBaseModel))
+            if (Ixtelin.Synapse3.ButtonAssignmentFunctionHelper.ButtonAssignmentFunctionHelper.IsButtonAssignmentValueChanged(getSetObjIBaseModel, oldButtonActionBaseModel))
             {
                 if (ShowSaveRemappedWindow() == "Cancel")
                 {
@@ -415,10 +416,91 @@ namespace Ixtelin.Darlene.UI
         }
 
 
+        #region Tab loaders
+
+        //Customize tab: profiles, mappings and swap setting of the device, then the button screen
+        private void Worker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            Worker_LoadMacroData(sender, e);
+        }
+
+        private void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            RzLogger.UIPerformanceTimeLog("customize worker thread completed");
+            if (objDarleneVM.GetDarlene.SelectedProfile != null)
+            {
+                objDarleneVM.LoadScrollWheelMode();
+                CustomizeScreenActionOnProfileChanged();
+            }
+            customizeTabBusyAnimation.Visibility = System.Windows.Visibility.Hidden;
+            if (!worker.CancellationPending)
+                workerPerformance.RunWorkerAsync();
+        }
+
+        //Performance tab: sensitivity stages and polling rates
+        private void WorkerPerformance_DoWork(object sender, DoWorkEventArgs e)
+        {
+            objDarleneVM.LoadNewMouseSensitivityStage();
+            Dispatcher.Invoke(() => PollingControl.LoadPollingRateList());
+        }
+
+        private void WorkerPerformance_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            RzLogger.UIPerformanceTimeLog("performance worker thread completed");
+            performanceTabBusyAnimation.Visibility = System.Windows.Visibility.Hidden;
+            if (!workerPerformance.CancellationPending)
+                workerLighting.RunWorkerAsync();
+        }
+
+        //Lighting tab: brightness, lighting and effects of the device
+        private void WorkerLighting_DoWork(object sender, DoWorkEventArgs e)
+        {
+            Dispatcher.Invoke(() =>
+            {
+                BrightnessControl.OnLoad();
+                LightingControl.OnLoad();
+                LightingEffects.OnLoad();
+            });
+        }
+
+        private void WorkerLighting_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            RzLogger.UIPerformanceTimeLog("lighting worker thread completed");
+            lightingTabBusyAnimation.Visibility = System.Windows.Visibility.Hidden;
+            if (!workerLighting.CancellationPending)
+                workerCalibration.RunWorkerAsync();
+        }
+
+        //Calibration tab: the calibration view of the device
+        private void WorkerCalibration_DoWork(object sender, DoWorkEventArgs e)
+        {
+            if (objDarleneVM.IsCalibrationSupport)
+                objDarleneVM.CalibrationViewModel.SetAndLoadDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice);
+        }
+
+        private void WorkerCalibration_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            RzLogger.UIPerformanceTimeLog("calibration worker thread completed");
+            if (!workerCalibration.CancellationPending)
+                workerPower.RunWorkerAsync();
+        }
+
+        //Power tab: scroll wheel blink and low power effects of the device
+        private void WorkerPower_DoWork(object sender, DoWorkEventArgs e)
+        {
+            Dispatcher.Invoke(() =>
+            {
+                BlinkScrollWheelLightControl.SetAndLoadDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice);
+                LowPowerModeEffects.SetAndLoadDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice);
+            });
+        }
+
         private void WorkerPower_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             RzLogger.UIPerformanceTimeLog("power worker thread completed");
             ppwerTabBusyAnimation.Visibility = System.Windows.Visibility.Hidden;
         }
+
+        #endregion
     }
 }

@@ -17,7 +17,7 @@ namespace Ixtelin.Darlene.UI {
     /// <summary>
     /// Interaction logic for MainControl.xaml
     /// </summary>
-    public partial class MainControl : UserControl, CommonNavigationalPropertiesInterface, IMacro, IComponentConnector, IStyleConnector {
+    public partial class MainControl : UserControl, CommonNavigationalPropertiesInterface, IMacro {
 
         #region Display UI and Close
         /// <summary>

@@ -1,11 +1,10 @@
-using LogUtils;
+using Logger = Ixtelin.Synapse3.Logging.RzLogger;
 using Microsoft.Win32;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Configurator.Plugins;
-using Ixtelin.Synapse3.Darlene.TopView;
-using Ixtelin.Synapse3.DarleneDPI;
 using Ixtelin.Synapse3.Messages;
 using Ixtelin.Synapse3.Messages.Darlene;
+using Ixtelin.Synapse3.MacroModel;
 using Ixtelin.Synapse3.Model;
 using Ixtelin.Synapse3.NewMouseSensitivityControl;
 using Ixtelin.Synapse3.ProfileControl;
@@ -555,7 +554,6 @@ namespace Ixtelin.Darlene.UI
 		#region CONFIGURE BUTTONS
 
 		CommonNavigationalProperties objNavModel = new CommonNavigationalProperties(); //The navigational model for moving between the views
-		private DarleneTopView objDarleneTopViewControl = new DarleneTopView();
 		
 		#region Configurator Launching routines
 
@@ -598,6 +596,11 @@ namespace Ixtelin.Darlene.UI
 			Logger.WriteLine("[Button Configurator][Lighting] - Lighting Configurator Launched");
 
 			LaunchLightingTab();
+		}
+
+		private void LaunchLightingTab()
+		{
+			tbPluginSubMenu.SelectedItem = tabLighting;
 		}
 
 
@@ -787,6 +790,28 @@ namespace Ixtelin.Darlene.UI
 		internal Button btnPopupReturn;
 		internal Button btnPopupDontSave;
 		internal Button btnPopupSave;
+		internal Ixtelin.Synapse3.ProfileControl.ProfileDetails profileDetailsControl;
+		internal Ixtelin.Synapse3.ProfileControl.ProfileDetails onBoardProfilesControl;
+		internal Ixtelin.Synapse3.ProfileControl.ProfileDetails profileDropdown;
+		internal System.Windows.Controls.Primitives.ToggleButton hypersonicOffButton;
+		internal System.Windows.Controls.Primitives.ToggleButton hypersonicMidButton;
+		internal Grid buttonConfigScreen;
+		internal Ixtelin.Synapse3.CommonResources.Common.TransitionControl transitionButtonConfigurator;
+		internal Ixtelin.Synapse3.CommonResources.Common.TransitionControl transitionMacroConfigurator;
+		private DoubleAnimation fadeInAnimation = new DoubleAnimation(0, 1, TimeSpan.FromSeconds(0.5));
+
+		/// <summary>
+		/// The page the profile controls show: the name of the selected tab.
+		/// </summary>
+		private string CurrentPage
+		{
+			get { return (tbPluginSubMenu.SelectedItem as TabItem)?.Name; }
+		}
+
+		private void InitializeComponent()
+		{
+			BuildLayout();
+		}
 
 		private void BuildLayout()
 		{
@@ -875,6 +900,8 @@ namespace Ixtelin.Darlene.UI
 			CustPanel1 = new WrapPanel();
 			custProfile = new Ixtelin.Synapse3.ProfileControl.ProfileDetails();
 			onBoardProfilesIconBorder = new Border();
+			onBoardProfilesIconBorder.MouseEnter += onBoardProfilesIconBorder_MouseEnter;
+			onBoardProfilesIconBorder.MouseLeave += onBoardProfilesIconBorder_MouseLeave;
 
 			StackPanel onBoardProfilesIconPanel = new StackPanel();
 			onBoardProfilesIconPanel.MouseLeftButtonDown += Canvas_MouseLeftButtonDown;
@@ -902,6 +929,7 @@ namespace Ixtelin.Darlene.UI
 			customizeTabErrorIconToolTip = new ToolTip();
 
 			BatteryCustom = new Ixtelin.Synapse3.BatteryIndicator.NewBatteryIndicator();
+			BatteryCustom.Loaded += btnSetEnabled;
 			CustPanel = new WrapPanel();
 			PluginViewContent = new ContentControl();
 			IsTopViewChk = new CheckBox();
@@ -959,6 +987,8 @@ namespace Ixtelin.Darlene.UI
 			onBoardMemButton.PreviewMouseLeftButtonDown += Button_MouseLeftButtonDown;
 
 			onBoardProfilesList = new ListBox();
+			onBoardProfilesList.GiveFeedback += onBoardProfilesList_GiveFeedback;
+			Resources.Add("CursorHandClose", new FrameworkElement { Cursor = Cursors.Hand });
 			allProfileTxtBloc1k = new TextBlock();
 
 			animationOnBoard = new Grid();
@@ -997,6 +1027,7 @@ namespace Ixtelin.Darlene.UI
 			profileDropdownPerformance = new Ixtelin.Synapse3.ProfileControl.ProfileDetails();
 			performanceTabBusyAnimation = new CheckBox();
 			BatteryPerformance = new Ixtelin.Synapse3.BatteryIndicator.NewBatteryIndicator();
+			BatteryPerformance.Loaded += btnSetEnabled;
 			NewSensitivityControl = new Ixtelin.Synapse3.NewMouseSensitivityControl.NewMouseSensitivityControl();
 			PollingPanelControl = new StackPanel();
 			PollingControl = new Ixtelin.Synapse3.SensitivityPollingControl.PollingPanel();
@@ -1007,6 +1038,7 @@ namespace Ixtelin.Darlene.UI
 			profileDropdownLighting = new Ixtelin.Synapse3.ProfileControl.ProfileDetails();
 			lightingTabBusyAnimation = new CheckBox();
 			BatteryLighting = new Ixtelin.Synapse3.BatteryIndicator.NewBatteryIndicator();
+			BatteryLighting.Loaded += btnSetEnabled;
 			BrightnessControl = new BrightnessUsercontrol.BrightnessControl();
 			LightingControl = new Ixtelin.Synapse3.Lighting.LightingControl();
 			LightingEffects = new Ixtelin.Synapse3.CombinedLightingEffects.CombinedLightingEffects();
@@ -1020,7 +1052,10 @@ namespace Ixtelin.Darlene.UI
 			calibrationPanel.PreviewMouseWheel += CalibrationPanel_PreviewMouseWheel;
 
 			BatteryCalibration = new Ixtelin.Synapse3.BatteryIndicator.NewBatteryIndicator();
+			BatteryCalibration.Loaded += btnSetEnabled;
 			CalibrationControl = new ContentControl();
+			Button calibrationButton = new Button();
+			calibrationButton.Click += CalibrationBtn_Click;
 
 			tabPower = new Ixtelin.Synapse3.CommonResources.Common.RzTabItem();
 			tabPower.MouseLeftButtonUp += TabItem_MouseLeftButtonUp;
@@ -1028,6 +1063,7 @@ namespace Ixtelin.Darlene.UI
 			profileDropdownPower = new Ixtelin.Synapse3.ProfileControl.ProfileDetails();
 			ppwerTabBusyAnimation = new CheckBox();
 			BatteryPower = new Ixtelin.Synapse3.BatteryIndicator.NewBatteryIndicator();
+			BatteryPower.Loaded += btnSetEnabled;
 			BlinkScrollWheelLightControl = new Ixtelin.Synapse3.BlinkScrollLightControl.BlinkScrollWheelLightControl();
 			LowPowerModeEffects = new Ixtelin.Synapse3.LowPowerModeEffects.LowPowerModeEffects();
 
@@ -1042,6 +1078,104 @@ namespace Ixtelin.Darlene.UI
 
 			btnPopupSave = new Button();
 			btnPopupSave.Click += btnPopupSave_Click;
+
+			profileDetailsControl = new Ixtelin.Synapse3.ProfileControl.ProfileDetails();
+			onBoardProfilesControl = new Ixtelin.Synapse3.ProfileControl.ProfileDetails();
+			profileDropdown = new Ixtelin.Synapse3.ProfileControl.ProfileDetails();
+			hypersonicOffButton = new RadioButton();
+			hypersonicMidButton = new RadioButton();
+			buttonConfigScreen = new Grid();
+			transitionButtonConfigurator = new Ixtelin.Synapse3.CommonResources.Common.TransitionControl();
+			transitionMacroConfigurator = new Ixtelin.Synapse3.CommonResources.Common.TransitionControl();
+
+			#region Composition (document order)
+
+			Content = MambaTEGrid;
+			AddChildren(MambaTEGrid, tbPluginSubMenu, popProfileNotSaved, popButtonAssignmentDirtyChanges);
+
+			AddTab(tabCustomize, "tabCustomize", CUSTOMIZE, "CUSTOMIZE", mainStack);
+			mainStack.Children.Add(TabMainGrid);
+			AddChildren(TabMainGrid, rectDummyButtonList, canvas, pnlButtonListing, pnlButtonAssignments, RightPanel, buttonConfigScreen);
+			canvas.Children.Add(leftMenuCanvas);
+			cmbButtonsFilter.Items.Add(cmbItem_AllButtons);
+			cmbButtonsFilter.Items.Add(cmbItem_Customized);
+			listScroller.Content = ButtonAssignmentList;
+			AddChildren(pnlButtonListing, cmbButtonsFilter, listScroller);
+			AddChildren(BtnCancelSaveGroup, btnButtonAssignmentCancel, btnSave);
+			AddChildren(pnlButtonAssignments, ButtonAssignmentFunctions, btnCloseActionPanel, ButtonAssignmentContent, TurboModeControl, razerhypershift, ScrollModeText,
+				configureSensitivityClutch, BtnCancelSaveGroup, configureMacros, configureLightpacs, launchCharacterMap, onthefly, InvalidOBMFunctionMsg, CanSwitchProfiles);
+			AddChildren(buttonConfigScreen, transitionButtonConfigurator, transitionMacroConfigurator);
+
+			AddChildren(RightPanel, CustPanel1, animationHybridStorage, popUpHybirdStorage, customizeTabBusyAnimation, customizeTabErrorIcon, CustPanel,
+				animationIxtelinHypershift, popUpIxtelinHypershift, animationScrollWheelMode, popupScrollWheelMode, onBoardMemPanel, popUpFirstLoad, profilesListScroller, macPanel);
+			AddChildren(CustPanel1, custProfile, profileDetailsControl, profileDropdown, onBoardProfilesIconBorder);
+			onBoardProfilesIconBorder.Child = onBoardProfilesIconPanel;
+			onBoardProfilesIconPanel.Children.Add(memoryIcon);
+			AddAnimation(animationHybridStorage, pathInner, elips1, pathOuter, elips2, pathStatic, elips3);
+			customizeTabErrorIcon.ToolTip = customizeTabErrorIconToolTip;
+			AddChildren(CustPanel, BatteryCustom, PluginViewContent, IsTopViewChk, btnDualModeToggle, helpbtn, ScrollWheelModeControl, DualDongleControl);
+			helpbtn.ToolTip = helpbtn_toolTip;
+			AddAnimation(animationIxtelinHypershift, pathInner1, elips12, pathOuter1, elips22, pathStatic1, elips32);
+			AddAnimation(animationScrollWheelMode, pathInner3, elips13, pathOuter3, elips23, pathStatic3, elips33);
+			onBoardMemPanel.Children.Add(sideBar);
+			on_board_mem_HelpBtn.ToolTip = on_board_mem_HelpBtnTooltip;
+			AddChildren(sideBar, on_board_mem_HelpBtn, onBoardMemButton, onBoardProfilesControl, onBoardProfilesList, allProfileTxtBloc1k, animationOnBoard);
+			AddAnimation(animationOnBoard, pathInner2, elips4, pathOuter2, elips5, pathStatic2, elips6);
+			profilesListScroller.Content = profilesList;
+			AddChildren(macPanel, macrosGridHeader, macrosListPanel, availableMem);
+			AddChildren(macrosGridHeader, expanderIconBottom, expanderIconTop);
+			macrosListPanel.Children.Add(macrosListScroller);
+			macrosListScroller.Content = macrosList;
+
+			StackPanel performancePanel = new StackPanel();
+			AddTab(tabPerformance, "tabPerformance", PERFORMANCE, "PERFORMANCE", performancePanel);
+			AddChildren(performancePanel, profileDropdownPerformance, performanceTabBusyAnimation, BatteryPerformance, NewSensitivityControl, PollingPanelControl, hypersonicOffButton, hypersonicMidButton);
+			PollingPanelControl.Children.Add(PollingControl);
+
+			StackPanel lightingPanel = new StackPanel();
+			AddTab(tabLighting, "tabLighting", LIGHTING, "LIGHTING", lightingPanel);
+			AddChildren(lightingPanel, profileDropdownLighting, lightingTabBusyAnimation, BatteryLighting, BrightnessControl, LightingControl, LightingEffects);
+
+			AddTab(tabCalibration, "tabCalibration", CALIBRATION, "CALIBRATION", calibrationScrollViewer);
+			calibrationScrollViewer.Content = calibrationPanel;
+			AddChildren(calibrationPanel, BatteryCalibration, CalibrationControl, calibrationButton);
+
+			StackPanel powerPanel = new StackPanel();
+			AddTab(tabPower, "tabPower", POWER, "POWER", powerPanel);
+			AddChildren(powerPanel, profileDropdownPower, ppwerTabBusyAnimation, BatteryPower, BlinkScrollWheelLightControl, LowPowerModeEffects);
+
+			StackPanel popupPanel = new StackPanel();
+			popButtonAssignmentDirtyChanges.Child = popupPanel;
+			AddChildren(popupPanel, btnPopupReturn, btnPopupDontSave, btnPopupSave);
+
+			#endregion
+		}
+
+		private void AddTab(TabItem tab, string name, Label header, string title, object content)
+		{
+			tab.Name = name;
+			header.Name = title;
+			header.Content = title;
+			header.MouseEnter += TabItem_MouseEnter;
+			header.MouseLeave += TabItem_MouseLeave;
+			header.MouseLeftButtonDown += TabItem_MouseLeftButtonDown;
+			tab.Header = header;
+			tab.Content = content;
+			tbPluginSubMenu.Items.Add(tab);
+		}
+
+		private static void AddChildren(Panel panel, params UIElement[] children)
+		{
+			foreach (UIElement child in children)
+				panel.Children.Add(child);
+		}
+
+		private static void AddAnimation(Grid grid, System.Windows.Shapes.Path inner, EllipseGeometry innerEllipse, System.Windows.Shapes.Path outer, EllipseGeometry outerEllipse, System.Windows.Shapes.Path still, EllipseGeometry stillEllipse)
+		{
+			inner.Data = innerEllipse;
+			outer.Data = outerEllipse;
+			still.Data = stillEllipse;
+			AddChildren(grid, inner, outer, still);
 		}
 
 		#endregion

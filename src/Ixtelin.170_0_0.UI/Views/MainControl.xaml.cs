@@ -12,7 +12,7 @@ using System.Windows.Markup;
 
 namespace Ixtelin.Darlene.UI
 {
-  public partial class MainControl : UserControl, CommonNavigationalPropertiesInterface, IMacro, IComponentConnector, IStyleConnector
+  public partial class MainControl : UserControl, CommonNavigationalPropertiesInterface, IMacro
   {
     public async Task SaveNewAssignments()
     {

@@ -8,31 +8,20 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Contract.Common;
 using Contract.MacroLib;
-using Contract.Mappings;
-using Ixtelin.Darlene.External;
+using Contract.MappingsLib;
 using Ixtelin.Synapse3.BatteryIndicator;
 using Ixtelin.Synapse3.ButtonAssignment;
-using Ixtelin.Synapse3.ButtonGroup;
+using MouseFunction = Ixtelin.Synapse3.Model.MouseFunction;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Configurator.Plugins;
 using Ixtelin.Synapse3.Darlene;
-using Ixtelin.Synapse3.DarleneDeviceList;
-using Ixtelin.Synapse3.Device;
-using Ixtelin.Synapse3.DynamicTabMenu;
 using Ixtelin.Synapse3.DynamicTabMenuControl;
-using Ixtelin.Synapse3.KeyboardFunction.Interface;
 using Ixtelin.Synapse3.Lighting;
 using Ixtelin.Synapse3.Logging;
 using Ixtelin.Synapse3.Model;
-using Ixtelin.Synapse3.PerformanceControl;
-using Ixtelin.Synapse3.ToolTipCommon;
-using Ixtelin.Synapse3.ToolTipCommon.Model;
 using Ixtelin.Synapse3.ViewModel;
-using Ixtelin.Darlene.Common;
 using System.Diagnostics;
 using System.Windows.Threading;
-using Ixtelin.Darlene.UI.CommonView;
-using Ixtelin.Synapse3.FontUtilities;
 
 namespace Ixtelin.Darlene.UI
 {

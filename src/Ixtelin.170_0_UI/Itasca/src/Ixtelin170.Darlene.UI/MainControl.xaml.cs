@@ -4,11 +4,7 @@ using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Configurator.Plugins;
 using Ixtelin.Synapse3.Darlene;
 using Ixtelin.Synapse3.Model;
-using Ixtelin.Synapse3.Model.TurboMode;
-using Ixtelin.Synapse3.Model.WindowsShortcuts;
-using Ixtelin.Synapse3.MouseCommandHandler;
 using Ixtelin.Synapse3.SaveRemappedButton;
-using Ixtelin.Synapse3.Service.Logging;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -16,21 +12,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using Logging = Ixtelin.Synapse3.Service.Logging.Logger;
-using Ixtelin.Synapse3.Analytics;
-using Ixtelin.Synapse3.Model.ButtonAssignment;
-using Ixtelin.Synapse3.Model.MacroModel;
-using Ixtelin.Synapse3.MacroControl;
-using Ixtelin.Synapse3.Common.Infrastructure.Constants;
 using Contract.MappingsLib;
 using Contract.MacroLib;
 using Contract.Common;
 using System.Timers;
 using Timers = System.Timers;
-using Ixtelin.Synapse3.Model.ButtonAssignment.MultiPurpose;
-using Ixtelin.Synapse3.Common.Infrastructure.Constants.Analytics;
-using Ixtelin.Synapse3.Model.DpiControl;
-using Ixtelin.Synapse3.Model.DARLENE;
 
 namespace Ixtelin.Darlene.UI
 {

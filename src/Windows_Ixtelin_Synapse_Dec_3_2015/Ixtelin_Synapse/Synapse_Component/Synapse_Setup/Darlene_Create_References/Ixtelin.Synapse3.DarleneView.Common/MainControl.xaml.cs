@@ -3,17 +3,12 @@ using System.Windows;
 using System.Windows.Controls;
 using Ixtelin.Synapse3.Model;
 using Ixtelin.Synapse3.Common;
-using Ixtelin.Synapse3.Darlene.Services;
 using System.Windows.Input;
 using Ixtelin.Synapse3.Darlene;
 using Ixtelin.Synapse3.Advanced.ViewModel;
-using FireFly.Model;
 using System.Windows.Controls.Primitives;
 using Contract.MappingsLib;
-using Ixtelin.Synapse3.KeyBoardFunction;
-using Ixtelin.Synapse3.ButtonAssignmentBaseModel.Helper;
 using System.Windows.Threading;
-using Ixtelin.Synapse3.Darlene.Interface;
 
 namespace Ixtelin.Darlene.UI
 {
@@ -159,7 +154,7 @@ namespace Ixtelin.Darlene.UI
         /// <param name="objMapping"></param>
         private void MakeDefaultValuesMappingObject(Mapping objMapping)
         {
-            objMapping.InputType = InputType.Button;
+            objMapping.InputType = Contract.MappingsLib.InputType.Button;
             objMapping.IsDefault = true;
             objMapping.KeyGroup = null;
             objMapping.LaunchGroup = null;

@@ -1,16 +1,10 @@
 using Ixtelin.Darlene.UI.R170_0_0._7_Features.ButtonAssignment.MultimediaScreen;
-using Ixtelin.Darlene.UI.R170_0_0._7_Features.ButtonAssignment.KeyboardFunctionScreen;
 using Ixtelin.Darlene.UI.R170_0_0._7_Features.ButtonAssignment.WindowsShortcutsScreen;
-using Ixtelin.Darlene.UI.R170_0_0._7_Features.ButtonAssignment.MacrosScreen;
-using Ixtelin.Darlene.UI.R170_0_0._7_Features.ButtonAssignment.InterDeviceScreen;
 using Contract.MappingsLib;
 using Ixtelin.Darlene.UI.R170_0_0._9_FeaturesForDevices.GenesisMarsTwisterCobraMambaOrochi.Windows8Charms;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Model;
-using Ixtelin.Synapse3.NotificationCenter;
 using Ixtelin.Synapse3.TurboMode;
-using Ixtelin.Synapse3.ViewModelCommon;
-using Ixtelin.Synapse3.Views;
 using System;
 using System.ComponentModel;
 using System.Resources;
@@ -21,13 +15,8 @@ using System.Windows.Threading;
 using Contract.MacroLib;
 using Contract.MouseLib;
 using Gma.System.MouseKeyHook;
-using Keys = Contract.KeyboardLib.Keys;
-using Ixtelin.Synapse3.Common.Client;
 using System.Windows.Input;
-using Ixtelin.Synapse3.ButtonGroupModel;
-using Ixtelin.Synapse3.ButtonModel;
 using Ixtelin.Synapse3.ProfileControl;
-using Ixtelin.Synapse3.ButtonAssignmentBaseModel;
 
 namespace Ixtelin.Darlene.UI
 {

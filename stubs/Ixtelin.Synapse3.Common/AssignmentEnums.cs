@@ -1,0 +1,403 @@
+// Stand-in for the Synapse 3 host's assignment enums in Ixtelin.Synapse3.Common (button keys and the functions a button can be assigned).
+namespace Ixtelin.Synapse3.Common
+{
+	/// <summary>
+	/// The kinds of function a button can be assigned (the text of an assignment).
+	/// </summary>
+	public enum AssignmentType
+	{
+		DEFAULT,
+		DISABLE,
+		Default,
+		Disable,
+		HypershiftMode,
+		InterDeviceBinding,
+		Interdevice,
+		IxtelinHypershift,
+		Keyboard,
+		KeyboardFunction,
+		LaunchProgram,
+		Macro,
+		Mouse,
+		MouseFunction,
+		Multimedia,
+		Sensitivity,
+		SwitchLightPack,
+		SwitchLighting,
+		SwitchProfile,
+		TextBlock,
+		TextFunction,
+		WindowsCharms,
+		WindowsShortcut,
+		WindowsShortcuts
+	}
+
+	/// <summary>
+	/// The buttons of the host's mice, by the key names of their button lists.
+	/// </summary>
+	public enum ButtonKeyType
+	{
+		Back,
+		BackClick,
+		Bottom,
+		Cool,
+		CpiButton,
+		DPIClutch,
+		DPICycleUp,
+		DPICycleUpScrollTilt,
+		DpiMinus,
+		DpiPlus,
+		Forward,
+		ForwardClick,
+		Left,
+		LeftClick,
+		Left_DPI_DOWN,
+		Left_DPI_UP,
+		Middle,
+		MiddleClick,
+		MouseWheelDown,
+		MouseWheelUp,
+		NextButton,
+		PerformanceMode,
+		PreviousButton,
+		Right,
+		RightClick,
+		Right_DPI_DOWN,
+		Right_DPI_UP,
+		ScrollDown,
+		ScrollLeft,
+		ScrollRight,
+		ScrollShift,
+		ScrollUp,
+		ScrollWheelDPI,
+		SystemButton,
+		ThumbDown,
+		ThumbUp,
+		TiltLeft,
+		TiltRight,
+		Zoom
+	}
+
+	/// <summary>
+	/// The hardware keys of the host's mice, as the firmware names them.
+	/// </summary>
+	public enum HardwareKeyType
+	{
+		AC0004,
+		AC0005,
+		AC0006,
+		AC0007,
+		AC0008,
+		AC0009,
+		AC000A,
+		AC000C,
+		AC000F,
+		AC0010,
+		AC0014,
+		AC001D,
+		AC001E,
+		AC0041,
+		CoolinButton,
+		CpiButton,
+		CursorScrollLeft,
+		CursorScrollRight,
+		DpiMinusButton,
+		DpiPlusButton,
+		Game,
+		GameMiddle,
+		GearShiftDown,
+		GearShiftUp,
+		GesturePrimaryBack,
+		GesturePrimaryForward,
+		LED,
+		Left,
+		LeftClick,
+		Middle,
+		MiddleClick,
+		MouseWheelDown,
+		MouseWheelUp,
+		Right,
+		RightClick,
+		Scroll_Tilt_Left,
+		ThumbButtonBack,
+		ThumbButtonForward,
+		TiltDown,
+		TiltLeft,
+		TiltRight,
+		TiltUp,
+		Wheel,
+		Zoom
+	}
+
+	/// <summary>
+	/// Mouse functions a button can be assigned.
+	/// </summary>
+	public enum MouseAssignmentType
+	{
+		Back,
+		Button4,
+		Button5,
+		Click,
+		DPI,
+		Default,
+		DoubleClick,
+		Forward,
+		GhostMode,
+		LeftClick,
+		LeftScroll,
+		Middle,
+		MouseButton1,
+		MouseButton4,
+		MouseButton5,
+		MouseForward,
+		NoAction,
+		OSDefault,
+		PlayPause,
+		RapidLeftClick,
+		RapidRightClick,
+		RapidSet1000,
+		RapidSet1800,
+		Right,
+		RightClick,
+		RightScroll,
+		ScrollClick,
+		ScrollDown,
+		ScrollGearSwitchDown,
+		ScrollGearSwitchTiltRight,
+		ScrollGearSwitchUp,
+		ScrollLeft,
+		ScrollRight,
+		ScrollTiltLeft,
+		ScrollTiltRight,
+		ScrollUp,
+		Set1000,
+		Set1800,
+		SwitchProfile,
+		ThreeClicks,
+		Unknown
+	}
+
+	/// <summary>
+	/// Multimedia functions a button can be assigned.
+	/// </summary>
+	public enum MultimediaAssignmentType
+	{
+		DefaultMultimedia,
+		Forward,
+		GhostMultimedia,
+		Homepage,
+		Lockscreen,
+		Mute,
+		MyComputer,
+		NextTrack,
+		PlayPause,
+		PreviousTrack,
+		Rewind,
+		Stop,
+		VolumeDecrease,
+		VolumeDown,
+		VolumeIncrease,
+		VolumeUp
+	}
+
+	/// <summary>
+	/// Windows shortcuts a button can be assigned.
+	/// </summary>
+	public enum WindowsShortcutAssignmentType
+	{
+		Calculator,
+		CloseWindows,
+		Copy,
+		Cut,
+		Default,
+		DirectionBack,
+		DirectionForward,
+		Find,
+		LeftClick,
+		Mail,
+		Maximize,
+		Messenger,
+		MinimizeWindow,
+		Mode,
+		New,
+		OpenApps,
+		Paste,
+		PinchIn,
+		PinchOut,
+		Preview,
+		PreviewPreviousPage,
+		Print,
+		Redo,
+		RightClick,
+		RotateClockwise,
+		RotateCounterClockwise,
+		Save,
+		ScrollBack,
+		ScrollForward,
+		SearchOnWeb,
+		SelectAll,
+		Settings,
+		ThreeFingerSwipeDown,
+		ThreeFingerSwipeLeft,
+		ThreeFingerSwipeRight,
+		ThreeFingerSwipeUp,
+		Undo,
+		WebBrowser,
+		WindowsOption
+	}
+
+	/// <summary>
+	/// The disable function of a button.
+	/// </summary>
+	public enum DisableAssignmentType
+	{
+		Disable,
+		Disabled
+	}
+
+	/// <summary>
+	/// The Hypershift function of a button.
+	/// </summary>
+	public enum HyperShiftAssignmentType
+	{
+		Hypershift
+	}
+
+	/// <summary>
+	/// Sensitivity functions a button can be assigned.
+	/// </summary>
+	public enum SensitivityAssignmentType
+	{
+		CYCLE_FORWARD,
+		CurrentDpi,
+		Cycle,
+		CycleSensitivityDown,
+		CycleSensitivityUp,
+		Decrease,
+		DecreaseSensitivity,
+		Decrement,
+		EnableGameMode,
+		IncreaseSensitivity,
+		Increment,
+		Mouse,
+		OnTheFly,
+		SPECIFIC,
+		Sensitivity,
+		SensitivityToggle,
+		Set1000,
+		Set1800,
+		Set6400,
+		SetSensitivity,
+		WheelDpi,
+		X,
+		XYMode
+	}
+
+	/// <summary>
+	/// Profile and keymap navigation functions (of this device or of another connected device).
+	/// </summary>
+	public enum InterDevice_ProfileNavigationAssignment
+	{
+		ActiveKeymapList,
+		ActiveProfileList,
+		Custom,
+		CycleLightpac,
+		DONT_SWITCH_KEY_MAPPING_PROFILE,
+		DONT_SWITCH_PROFILE,
+		DPI_DOWN,
+		DPI_UP,
+		Default,
+		DefaultKeymap,
+		FastKeyMapSwitchDown,
+		FastKeyMapSwitchUp,
+		FastProfileSwitchDown,
+		FastProfileSwitchUp,
+		GO_TO_FIRST,
+		GO_TO_FIRST_KEYMAP,
+		GO_TO_KEYMAP,
+		GO_TO_LAST,
+		GO_TO_LAST_KEYMAP,
+		GO_TO_NEXT,
+		GO_TO_NEXT_KEYMAP,
+		GO_TO_PREVIOUS,
+		GO_TO_PREVIOUS_KEYMAP,
+		GO_TO_PROFILE,
+		GhostKeymap,
+		GhostSwitchProfile,
+		Goback,
+		Keymap,
+		KeymapDriverControls,
+		KeymapGoback,
+		KeymapLoop,
+		KeymapNext,
+		KeymapPrevious,
+		KeymapSelect,
+		Loop,
+		NAV_KEYMAP_TO_FIRST,
+		NAV_KEYMAP_TO_ID,
+		NAV_KEYMAP_TO_LAST,
+		NAV_KEYMAP_TO_NEXT,
+		NAV_KEYMAP_TO_PREVIOUS,
+		NAV_PROFILE_TO_FIRST,
+		NAV_PROFILE_TO_ID,
+		NAV_PROFILE_TO_LAST,
+		NAV_PROFILE_TO_NEXT,
+		NAV_PROFILE_TO_PREVIOUS,
+		NEXT_KEYMAP,
+		NEXT_KEY_MAPPING_PROFILE,
+		NEXT_ONBOARDMEMORY_PROFILE,
+		NEXT_PREVIOUS_KEYMAP,
+		NEXT_PREVIOUS_ONBOARDMEMORY_PROFILE,
+		NEXT_PROFILE,
+		NONE,
+		Next,
+		NextProfile,
+		None,
+		ONBOARD_MEMORY_PROFILE_ONCLICK,
+		ONBOARD_MEMORY_PROFILE_ONPRESS,
+		ONBOARD_MEMORY_PROFILE_ONRELEASE,
+		PREVIOUS_KEYMAP,
+		PREVIOUS_ONBOARDMEMORY_PROFILE,
+		PREVIOUS_PROFILE,
+		PREV_KEY_MAPPING_PROFILE,
+		PROFILE_CYCLE,
+		PROFILE_DOWN,
+		PROFILE_UP,
+		Previous,
+		PreviousProfile,
+		RESET_KEYMAP,
+		SPECIFIC_KEY_MAPPING_PROFILE,
+		SPECIFIC_PROFILE,
+		SWITCHKEYMAP,
+		SWITCHPROFILE,
+		SWITCH_KEY_MAPPING_PROFILE,
+		SWITCH_PROFILE,
+		Select,
+		SwitchProfile
+	}
+
+	/// <summary>
+	/// Macro playback options, as the assignment screens show them.
+	/// </summary>
+	public enum PlayBackOptionsEnum
+	{
+		ApplicationFocus,
+		CONTINUOUSLY,
+		DefineRepeatCount,
+		HoldDown,
+		HoldForever,
+		HoldToRepeat,
+		KeepDown,
+		LoopOption,
+		MacroKeyScreen,
+		ONCEPERPRESS,
+		PressAndReleaseToRepeat,
+		RepeatWhileHold,
+		RepeatXTimes,
+		StartStop,
+		Toggle,
+		UNTILPRESSED,
+		UNTILRELEASED,
+		UntilNextKeyPress
+	}
+}
