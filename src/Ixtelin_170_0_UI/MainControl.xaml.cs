@@ -143,6 +143,7 @@ namespace Ixtelin.Darlene.UI
             get { return objDarleneTopViewControl; }
         }
 
+        [InjectionConstructor]
         public MainControl(IUnityContainer container, string forMacro)
         {
             _keyboardFunctionCommon = new KeyboardFunctionCommon(EnableCancelSaveButton, DisableCancelSaveButton);
@@ -296,6 +297,7 @@ namespace Ixtelin.Darlene.UI
 
             objProfileControllerClient = new ProfileControllerClient();
             objDarleneTopViewControl = new DarleneTopViewControl();
+            objDarleneTopViewControl.CheckDirtyChanges += ObjDarleneTopViewControl_CheckDirtyChanges;
 
             objMappingClient = new MappingClient();
             objKeyMappingList = new Mappings();

@@ -166,7 +166,8 @@ namespace Contract.Common
 
 		/// <summary>
 		/// Makes the profile the active one of its device: a profile the device does not have yet is added
-		/// (with no mappings), a known one takes the given name. Returns false when the device is unknown.
+		/// (with no mappings), a known one takes the given name; the device then holds it in its on-board
+		/// memory. Returns false when the device is unknown.
 		/// </summary>
 		public static bool SetProfile(Profile profile)
 		{
@@ -216,6 +217,7 @@ namespace Contract.Common
 				events.RaiseRenameProfileChanged(device, profile.ProfileId);
 			}
 			events.RaiseSetProfileChanged(device, profile.ProfileId);
+			events.RaiseLoadingOnboardMemCompleted(device, profile.ProfileId);
 			if (activated)
 			{
 				events.RaiseProfileChanged(device, profile.ProfileId);

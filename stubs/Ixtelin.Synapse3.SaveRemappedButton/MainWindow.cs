@@ -1,7 +1,6 @@
 // Stand-in for the Synapse 3 host's Ixtelin.Synapse3.SaveRemappedButton.MainWindow (the dialog "save the changed button assignment?": Save, Don't save or Cancel).
 using System.Windows;
 using System.Windows.Controls;
-using Ixtelin.Synapse3.DynamicTabMenuControl;
 
 namespace Ixtelin.Synapse3.SaveRemappedButton
 {
@@ -23,11 +22,6 @@ namespace Ixtelin.Synapse3.SaveRemappedButton
 		/// The user's choice: "Save", "DontSave" or "Cancel" (empty if the window was closed without one).
 		/// </summary>
 		public string result { get; private set; } = string.Empty;
-
-		/// <summary>
-		/// The device tab menu of the app window.
-		/// </summary>
-		public TabMenu DynamicTabMenuItem { get; } = new TabMenu();
 
 		private Button ChoiceButton(string text, string choice)
 		{

@@ -2,7 +2,6 @@
 
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Model;
-using Ixtelin.Synapse3.SaveRemappedButton;
 using Synapse3.Macros.Common.Utilities;
 using System;
 using System.Linq;

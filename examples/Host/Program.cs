@@ -1,0 +1,35 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using Ixtelin.Darlene.UI;
+using Ixtelin.Synapse3.Common;
+
+namespace Ixtelin.Darlene.Host
+{
+	/// <summary>
+	/// Does the host app's part: a Darlene mouse is the current device, the plug-in is created and started,
+	/// and its view is shown in the app's main window.
+	/// </summary>
+	public static class Program
+	{
+		[STAThread]
+		public static void Main()
+		{
+			Application app = new Application();
+
+			DeviceInfo darlene = new DeviceInfo { Handle = 1, Name = "Ixtelin Darlene" };
+			ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.Add(darlene);
+			ApplicationSetting.GetApplicationSettingInstance().CurrentDevice = darlene;
+
+			MainWindow window = new MainWindow { Title = "Ixtelin Synapse 3", Width = 1280, Height = 800 };
+			app.MainWindow = window;
+
+			RzDarleneUI plugin = new RzDarleneUI { GetSetPluginModel = new PluginModel { Name = darlene.Name } };
+			plugin.OnPluginStart();
+			((ContentControl)window.FindName("pluginContent")).Content = plugin.GetUiContent();
+			window.Closed += (sender, e) => plugin.OnPluginStop();
+
+			app.Run(window);
+		}
+	}
+}
