@@ -459,7 +459,11 @@ namespace Ixtelin.Darlene.UI
         private void Dec_OnEventSetProfileChanged(Device device, Guid guid)
         {
             Dec_OnProfileChanged(device, guid);
-            OnActiveProfileChanged(objDarleneVM.GetProfileList.Select(p => p.DeviceProfile).FirstOrDefault(p => p.ProfileId == guid));
+            Profile profile = objDarleneVM.GetProfileList.Select(p => p.DeviceProfile).FirstOrDefault(p => p.ProfileId == guid);
+            if (profile != null)
+            {
+                OnActiveDefaultProfileChanged(profile);
+            }
         }
 
         /// <summary>

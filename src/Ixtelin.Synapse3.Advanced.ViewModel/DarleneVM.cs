@@ -147,8 +147,8 @@ namespace Ixtelin.Synapse3.Advanced.ViewModel
 		}
 
 		/// <summary>
-		/// Shows the sensitivity stages of the device on the performance page. The sensitivity in use
-		/// starts at the middle stage.
+		/// Shows the performance settings of the device on the performance page: its sensitivity stages (the
+		/// sensitivity in use starts at the middle stage) and its polling rate (the highest of its table).
 		/// </summary>
 		public void LoadNewMouseSensitivityStage()
 		{
@@ -165,18 +165,18 @@ namespace Ixtelin.Synapse3.Advanced.ViewModel
 				perfSettings.SensitivityList.Add(new Contract.PerfSettingsLib.Sensitivity { Type = Contract.PerfSettingsLib.SensitivityType.LeftHand, Resolutionx = Convert.ToInt32(value) });
 			}
 			perfSettings.AngleSnapping = DarleneModel.CurrentDeviceHwPerformanceAngleSnappingIndex;
-
-			if (perfSettings.SensitivityList.Count > 0
-				&& !perfSettings.SensitivityList.Any(s => s.Resolutionx == DarleneModel.CurrentDeviceHwPerformanceCurrentDpi))
+			DarlenePerfConstant pollingTable = DarleneModel.CurrentDeviceMetadata.PerfConstants
+				.FirstOrDefault(p => p.Type == DarleneDeviceMetadata.PollingRateTable);
+			if (pollingTable != null)
 			{
-				DarleneModel.CurrentDeviceHwPerformanceCurrentDpi = perfSettings.SensitivityList[perfSettings.SensitivityList.Count / 2].Resolutionx;
+				perfSettings.Polling = pollingTable.ConstantValues.Values.OrderBy(v => Convert.ToInt32(v)).Last();
 			}
 
 			RunOnPage(() =>
 			{
 				if (owner.NewSensitivityControl != null)
 				{
-					owner.NewSensitivityControl.SetSensitivity(perfSettings, true);
+					owner.ProfileManager_OnActivateSensitivityDPIModels(perfSettings, true);
 				}
 			});
 		}

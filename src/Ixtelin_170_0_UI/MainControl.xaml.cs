@@ -439,16 +439,16 @@ namespace Ixtelin.Darlene.UI
                 workerPerformance.RunWorkerAsync();
         }
 
-        //Performance tab: sensitivity stages and polling rates
+        //Performance tab: sensitivity stages, polling rates, angle snapping and turbo
         private void WorkerPerformance_DoWork(object sender, DoWorkEventArgs e)
         {
             objDarleneVM.LoadNewMouseSensitivityStage();
-            Dispatcher.Invoke(() => PollingControl.LoadPollingRateList());
         }
 
         private void WorkerPerformance_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             RzLogger.UIPerformanceTimeLog("performance worker thread completed");
+            PollingControl.LoadPollingRateList();
             performanceTabBusyAnimation.Visibility = System.Windows.Visibility.Hidden;
             if (!workerPerformance.CancellationPending)
                 workerLighting.RunWorkerAsync();

@@ -1,17 +1,25 @@
-// Stand-in for the Synapse 3 host's Ixtelin.Synapse3.ProfileControl.ProfileDetails (the profile drop-down of a plug-in page: shows and switches the profile).
+// Stand-in for the Synapse 3 host's Ixtelin.Synapse3.ProfileControl.ProfileDetails (the profile drop-down of a plug-in page: shows, switches and renames the profile).
 using System;
+using System.Linq;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 
 namespace Ixtelin.Synapse3.ProfileControl
 {
+	/// <summary>
+	/// Shows the profiles of the page's view model (its DataContext: GetProfileList, and GetDarlene.SelectedProfile
+	/// as the selected one, each shown by its ProfileNameLocal). A switch chosen by the user is first offered to
+	/// InvokeProfileActions; the name typed in the edit box renames the selected profile on the device.
+	/// </summary>
 	public class ProfileDetails : UserControl
 	{
+		private const string ProfileNamePath = "ProfileNameLocal";
 		private readonly Image profileImage = new Image();
 		private readonly ComboBox cmbProfile = new ComboBox();
 		private readonly TextBox txtEditProfile = new TextBox();
-		private int selectedIndex = -1;
 		private bool isSelecting;
 
 		public ProfileDetails()
@@ -23,7 +31,11 @@ namespace Ixtelin.Synapse3.ProfileControl
 			panel.Children.Add(txtEditProfile);
 			Content = panel;
 
+			cmbProfile.DisplayMemberPath = ProfileNamePath;
+			cmbProfile.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("GetProfileList"));
+			cmbProfile.SetBinding(Selector.SelectedItemProperty, new Binding("GetDarlene.SelectedProfile") { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.Explicit });
 			cmbProfile.SelectionChanged += CmbProfile_SelectionChanged;
+			txtEditProfile.KeyDown += TxtEditProfile_KeyDown;
 		}
 
 		/// <summary>
@@ -32,7 +44,7 @@ namespace Ixtelin.Synapse3.ProfileControl
 		public event Func<bool> InvokeProfileActions;
 
 		/// <summary>
-		/// Raised when the profiles changed, so that the page reloads them (the stand-in changes no profiles, so it does not raise it).
+		/// Raised when the user renamed a profile, so that the page reloads the profiles.
 		/// </summary>
 		public event Action ReloadProfiles;
 
@@ -64,18 +76,12 @@ namespace Ixtelin.Synapse3.ProfileControl
 		}
 
 		/// <summary>
-		/// Index of the selected profile (-1: none). The drop-down shows it when it holds that many profiles.
+		/// Index of the profile shown as selected (-1: none).
 		/// </summary>
 		public int SelectedIndex
 		{
-			get { return selectedIndex; }
-			set
-			{
-				selectedIndex = value;
-				isSelecting = true;
-				cmbProfile.SelectedIndex = value < cmbProfile.Items.Count ? value : -1;
-				isSelecting = false;
-			}
+			get { return cmbProfile.SelectedIndex; }
+			set { Show(() => cmbProfile.SelectedIndex = value < cmbProfile.Items.Count ? value : -1); }
 		}
 
 		public int SelectedProfileIndex
@@ -85,15 +91,11 @@ namespace Ixtelin.Synapse3.ProfileControl
 		}
 
 		/// <summary>
-		/// Selects the profile with this name (adding it to the drop-down if it is not there) and shows its name.
+		/// Shows the profile with this name as the selected one.
 		/// </summary>
 		public void SetProfile(string profileName)
 		{
-			if (!cmbProfile.Items.Contains(profileName))
-			{
-				cmbProfile.Items.Add(profileName);
-			}
-			SelectedIndex = cmbProfile.Items.IndexOf(profileName);
+			Show(() => cmbProfile.SelectedItem = cmbProfile.Items.Cast<object>().FirstOrDefault(p => NameOf(p) == profileName));
 			ProfileName = profileName;
 		}
 
@@ -118,19 +120,46 @@ namespace Ixtelin.Synapse3.ProfileControl
 			}
 		}
 
+		private void Show(Action select)
+		{
+			isSelecting = true;
+			select();
+			isSelecting = false;
+		}
+
+		private static string NameOf(object profile)
+		{
+			return profile.GetType().GetProperty(ProfileNamePath)?.GetValue(profile) as string;
+		}
+
 		private void CmbProfile_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			if (isSelecting || cmbProfile.SelectedIndex == selectedIndex)
+			if (isSelecting || cmbProfile.SelectedItem == null)
 			{
 				return;
 			}
 			if (InvokeProfileActions != null && InvokeProfileActions())
 			{
-				SelectedIndex = selectedIndex;
+				Show(() => cmbProfile.SelectedItem = e.RemovedItems.Count > 0 ? e.RemovedItems[0] : null);
 				return;
 			}
-			selectedIndex = cmbProfile.SelectedIndex;
-			ProfileName = cmbProfile.SelectedItem as string;
+			ProfileName = NameOf(cmbProfile.SelectedItem);
+			cmbProfile.GetBindingExpression(Selector.SelectedItemProperty)?.UpdateSource();
+		}
+
+		private void TxtEditProfile_KeyDown(object sender, KeyEventArgs e)
+		{
+			global::Contract.Common.Profile profile = cmbProfile.SelectedItem?.GetType().GetProperty("DeviceProfile")?.GetValue(cmbProfile.SelectedItem) as global::Contract.Common.Profile;
+			if (e.Key != Key.Enter || profile == null || string.IsNullOrWhiteSpace(ProfileName) || ProfileName == profile.Name)
+			{
+				return;
+			}
+			profile.Name = ProfileName;
+			using (ProfileControllerClient client = new ProfileControllerClient())
+			{
+				client.Set(profile);
+			}
+			ReloadProfiles?.Invoke();
 		}
 	}
 }

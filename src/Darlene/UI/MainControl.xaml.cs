@@ -407,7 +407,7 @@ namespace Ixtelin.Darlene.UI
 			Dispatcher.BeginInvoke((Action)(() => NewSensitivityControl.SetSensitivityData(perfManager)));
 		}
 
-		private void ProfileManager_OnActivateSensitivityDPIModels(Contract.PerfSettingsLib.PerfSettingsDS metadata, bool isFromCurrentProfile)
+		internal void ProfileManager_OnActivateSensitivityDPIModels(Contract.PerfSettingsLib.PerfSettingsDS metadata, bool isFromCurrentProfile)
 		{
 			Logger.WriteLine("[MainControl].ProfileManager_OnActivateSensitivityDPIModels - isFromCurrentProfile = " +
 				isFromCurrentProfile);
