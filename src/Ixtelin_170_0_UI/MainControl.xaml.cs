@@ -454,14 +454,16 @@ namespace Ixtelin.Darlene.UI
                 workerLighting.RunWorkerAsync();
         }
 
-        //Lighting tab: brightness, lighting and effects of the device
+        //Lighting tab: brightness, lighting and effects of the device, with the lightpac in use
         private void WorkerLighting_DoWork(object sender, DoWorkEventArgs e)
         {
+            var activeLightpac = effectsClient.GetActiveLightPacSync();
             Dispatcher.Invoke(() =>
             {
                 BrightnessControl.OnLoad();
                 LightingControl.OnLoad();
                 LightingEffects.OnLoad();
+                OnActiveProfileDefaultLightingChanged(activeLightpac, objCurrentSelectedProfile);
             });
         }
 
