@@ -7,8 +7,8 @@ using Ixtelin.Synapse3.Common;
 namespace Ixtelin.Darlene.Host
 {
 	/// <summary>
-	/// Does the host app's part: a Darlene mouse is the current device, the plug-in is created and started,
-	/// and its view is shown in the app's main window.
+	/// Does the host app's part: the app's texts are its resources, a Darlene mouse is the current device,
+	/// the plug-in is created and started, and its view is shown in the app's main window.
 	/// </summary>
 	public static class Program
 	{
@@ -16,6 +16,10 @@ namespace Ixtelin.Darlene.Host
 		public static void Main()
 		{
 			Application app = new Application();
+			foreach (var text in ApplicationSetting.GetApplicationSettingInstance().OthersDictionary)
+			{
+				app.Resources[text.Key] = text.Value;
+			}
 
 			DeviceInfo darlene = new DeviceInfo { Handle = 1, Name = "Ixtelin Darlene" };
 			ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.Add(darlene);

@@ -24,7 +24,32 @@ namespace Ixtelin.Synapse3.Common
 				{ "RepeatScrollDown", "Repeat Scroll Down" },
 				{ "RepeatScrollLeft", "Repeat Scroll Left" },
 				{ "RepeatScrollRight", "Repeat Scroll Right" },
-				{ "ScrollModeSwitch", "Scroll Mode Switch" }
+				{ "ScrollModeSwitch", "Scroll Mode Switch" },
+				{ "Sensitivity_Clutch", "Sensitivity Clutch" },
+				{ "On_The_Fly_Sensitivity", "On-The-Fly Sensitivity" },
+				{ "DEFAULT", "Default" },
+				{ "assignmentTypeMouse", "Mouse" },
+				{ "Function_DEFAULT", "Default" },
+				{ "Function_KEYBOARD_FUNCTION", "Keyboard Function" },
+				{ "Function_MOUSE_FUNCTION", "Mouse Function" },
+				{ "Function_SENSITIVITY", "Sensitivity" },
+				{ "Function_MACRO", "Macro" },
+				{ "Function_IXTELIN_HYPERSHIFT", "Ixtelin Hypershift" },
+				{ "Function_SWITCH_PROFILE", "Switch Profile" },
+				{ "Function_Switch", "Switch Lighting" },
+				{ "Function_LAUNCH_PROGRAM", "Launch Program" },
+				{ "Function_MULTIMEDIA", "Multimedia" },
+				{ "Function_WINDOWS_SHORTCUTS", "Windows Shortcuts" },
+				{ "Function_WINDOWS_8_CHARMS", "Windows 8 Charms" },
+				{ "Function_Text", "Text Function" },
+				{ "Function_INTERDEVICE", "Inter-device" },
+				{ "Function_DISABLE", "Disable" },
+				{ "INTERDEVICE_OPTION_SENSITIVITY", "Sensitivity" },
+				{ "INTERDEVICE_OPTION_SWITCHKEYMAP", "Switch Keymap" },
+				{ "INTERDEVICE_OPTION_SWITCHPROFILE", "Switch Profile" },
+				{ "DeviceNotFound", "Device not found" },
+				{ Constants.IXTELIN_CHROMA_MODULE, "Chroma" },
+				{ Constants.IXTELIN_MACRO_MODULE, "Macro" }
 			};
 			OthersDictionary = new Dictionary<string, string>(EnglishDictionary);
 			CurrentCulture = "en-US";
@@ -70,7 +95,7 @@ namespace Ixtelin.Synapse3.Common
 		public string CurrentCulture { get; set; }
 
 		/// <summary>
-		/// The app's texts in English, by key.
+		/// The app's texts in English, by key (the host holds the current language's texts as its app resources).
 		/// </summary>
 		public Dictionary<string, string> EnglishDictionary { get; private set; }
 

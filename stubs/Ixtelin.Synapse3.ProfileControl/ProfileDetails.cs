@@ -132,19 +132,25 @@ namespace Ixtelin.Synapse3.ProfileControl
 			return profile.GetType().GetProperty(ProfileNamePath)?.GetValue(profile) as string;
 		}
 
+		/// <summary>
+		/// A switch is the user's when the drop-down shows another profile than the page's selected one
+		/// (the page's own changes come in through the binding and show that one).
+		/// </summary>
 		private void CmbProfile_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			if (isSelecting || cmbProfile.SelectedItem == null)
+			BindingExpression selected = cmbProfile.GetBindingExpression(Selector.SelectedItemProperty);
+			object pageSelected = selected?.ResolvedSource?.GetType().GetProperty(selected.ResolvedSourcePropertyName)?.GetValue(selected.ResolvedSource);
+			if (isSelecting || cmbProfile.SelectedItem == null || cmbProfile.SelectedItem == pageSelected)
 			{
 				return;
 			}
 			if (InvokeProfileActions != null && InvokeProfileActions())
 			{
-				Show(() => cmbProfile.SelectedItem = e.RemovedItems.Count > 0 ? e.RemovedItems[0] : null);
+				Show(() => cmbProfile.SelectedItem = pageSelected);
 				return;
 			}
 			ProfileName = NameOf(cmbProfile.SelectedItem);
-			cmbProfile.GetBindingExpression(Selector.SelectedItemProperty)?.UpdateSource();
+			selected?.UpdateSource();
 		}
 
 		private void TxtEditProfile_KeyDown(object sender, KeyEventArgs e)
