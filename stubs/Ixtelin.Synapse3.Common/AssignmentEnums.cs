@@ -1,34 +1,61 @@
 // Stand-in for the Synapse 3 host's assignment enums in Ixtelin.Synapse3.Common (button keys and the functions a button can be assigned).
+using System.ComponentModel;
+
 namespace Ixtelin.Synapse3.Common
 {
 	/// <summary>
-	/// The kinds of function a button can be assigned (the text of an assignment).
+	/// The kinds of function a button can be assigned. Each value's text (its description) is the name of
+	/// the function in the button's function list; several names of one kind share its text.
 	/// </summary>
 	public enum AssignmentType
 	{
+		[Description("DEFAULT")]
 		DEFAULT,
+		[Description("DISABLE")]
 		DISABLE,
+		[Description("DEFAULT")]
 		Default,
+		[Description("DISABLE")]
 		Disable,
+		[Description("IXTELIN HYPERSHIFT")]
 		HypershiftMode,
+		[Description("INTER-DEVICE")]
 		InterDeviceBinding,
+		[Description("INTER-DEVICE")]
 		Interdevice,
+		[Description("IXTELIN HYPERSHIFT")]
 		IxtelinHypershift,
+		[Description("KEYBOARD FUNCTION")]
 		Keyboard,
+		[Description("KEYBOARD FUNCTION")]
 		KeyboardFunction,
+		[Description("LAUNCH PROGRAM")]
 		LaunchProgram,
+		[Description("MACRO")]
 		Macro,
+		[Description("MOUSE FUNCTION")]
 		Mouse,
+		[Description("MOUSE FUNCTION")]
 		MouseFunction,
+		[Description("MULTIMEDIA")]
 		Multimedia,
+		[Description("SENSITIVITY")]
 		Sensitivity,
+		[Description("SWITCH LIGHTING")]
 		SwitchLightPack,
+		[Description("SWITCH LIGHTING")]
 		SwitchLighting,
+		[Description("SWITCH PROFILE")]
 		SwitchProfile,
+		[Description("TEXT FUNCTION")]
 		TextBlock,
+		[Description("TEXT FUNCTION")]
 		TextFunction,
+		[Description("WINDOWS 8 CHARMS")]
 		WindowsCharms,
+		[Description("WINDOWS SHORTCUTS")]
 		WindowsShortcut,
+		[Description("WINDOWS SHORTCUTS")]
 		WindowsShortcuts
 	}
 

@@ -1,5 +1,6 @@
 // Stand-in for the Synapse 3 host's Ixtelin.Synapse3.Common.UtilityFunctions (the host's shared helpers, extension methods and app-wide events).
 using System;
+using System.ComponentModel;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -80,18 +81,23 @@ namespace Ixtelin.Synapse3.Common
 		};
 
 		/// <summary>
-		/// The value's name as the host stores it (e.g. "LeftClick").
+		/// The value's text as the host stores it: its description where it has one, else its name (e.g. "LeftClick").
 		/// </summary>
 		public static string GetStringValue(this Enum value)
 		{
-			return value.ToString();
+			return Description(value) ?? value.ToString();
 		}
 
 		/// <summary>
-		/// The value's text as the UI shows it: its name split into words (e.g. "Left Click").
+		/// The value's text as the UI shows it: its description where it has one, else its name split into words (e.g. "Left Click").
 		/// </summary>
 		public static string GetLocalizedValue(this Enum value)
 		{
+			string description = Description(value);
+			if (description != null)
+			{
+				return description;
+			}
 			string name = value.ToString().Replace('_', ' ');
 			StringBuilder text = new StringBuilder();
 			for (int i = 0; i < name.Length; i++)
@@ -103,6 +109,13 @@ namespace Ixtelin.Synapse3.Common
 				text.Append(name[i]);
 			}
 			return text.ToString();
+		}
+
+		private static string Description(Enum value)
+		{
+			System.Reflection.FieldInfo field = value.GetType().GetField(value.ToString());
+			DescriptionAttribute description = field == null ? null : (DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute));
+			return description == null ? null : description.Description;
 		}
 
 		/// <summary>
