@@ -454,11 +454,10 @@ namespace Ixtelin.Darlene.UI
         }
 
         /// <summary>
-        /// The active profile was set: select it and show it in the profile controls.
+        /// A profile was set (Dec_OnProfileChanged selects it when it became the active one): show it in the profile controls.
         /// </summary>
         private void Dec_OnEventSetProfileChanged(Device device, Guid guid)
         {
-            Dec_OnProfileChanged(device, guid);
             Profile profile = objDarleneVM.GetProfileList.Select(p => p.DeviceProfile).FirstOrDefault(p => p.ProfileId == guid);
             if (profile != null)
             {
