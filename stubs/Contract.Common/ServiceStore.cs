@@ -12,7 +12,8 @@ namespace Contract.Common
 	/// <summary>
 	/// The service's state. Like the real service, it hands out copies: what a caller gets back is its own
 	/// to change, and nothing changes here until it is set again. A device it has not seen yet starts with
-	/// one default profile, active, with no mappings. Changes raise the DeviceEventsClient events.
+	/// one default profile, active, whose mappings (like those of every new profile) are the factory ones:
+	/// nothing assigned. Changes raise the DeviceEventsClient events.
 	/// </summary>
 	public static class ServiceStore
 	{
@@ -119,6 +120,47 @@ namespace Contract.Common
 			Ixtelin.Synapse3.Common.DeviceEventsClient.getInstance().RaiseSetMappingsChanged(device, profileId);
 		}
 
+		/// <summary>
+		/// The inputs of a mouse as the service names them, with the mouse function each has out of the box.
+		/// </summary>
+		private static readonly KeyValuePair<string, MouseAssignment>[] factoryInputs =
+		{
+			new KeyValuePair<string, MouseAssignment>("LeftClick", MouseAssignment.NormalClick),
+			new KeyValuePair<string, MouseAssignment>("RightClick", MouseAssignment.RightClick),
+			new KeyValuePair<string, MouseAssignment>("MiddleClick", MouseAssignment.MiddleClick),
+			new KeyValuePair<string, MouseAssignment>("ThumbButtonBack", MouseAssignment.Back),
+			new KeyValuePair<string, MouseAssignment>("ThumbButtonForward", MouseAssignment.Forward),
+			new KeyValuePair<string, MouseAssignment>("TiltUp", MouseAssignment.ScrollUp),
+			new KeyValuePair<string, MouseAssignment>("TiltDown", MouseAssignment.ScrollDown),
+			new KeyValuePair<string, MouseAssignment>("TiltLeft", MouseAssignment.TiltLeft),
+			new KeyValuePair<string, MouseAssignment>("TiltRight", MouseAssignment.TiltRight)
+		};
+
+		/// <summary>
+		/// The factory mappings of a mouse: each input, on the normal and the Hypershift layer, at its own
+		/// function and marked default. Each names its input as mouse and as key input, so it is found by either.
+		/// </summary>
+		public static List<Mapping> FactoryMappings()
+		{
+			List<Mapping> mappings = new List<Mapping>();
+			foreach (bool isHyperShift in new[] { false, true })
+			{
+				foreach (KeyValuePair<string, MouseAssignment> input in factoryInputs)
+				{
+					mappings.Add(new Mapping
+					{
+						MouseInput = input.Key,
+						DKMInput = input.Key,
+						IsHyperShift = isHyperShift,
+						IsDefault = true,
+						MappingGroup = MappingGroup.MOUSE,
+						MouseGroup = new MouseGroup { MouseAssignment = input.Value }
+					});
+				}
+			}
+			return mappings;
+		}
+
 		private static bool IsSameInput(Mapping a, Mapping b)
 		{
 			return (a.MouseInput ?? string.Empty) == (b.MouseInput ?? string.Empty)
@@ -131,7 +173,7 @@ namespace Contract.Common
 			List<Mapping> list;
 			if (!state.Mappings.TryGetValue(profileId, out list))
 			{
-				list = new List<Mapping>();
+				list = FactoryMappings();
 				state.Mappings[profileId] = list;
 			}
 			return list;

@@ -60,11 +60,12 @@ namespace Ixtelin.Synapse3.Common
 	}
 
 	/// <summary>
-	/// The buttons of the host's mice, by the key names of their button lists.
+	/// The buttons of the host's mice, by the key names of their button lists (a button named two ways has the text of the one its list uses).
 	/// </summary>
 	public enum ButtonKeyType
 	{
 		Back,
+		[Description("PreviousButton")]
 		BackClick,
 		Bottom,
 		Cool,
@@ -75,6 +76,7 @@ namespace Ixtelin.Synapse3.Common
 		DpiMinus,
 		DpiPlus,
 		Forward,
+		[Description("NextButton")]
 		ForwardClick,
 		Left,
 		LeftClick,
@@ -82,7 +84,9 @@ namespace Ixtelin.Synapse3.Common
 		Left_DPI_UP,
 		Middle,
 		MiddleClick,
+		[Description("ScrollDown")]
 		MouseWheelDown,
+		[Description("ScrollUp")]
 		MouseWheelUp,
 		NextButton,
 		PerformanceMode,
@@ -106,7 +110,7 @@ namespace Ixtelin.Synapse3.Common
 	}
 
 	/// <summary>
-	/// The hardware keys of the host's mice, as the firmware names them.
+	/// The hardware keys of the host's mice, as the firmware names them (an input named two ways has the text the service uses).
 	/// </summary>
 	public enum HardwareKeyType
 	{
@@ -134,15 +138,22 @@ namespace Ixtelin.Synapse3.Common
 		GameMiddle,
 		GearShiftDown,
 		GearShiftUp,
+		[Description("ThumbButtonBack")]
 		GesturePrimaryBack,
+		[Description("ThumbButtonForward")]
 		GesturePrimaryForward,
 		LED,
+		[Description("LeftClick")]
 		Left,
 		LeftClick,
+		[Description("MiddleClick")]
 		Middle,
 		MiddleClick,
+		[Description("TiltDown")]
 		MouseWheelDown,
+		[Description("TiltUp")]
 		MouseWheelUp,
+		[Description("RightClick")]
 		Right,
 		RightClick,
 		Scroll_Tilt_Left,
