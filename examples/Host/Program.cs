@@ -25,15 +25,19 @@ namespace Ixtelin.Darlene.Host
 			ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.Add(darlene);
 			ApplicationSetting.GetApplicationSettingInstance().CurrentDevice = darlene;
 
-			MainWindow window = new MainWindow { Title = "Ixtelin Synapse 3", Width = 1280, Height = 800 };
-			app.MainWindow = window;
+			//The plug-in starts once the app runs: its background loaders report back on the app's thread
+			app.Startup += (sender, e) =>
+			{
+				MainWindow window = new MainWindow { Title = "Ixtelin Synapse 3", Width = 1280, Height = 800 };
+				app.MainWindow = window;
 
-			RzDarleneUI plugin = new RzDarleneUI { GetSetPluginModel = new PluginModel { Name = darlene.Name } };
-			plugin.OnPluginStart();
-			((ContentControl)window.FindName("pluginContent")).Content = plugin.GetUiContent();
-			window.Closed += (sender, e) => plugin.OnPluginStop();
-
-			app.Run(window);
+				RzDarleneUI plugin = new RzDarleneUI { GetSetPluginModel = new PluginModel { Name = darlene.Name } };
+				plugin.OnPluginStart();
+				((ContentControl)window.FindName("pluginContent")).Content = plugin.GetUiContent();
+				window.Closed += (closedSender, closedArgs) => plugin.OnPluginStop();
+				window.Show();
+			};
+			app.Run();
 		}
 	}
 }

@@ -454,15 +454,11 @@ namespace Ixtelin.Darlene.UI
         }
 
         /// <summary>
-        /// A profile was set (Dec_OnProfileChanged selects it when it became the active one): show it in the profile controls.
+        /// A profile was set: select it and show its name in the profile controls.
         /// </summary>
         private void Dec_OnEventSetProfileChanged(Device device, Guid guid)
         {
-            Profile profile = objDarleneVM.GetProfileList.Select(p => p.DeviceProfile).FirstOrDefault(p => p.ProfileId == guid);
-            if (profile != null)
-            {
-                OnActiveDefaultProfileChanged(profile);
-            }
+            Dec_OnProfileChanged(device, guid);
         }
 
         /// <summary>

@@ -83,7 +83,8 @@ namespace Contract.Common
 
 		/// <summary>
 		/// Stores the given mappings in the given profile (the device's active profile when none is given):
-		/// each one replaces the profile's mapping for the same input and layer, or is added.
+		/// each one replaces the profile's mapping for the same input and layer, or is added; the device then
+		/// holds them in its on-board memory.
 		/// </summary>
 		public static void SetMappings(Mappings mappings)
 		{
@@ -118,6 +119,7 @@ namespace Contract.Common
 				device = Copy(state.Device);
 			}
 			Ixtelin.Synapse3.Common.DeviceEventsClient.getInstance().RaiseSetMappingsChanged(device, profileId);
+			Ixtelin.Synapse3.Common.DeviceEventsClient.getInstance().RaiseLoadingOnboardMemCompleted(device, profileId);
 		}
 
 		/// <summary>
@@ -349,7 +351,7 @@ namespace Contract.Common
 				Profile profile = new Profile { ProfileId = Guid.NewGuid(), Name = DefaultProfileName };
 				state.Profiles.Add(profile);
 				state.ActiveProfileId = profile.ProfileId;
-				state.Mappings[profile.ProfileId] = new List<Mapping>();
+				state.Mappings[profile.ProfileId] = FactoryMappings();
 				devices[handle] = state;
 			}
 			return state;

@@ -820,7 +820,7 @@ namespace Ixtelin.Darlene.UI
 
 			Style listBoxItemStyle = new Style(typeof(ListBoxItem));
 			listBoxItemStyle.Setters.Add(new EventSetter(UIElement.PreviewMouseLeftButtonDownEvent, new MouseButtonEventHandler(listBox_PreviewMouseDown)));
-			Resources.Add(typeof(ListBoxItem), listBoxItemStyle);
+			NameScope.SetNameScope(this, new NameScope());
 
 			MambaTEGrid = new Grid();
 
@@ -855,6 +855,7 @@ namespace Ixtelin.Darlene.UI
 			listScroller.PreviewMouseWheel += listScroller_PreviewMouseWheel;
 
 			ButtonAssignmentList = new ListBox();
+			ButtonAssignmentList.ItemContainerStyle = listBoxItemStyle;
 			ButtonAssignmentList.PreviewMouseDown += ButtonAssignmentList_PreviewMouseDown;
 
 			pnlButtonAssignments = new StackPanel();
@@ -1080,8 +1081,11 @@ namespace Ixtelin.Darlene.UI
 			btnPopupSave.Click += btnPopupSave_Click;
 
 			profileDetailsControl = new Ixtelin.Synapse3.ProfileControl.ProfileDetails();
+			profileDetailsControl.InvokeProfileActions += CustProfile_InvokeProfileActions;
 			onBoardProfilesControl = new Ixtelin.Synapse3.ProfileControl.ProfileDetails();
+			onBoardProfilesControl.InvokeProfileActions += CustProfile_InvokeProfileActions;
 			profileDropdown = new Ixtelin.Synapse3.ProfileControl.ProfileDetails();
+			profileDropdown.InvokeProfileActions += CustProfile_InvokeProfileActions;
 			hypersonicOffButton = new RadioButton();
 			hypersonicMidButton = new RadioButton();
 			buttonConfigScreen = new Grid();
@@ -1155,6 +1159,7 @@ namespace Ixtelin.Darlene.UI
 		{
 			tab.Name = name;
 			header.Name = title;
+			RegisterName(title, header);
 			header.Content = title;
 			header.MouseEnter += TabItem_MouseEnter;
 			header.MouseLeave += TabItem_MouseLeave;

@@ -38,7 +38,7 @@ namespace Ixtelin.Darlene.UI
                 {
                     var ButtonKey = string.Empty;
 
-                    if (!objDarleneVM.GetDarlene.IsRightHanded)
+                    if (objDarleneVM.GetDarlene.IsRightHanded)
                     {
                         if (objMapping.MouseInput.ToString() ==
                             ((HardwareKeyType)HardwareKeyType.LeftClick).GetStringValue())
