@@ -471,12 +471,13 @@ namespace Ixtelin.Darlene.UI
 
         private void Dec_OnEventDeleteProfileChanged(Device device, Guid guid)
         {
-            LoadProfiles();
+            Dec_OnEventRenameProfileChanged(device, guid);
         }
 
         private void Dec_OnEventRenameProfileChanged(Device device, Guid guid)
         {
             LoadProfiles();
+            Dispatcher.BeginInvoke(new Action(CustomizeScreenActionOnProfileChanged));
         }
 
         /// <summary>

@@ -36,7 +36,6 @@ namespace Ixtelin.Synapse3.Advanced.ViewModel
 		private readonly MainControl owner;
 		private readonly Path memoryIcon;
 		private readonly DeviceEventsClient deviceEvents;
-		private DarleneProfile watchedProfile;
 		private bool updateBindings;
 		private bool isProfileAdded;
 
@@ -238,7 +237,6 @@ namespace Ixtelin.Synapse3.Advanced.ViewModel
 		public void Unload()
 		{
 			GetDarlene.PropertyChanged -= GetDarlene_PropertyChanged;
-			WatchProfile(null);
 			deviceEvents.OnEventAddProfileChanged -= DeviceEvents_OnEventAddProfileChanged;
 		}
 
@@ -262,7 +260,6 @@ namespace Ixtelin.Synapse3.Advanced.ViewModel
 		{
 			if (e.PropertyName == nameof(DarleneModel.SelectedProfile))
 			{
-				WatchProfile(GetDarlene.SelectedProfile);
 				DarleneProfile shown = GetDarlene.SelectedProfile ?? new DarleneProfile();
 				RunOnPage(() =>
 				{
@@ -283,33 +280,12 @@ namespace Ixtelin.Synapse3.Advanced.ViewModel
 			}
 		}
 
-		private void SelectedProfile_PropertyChanged(object sender, PropertyChangedEventArgs e)
-		{
-			if (e.PropertyName == nameof(DarleneProfile.IsDualMode))
-			{
-				RequestBindingUpdate();
-			}
-		}
-
 		private void DeviceEvents_OnEventAddProfileChanged(Device device, Guid profileId)
 		{
 			DeviceInfo current = CurrentDevice;
 			if (device != null && current != null && device.Handle == current.Handle)
 			{
 				IsProfileAdded = true;
-			}
-		}
-
-		private void WatchProfile(DarleneProfile profile)
-		{
-			if (watchedProfile != null)
-			{
-				watchedProfile.PropertyChanged -= SelectedProfile_PropertyChanged;
-			}
-			watchedProfile = profile;
-			if (watchedProfile != null)
-			{
-				watchedProfile.PropertyChanged += SelectedProfile_PropertyChanged;
 			}
 		}
 

@@ -429,14 +429,15 @@ namespace Ixtelin.Darlene.UI
         private void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             RzLogger.UIPerformanceTimeLog("customize worker thread completed");
+            if (worker.CancellationPending)
+                return;
             if (objDarleneVM.GetDarlene.SelectedProfile != null)
             {
                 objDarleneVM.LoadScrollWheelMode();
                 CustomizeScreenActionOnProfileChanged();
             }
             customizeTabBusyAnimation.Visibility = System.Windows.Visibility.Hidden;
-            if (!worker.CancellationPending)
-                workerPerformance.RunWorkerAsync();
+            workerPerformance.RunWorkerAsync();
         }
 
         //Performance tab: sensitivity stages, polling rates, angle snapping and turbo
@@ -448,10 +449,11 @@ namespace Ixtelin.Darlene.UI
         private void WorkerPerformance_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             RzLogger.UIPerformanceTimeLog("performance worker thread completed");
+            if (workerPerformance.CancellationPending)
+                return;
             PollingControl.LoadPollingRateList();
             performanceTabBusyAnimation.Visibility = System.Windows.Visibility.Hidden;
-            if (!workerPerformance.CancellationPending)
-                workerLighting.RunWorkerAsync();
+            workerLighting.RunWorkerAsync();
         }
 
         //Lighting tab: brightness, lighting and effects of the device, with the lightpac in use
@@ -470,9 +472,10 @@ namespace Ixtelin.Darlene.UI
         private void WorkerLighting_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             RzLogger.UIPerformanceTimeLog("lighting worker thread completed");
+            if (workerLighting.CancellationPending)
+                return;
             lightingTabBusyAnimation.Visibility = System.Windows.Visibility.Hidden;
-            if (!workerLighting.CancellationPending)
-                workerCalibration.RunWorkerAsync();
+            workerCalibration.RunWorkerAsync();
         }
 
         //Calibration tab: the calibration view of the device
@@ -485,8 +488,9 @@ namespace Ixtelin.Darlene.UI
         private void WorkerCalibration_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             RzLogger.UIPerformanceTimeLog("calibration worker thread completed");
-            if (!workerCalibration.CancellationPending)
-                workerPower.RunWorkerAsync();
+            if (workerCalibration.CancellationPending)
+                return;
+            workerPower.RunWorkerAsync();
         }
 
         //Power tab: scroll wheel blink and low power effects of the device

@@ -83,8 +83,8 @@ namespace Contract.Common
 
 		/// <summary>
 		/// Stores the given mappings in the given profile (the device's active profile when none is given):
-		/// each one replaces the profile's mapping for the same input and layer, or is added; the device then
-		/// holds them in its on-board memory.
+		/// each one replaces the profile's mapping for the same input and layer, or is added (one that names no
+		/// input is not kept); the device then holds them in its on-board memory.
 		/// </summary>
 		public static void SetMappings(Mappings mappings)
 		{
@@ -105,6 +105,10 @@ namespace Contract.Common
 				List<Mapping> stored = MappingsOf(state, profileId);
 				foreach (Mapping mapping in mappings.MappingList)
 				{
+					if (string.IsNullOrEmpty(mapping.MouseInput) && string.IsNullOrEmpty(mapping.DKMInput))
+					{
+						continue;
+					}
 					Mapping copy = Copy(mapping);
 					int index = stored.FindIndex(m => IsSameInput(m, copy));
 					if (index >= 0)

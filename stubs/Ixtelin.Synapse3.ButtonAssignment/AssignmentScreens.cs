@@ -20,8 +20,12 @@ namespace Ixtelin.Synapse3.ButtonAssignment
 	{
 		private readonly TextBlock keyCode = new TextBlock { Name = "txtKeyCode", Focusable = true };
 
+		/// <summary>
+		/// The key text is the key of the KeyboardFunctionModel shown (its DataContext): a recorded key becomes its RebindKeyTo.
+		/// </summary>
 		public KeyboardFunction()
 		{
+			keyCode.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding("RebindKeyTo") { Mode = System.Windows.Data.BindingMode.TwoWay });
 			StackPanel panel = new StackPanel();
 			NameScope.SetNameScope(panel, new NameScope());
 			panel.Children.Add(keyCode);
@@ -41,18 +45,23 @@ namespace Ixtelin.Synapse3.ButtonAssignment
 	/// <summary>
 	/// Screen of the mouse functions (shows a MouseFunctionModel).
 	/// </summary>
-	public class MouseFunction : UserControl, BtnAssignmentScreenInterface
+	public class MouseFunction : ListAssignmentScreen
 	{
+		public MouseFunction()
+			: base("Functions", "SelectedFunction", "Function")
+		{
+		}
 	}
 
 	/// <summary>
 	/// Screen of the sensitivity functions (shows a SensitivityModel).
 	/// </summary>
-	public class SensitivityType : UserControl, BtnAssignmentScreenInterface
+	public class SensitivityType : ListAssignmentScreen
 	{
 		private readonly MouseDPIModel mouseDpiModel = new MouseDPIModel();
 
 		public SensitivityType()
+			: base("SensitivityTypes", "SelectedType", "Type")
 		{
 			DataContextChanged += OnDataContextChanged;
 		}

@@ -21,42 +21,66 @@ namespace Ixtelin.Synapse3.Common
 	/// <summary>
 	/// Screen of the multimedia functions (shows a MultimediaModel).
 	/// </summary>
-	public class MultiMedia : UserControl, BtnAssignmentScreenInterface
+	public class MultiMedia : ListAssignmentScreen
 	{
+		public MultiMedia()
+			: base("MultimediaFunctions", "SelectedFunction", "Function")
+		{
+		}
 	}
 
 	/// <summary>
 	/// Screen of the lightpack switch (shows a SwitchLightingModel).
 	/// </summary>
-	public class SwitchLighting : UserControl, BtnAssignmentScreenInterface
+	public class SwitchLighting : ListAssignmentScreen
 	{
+		public SwitchLighting()
+			: base("AllLightpacs", "SelectedLightpac", "Name")
+		{
+		}
 	}
 
 	/// <summary>
 	/// Screen of the profile switch (shows a SwitchProfileModel).
 	/// </summary>
-	public class SwitchProfile : UserControl, BtnAssignmentScreenInterface
+	public class SwitchProfile : ListAssignmentScreen
 	{
+		public SwitchProfile()
+			: base("AllProfiles", "SelectedProfile", "Name")
+		{
+		}
 	}
 
 	/// <summary>
 	/// Screen of the Windows 8 charms (shows a Windows8CharmsModel).
 	/// </summary>
-	public class Windows8Charms : UserControl, BtnAssignmentScreenInterface
+	public class Windows8Charms : ListAssignmentScreen
 	{
+		public Windows8Charms()
+			: base("CharmsList", "SelectedCharm", "Name")
+		{
+		}
 	}
 
 	/// <summary>
 	/// Screen of the Windows shortcuts (shows a WindowsShortcutsModel).
 	/// </summary>
-	public class WindowsShortCuts : UserControl, BtnAssignmentScreenInterface
+	public class WindowsShortCuts : ListAssignmentScreen
 	{
+		public WindowsShortCuts()
+			: base("ShortcutsList", "SelectedShortcut", "Shourtcut")
+		{
+		}
 	}
 
 	/// <summary>
 	/// Screen of the macro assignment (shows a MacrosConfigrationModel).
 	/// </summary>
-	public class AssignMacro : UserControl, BtnAssignmentScreenInterface
+	public class AssignMacro : ListAssignmentScreen
 	{
+		public AssignMacro()
+			: base("AvailableMacros", "SelectedMacro", "Name")
+		{
+		}
 	}
 }

@@ -10,6 +10,7 @@ namespace Ixtelin.Synapse3.Common
 
 		public LaunchProgram()
 		{
+			websiteBox.SetBinding(TextBox.TextProperty, new System.Windows.Data.Binding("SiteAddress") { UpdateSourceTrigger = System.Windows.Data.UpdateSourceTrigger.PropertyChanged });
 			Content = websiteBox;
 		}
 

@@ -1,4 +1,4 @@
-// Stand-in for the Synapse 3 host's Ixtelin.Synapse3.Common.TextFunction (the text-function assignment screen).
+// Stand-in for the Synapse 3 host's Ixtelin.Synapse3.Common.TextFunction (the text-function assignment screen: the text of the TextFunctionModel it shows).
 using System.Windows.Controls;
 using Ixtelin.Synapse3.ButtonAssignment;
 
@@ -10,6 +10,7 @@ namespace Ixtelin.Synapse3.Common
 
 		public TextFunction()
 		{
+			textBox.SetBinding(TextBox.TextProperty, new System.Windows.Data.Binding("TextValue") { UpdateSourceTrigger = System.Windows.Data.UpdateSourceTrigger.PropertyChanged });
 			Content = textBox;
 		}
 

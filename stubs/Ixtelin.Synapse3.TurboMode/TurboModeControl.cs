@@ -35,13 +35,9 @@ namespace Ixtelin.Synapse3.TurboMode
 		}
 
 		/// <summary>
-		/// Whether turbo is switched on (the check box).
+		/// Whether the device's turbo mode is on (the performance setting the page hands on; the check box is the button's own turbo).
 		/// </summary>
-		public bool TurboEnabled
-		{
-			get { return chkEnableTurbo.IsChecked == true; }
-			set { chkEnableTurbo.IsChecked = value; }
-		}
+		public bool TurboEnabled { get; set; }
 
 		/// <summary>
 		/// Whether the user is typing in the turbo speed box.

@@ -936,6 +936,7 @@ namespace Ixtelin.Darlene.UI
 			IsTopViewChk = new CheckBox();
 
 			btnDualModeToggle = new System.Windows.Controls.Primitives.ToggleButton();
+			btnDualModeToggle.SetBinding(System.Windows.Controls.Primitives.ToggleButton.IsCheckedProperty, new System.Windows.Data.Binding("GetDarlene.SelectedProfile.IsDualMode") { Mode = System.Windows.Data.BindingMode.TwoWay });
 			btnDualModeToggle.Checked += btnDualModeToggle_CheckedChanged;
 			btnDualModeToggle.Unchecked += btnDualModeToggle_CheckedChanged;
 
