@@ -9,11 +9,6 @@ namespace Ixtelin.Synapse3.Common
 		bool Compare(IBaseModel other);
 
 		/// <summary>
-		/// A copy of the model that shares no changeable state with it.
-		/// </summary>
-		IBaseModel Copy();
-
-		/// <summary>
 		/// Sets the texts of the model again in the current language.
 		/// </summary>
 		void UpdateTranslations();

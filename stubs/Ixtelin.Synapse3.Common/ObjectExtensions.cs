@@ -1,4 +1,5 @@
 // Stand-in for the Synapse 3 host's Ixtelin.Synapse3.Common.ObjectExtensions (copying of objects).
+using System;
 using System.Reflection;
 
 namespace Ixtelin.Synapse3.Common
@@ -9,8 +10,8 @@ namespace Ixtelin.Synapse3.Common
 			typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
 		/// <summary>
-		/// A copy of the object: an assignment model copies itself (its own Copy()), any other object is copied
-		/// field by field.
+		/// A copy of the object (none for none): an assignment model copies itself (its own Copy()), any other
+		/// object is copied field by field.
 		/// </summary>
 		public static T Copy<T>(this T original)
 		{
@@ -18,10 +19,10 @@ namespace Ixtelin.Synapse3.Common
 			{
 				return default(T);
 			}
-			IBaseModel model = original as IBaseModel;
-			if (model != null)
+			MethodInfo ownCopy = original is IBaseModel ? original.GetType().GetMethod("Copy", Type.EmptyTypes) : null;
+			if (ownCopy != null)
 			{
-				return (T)model.Copy();
+				return (T)ownCopy.Invoke(original, null);
 			}
 			if (original.GetType().IsValueType || original is string)
 			{
