@@ -1153,6 +1153,32 @@ namespace Ixtelin.Darlene.UI
 			popButtonAssignmentDirtyChanges.Child = popupPanel;
 			AddChildren(popupPanel, btnPopupReturn, btnPopupDontSave, btnPopupSave);
 
+			// Start state: panels, pop-ups and hints closed until opened; what is clicked is visible
+			foreach (UIElement closed in new UIElement[] { pnlButtonListing, pnlButtonAssignments, onBoardMemPanel, macrosListPanel, expanderIconBottom, customizeTabErrorIcon,
+				popUpHybirdStorage, animationHybridStorage, popUpIxtelinHypershift, animationIxtelinHypershift, popupScrollWheelMode, animationScrollWheelMode, popUpFirstLoad, animationOnBoard })
+				closed.Visibility = Visibility.Collapsed;
+			memoryIcon.Data = Geometry.Parse("M0,0 H16 V12 H0 Z");
+			memoryIcon.Fill = Brushes.Gray;
+			canvas.Background = leftMenuCanvas.Background = Brushes.Transparent;
+			canvas.Width = canvas.Height = leftMenuCanvas.Width = leftMenuCanvas.Height = 24;
+			btnSave.Content = "SAVE";
+			btnButtonAssignmentCancel.Content = "CANCEL";
+			btnCloseActionPanel.Content = onBoardMemButton.Content = "X";
+			btnDualModeToggle.Content = "HYPERSHIFT";
+			helpbtn.Content = on_board_mem_HelpBtn.Content = "?";
+			expanderIconTop.Content = "MACROS";
+			expanderIconBottom.Content = "MACROS";
+			configureMacros.Content = "CONFIGURE MACROS";
+			configureLightpacs.Content = "CONFIGURE LIGHTING";
+			configureSensitivityClutch.Content = "CONFIGURE SENSITIVITY CLUTCH";
+			launchCharacterMap.Content = "CHARACTER MAP";
+			calibrationButton.Content = "CALIBRATE";
+			hypersonicOffButton.Content = "ANGLE SNAPPING OFF";
+			hypersonicMidButton.Content = "ANGLE SNAPPING ON";
+			btnPopupReturn.Content = "RETURN";
+			btnPopupDontSave.Content = "DON'T SAVE";
+			btnPopupSave.Content = "SAVE";
+
 			#endregion
 		}
 
