@@ -28,7 +28,7 @@ namespace Ixtelin.Darlene.Host
 			//The plug-in starts once the app runs: its background loaders report back on the app's thread
 			app.Startup += (sender, e) =>
 			{
-				MainWindow window = new MainWindow { Title = "Ixtelin Synapse 3", Width = 1280, Height = 800 };
+				MainWindow window = new MainWindow { Title = "Ixtelin Synapse 3", Width = 1280, Height = 800, MinWidth = 640, MinHeight = 400 };
 				app.MainWindow = window;
 
 				RzDarleneUI plugin = new RzDarleneUI { GetSetPluginModel = new PluginModel { Name = darlene.Name } };
