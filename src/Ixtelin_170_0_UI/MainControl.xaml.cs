@@ -429,6 +429,7 @@ namespace Ixtelin.Darlene.UI
         private void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             RzLogger.UIPerformanceTimeLog("customize worker thread completed");
+            customizeTabBusyAnimation.Visibility = System.Windows.Visibility.Hidden;
             if (worker.CancellationPending)
                 return;
             if (objDarleneVM.GetDarlene.SelectedProfile != null)
@@ -436,7 +437,6 @@ namespace Ixtelin.Darlene.UI
                 objDarleneVM.LoadScrollWheelMode();
                 CustomizeScreenActionOnProfileChanged();
             }
-            customizeTabBusyAnimation.Visibility = System.Windows.Visibility.Hidden;
             workerPerformance.RunWorkerAsync();
         }
 
@@ -449,10 +449,10 @@ namespace Ixtelin.Darlene.UI
         private void WorkerPerformance_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             RzLogger.UIPerformanceTimeLog("performance worker thread completed");
+            performanceTabBusyAnimation.Visibility = System.Windows.Visibility.Hidden;
             if (workerPerformance.CancellationPending)
                 return;
             PollingControl.LoadPollingRateList();
-            performanceTabBusyAnimation.Visibility = System.Windows.Visibility.Hidden;
             workerLighting.RunWorkerAsync();
         }
 
@@ -472,9 +472,9 @@ namespace Ixtelin.Darlene.UI
         private void WorkerLighting_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             RzLogger.UIPerformanceTimeLog("lighting worker thread completed");
+            lightingTabBusyAnimation.Visibility = System.Windows.Visibility.Hidden;
             if (workerLighting.CancellationPending)
                 return;
-            lightingTabBusyAnimation.Visibility = System.Windows.Visibility.Hidden;
             workerCalibration.RunWorkerAsync();
         }
 

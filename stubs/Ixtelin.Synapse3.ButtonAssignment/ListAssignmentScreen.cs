@@ -1,4 +1,6 @@
 // Stand-in for the Synapse 3 host's list-type button-assignment screens: the functions of the model the screen shows (its DataContext) as a list, the chosen one as the model's selection.
+using System;
+using System.Globalization;
 using System.Windows.Controls;
 using System.Windows.Data;
 
@@ -13,8 +15,24 @@ namespace Ixtelin.Synapse3.ButtonAssignment
 		{
 			ListBox list = new ListBox { DisplayMemberPath = displayPath };
 			list.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(itemsPath));
-			list.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding(selectedPath) { Mode = BindingMode.TwoWay });
+			list.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding(selectedPath) { Mode = BindingMode.TwoWay, Converter = new ChoiceOnly() });
 			Content = list;
+		}
+
+		/// <summary>
+		/// Hands on only a chosen item: a list that loses its selection (its items change) leaves the model's choice as it is.
+		/// </summary>
+		private class ChoiceOnly : IValueConverter
+		{
+			public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+			{
+				return value;
+			}
+
+			public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+			{
+				return value ?? Binding.DoNothing;
+			}
 		}
 	}
 }

@@ -11,7 +11,21 @@ namespace Ixtelin.Synapse3.Common
 		public LaunchProgram()
 		{
 			websiteBox.SetBinding(TextBox.TextProperty, new System.Windows.Data.Binding("SiteAddress") { UpdateSourceTrigger = System.Windows.Data.UpdateSourceTrigger.PropertyChanged });
+			websiteBox.TextChanged += WebsiteBox_TextChanged;
 			Content = websiteBox;
+		}
+
+		/// <summary>
+		/// An address typed in the box makes the website, not a program, what the button launches.
+		/// </summary>
+		private void WebsiteBox_TextChanged(object sender, TextChangedEventArgs e)
+		{
+			Model.LaunchProgramsModel model = DataContext as Model.LaunchProgramsModel;
+			if (model != null && websiteBox.IsKeyboardFocusWithin)
+			{
+				model.SelectedWebsite = true;
+				model.SelectedProgram = false;
+			}
 		}
 
 		/// <summary>

@@ -868,6 +868,7 @@ namespace Ixtelin.Darlene.UI
 			btnCloseActionPanel.Click += btnCloseActionPanel_Click;
 
 			ButtonAssignmentContent = new ContentControl();
+			ButtonAssignmentContent.DataContext = null;
 			ButtonAssignmentContent.PreviewMouseDown += ButtonAssignmentContent_PreviewMouseDown;
 
 			TurboModeControl = new Ixtelin.Synapse3.TurboMode.TurboModeControl();

@@ -225,6 +225,7 @@ namespace Ixtelin.Darlene.UI
                 UtilityFunctions.ShowHideButtonMapping(this.pnlButtonAssignments, false, ((DarleneVM)this.DataContext).GetDarlene.IsButtonListVisible, ((DarleneVM)this.DataContext).GetDarlene.IsButtonActionVisible, null, 227d);
             }
 
+            objDarleneVM.GetDarlene.SelectedProfile.IsDualMode = ((System.Windows.Controls.Primitives.ToggleButton)sender).IsChecked.Value;
             if (((System.Windows.Controls.Primitives.ToggleButton)sender).IsChecked.Value)
             {
                 LoadKeysStatus(true);
