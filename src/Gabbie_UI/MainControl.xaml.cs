@@ -357,6 +357,7 @@ namespace Ixtelin.Darlene.UI
                 expanderIconBottom.Visibility = Visibility.Visible;
                 expanderIconTop.Visibility = Visibility.Collapsed;
                 macrosListPanel.Visibility = Visibility.Visible;
+                macrosList.ItemsSource = objMacroClient.GetAllNameAndIdOnly();
                 DoubleAnimation objAnimationBottom;
                 objAnimationBottom = new DoubleAnimation();
                 objAnimationBottom.BeginTime = TimeSpan.FromSeconds(0.0D);
@@ -481,16 +482,30 @@ namespace Ixtelin.Darlene.UI
         }
 
         /// <summary>
-        /// The mappings of a profile were set: show those of the selected profile again.
+        /// The mappings of a profile were set: show those of the selected profile's layer again, once for
+        /// all the sets of one save (on the page's thread, after the save).
         /// </summary>
         private void Dec_OnEventSetMappingsChanged(Device device, Guid guid)
         {
-            if (objDarleneVM.SelectedProfile != null && objDarleneVM.SelectedProfile.DeviceProfile.ProfileId == guid)
+            if (isMappingsReloadPending || objDarleneVM.SelectedProfile == null || objDarleneVM.SelectedProfile.DeviceProfile.ProfileId != guid)
             {
-                objKeyMappingList = objMappingClient.GetByDeviceHandle(device.Handle);
-                OnActiveProfileMappingsChanged(new ObservableCollection<Contract.MappingsLib.Mapping>(objKeyMappingList.MappingList), isHyperShift);
+                return;
             }
+            isMappingsReloadPending = true;
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                isMappingsReloadPending = false;
+                if (objDarleneVM?.SelectedProfile == null)
+                {
+                    return;
+                }
+                objKeyMappingList = objMappingClient.GetByDeviceHandle(device.Handle);
+                LoadKeysStatus(objDarleneVM.SelectedProfile.IsDualMode);
+                objDarleneTopViewControl.AssignmentBinding();
+            }));
         }
+
+        private bool isMappingsReloadPending;
 
         /// <summary>
         /// The sensitivity or its stages were set: show the sensitivity stages again.

@@ -252,6 +252,8 @@ namespace Ixtelin.Synapse3.Advanced.ViewModel
                 GetDarlene.DarleneOnBoardMemoryList.Add(new DarleneOnBoardMemory(i, new DarleneProfile()));
             }
 
+            AddDragHereText();
+
             int freeSlots = GetDarlene.DarleneOnBoardMemoryList.Count(slot => slot.Index != 0 && slot.Profile.DeviceProfile == null);
             DarleneModel.CurrentDeviceOnBoardMemory = DarleneModel.MaxOnboardmemory == 0 ? 0 : freeSlots * 100 / DarleneModel.MaxOnboardmemory;
         }

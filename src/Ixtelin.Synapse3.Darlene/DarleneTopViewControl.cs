@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -50,7 +49,8 @@ namespace Ixtelin.Synapse3.Darlene
         }
 
         /// <summary>
-        /// Shows the button groups of the selected profile again, each button bound to its assignment.
+        /// Shows the button groups of the selected profile again (all of them: the filter is the button list's),
+        /// each button bound to its assignment.
         /// </summary>
         public void AssignmentBinding()
         {
@@ -60,7 +60,7 @@ namespace Ixtelin.Synapse3.Darlene
             DarleneProfile profile = SelectedProfile;
             if (profile != null)
             {
-                foreach (ButtonGroup group in profile.GetSetButtonGroup.Where(g => g.IsGroupVisible))
+                foreach (ButtonGroup group in profile.GetSetButtonGroup)
                 {
                     groupsPanel.Children.Add(new TextBlock { Text = group.GroupName, FontWeight = FontWeights.Bold, Margin = new Thickness(0, 8, 0, 4) });
 

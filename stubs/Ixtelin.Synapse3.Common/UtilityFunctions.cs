@@ -172,15 +172,14 @@ namespace Ixtelin.Synapse3.Common
 		}
 
 		/// <summary>
-		/// Opens (isShow) or closes a button panel (the button list or the button action panel),
-		/// shows the placeholder only while both panels are closed, and moves the product name.
+		/// Opens (isShow) or closes a button panel (the button list or the button action panel) by its width, so that
+		/// a closed panel stays laid out; shows the placeholder only while both panels are closed, and moves the product name.
 		/// </summary>
 		public static void ShowHideButtonMapping(this FrameworkElement panel, bool isShow, bool isButtonListVisible, bool isButtonActionVisible, Rectangle placeholder = null, double width = ButtonPanelWidth)
 		{
 			if (panel != null)
 			{
 				panel.Width = isShow ? width : 0;
-				panel.Visibility = isShow ? Visibility.Visible : Visibility.Collapsed;
 			}
 			if (placeholder != null)
 			{

@@ -820,6 +820,9 @@ namespace Ixtelin.Darlene.UI
 
 			Style listBoxItemStyle = new Style(typeof(ListBoxItem));
 			listBoxItemStyle.Setters.Add(new EventSetter(UIElement.PreviewMouseLeftButtonDownEvent, new MouseButtonEventHandler(listBox_PreviewMouseDown)));
+			DataTrigger disabledButtonTrigger = new DataTrigger { Binding = new System.Windows.Data.Binding("IsDisabled"), Value = true };
+			disabledButtonTrigger.Setters.Add(new Setter(IsEnabledProperty, false));
+			listBoxItemStyle.Triggers.Add(disabledButtonTrigger);
 			NameScope.SetNameScope(this, new NameScope());
 
 			MambaTEGrid = new Grid();
@@ -855,13 +858,20 @@ namespace Ixtelin.Darlene.UI
 			listScroller.PreviewMouseWheel += listScroller_PreviewMouseWheel;
 
 			ButtonAssignmentList = new ListBox();
-			ButtonAssignmentList.ItemContainerStyle = listBoxItemStyle;
+			ButtonAssignmentList.ItemContainerStyle = CreateButtonGroupItemStyle();
+			ButtonAssignmentList.ItemTemplate = CreateButtonGroupTemplate(listBoxItemStyle);
+			VirtualizingPanel.SetIsVirtualizing(ButtonAssignmentList, false);
+			ButtonAssignmentList.SetBinding(ItemsControl.ItemsSourceProperty, new System.Windows.Data.Binding("GetDarlene.SelectedProfile.GetSetButtonGroup"));
 			ButtonAssignmentList.PreviewMouseDown += ButtonAssignmentList_PreviewMouseDown;
 
 			pnlButtonAssignments = new StackPanel();
 			pnlButtonAssignments.KeyDown += pnlButtonAssignments_KeyDown;
 
 			ButtonAssignmentFunctions = new ListBox();
+			ButtonAssignmentFunctions.DisplayMemberPath = "FunctionName";
+			Style functionItemStyle = new Style(typeof(ListBoxItem));
+			functionItemStyle.Setters.Add(new Setter(ListBoxItem.IsSelectedProperty, new System.Windows.Data.Binding("IsSelected") { Mode = System.Windows.Data.BindingMode.OneWay }));
+			ButtonAssignmentFunctions.ItemContainerStyle = functionItemStyle;
 			ButtonAssignmentFunctions.SelectionChanged += ButtonAssignmentSubList_SelectionChanged;
 
 			btnCloseActionPanel = new Button();
@@ -990,6 +1000,8 @@ namespace Ixtelin.Darlene.UI
 			onBoardMemButton.PreviewMouseLeftButtonDown += Button_MouseLeftButtonDown;
 
 			onBoardProfilesList = new ListBox();
+			onBoardProfilesList.DisplayMemberPath = "Profile.ProfileNameLocal";
+			onBoardProfilesList.SetBinding(ItemsControl.ItemsSourceProperty, new System.Windows.Data.Binding("GetDarlene.DarleneOnBoardMemoryList"));
 			onBoardProfilesList.GiveFeedback += onBoardProfilesList_GiveFeedback;
 			Resources.Add("CursorHandClose", new FrameworkElement { Cursor = Cursors.Hand });
 			allProfileTxtBloc1k = new TextBlock();
@@ -1008,6 +1020,8 @@ namespace Ixtelin.Darlene.UI
 
 			profilesListScroller = new ScrollViewer();
 			profilesList = new ListBox();
+			profilesList.DisplayMemberPath = "ProfileNameLocal";
+			profilesList.SetBinding(ItemsControl.ItemsSourceProperty, new System.Windows.Data.Binding("GetProfileList"));
 			macPanel = new StackPanel();
 
 			macrosGridHeader = new StackPanel();
@@ -1022,6 +1036,7 @@ namespace Ixtelin.Darlene.UI
 			macrosListPanel = new StackPanel();
 			macrosListScroller = new ScrollViewer();
 			macrosList = new ListBox();
+			macrosList.DisplayMemberPath = "Name";
 			availableMem = new Border();
 
 			tabPerformance = new Ixtelin.Synapse3.CommonResources.Common.RzTabItem();
@@ -1101,31 +1116,46 @@ namespace Ixtelin.Darlene.UI
 
 			AddTab(tabCustomize, "tabCustomize", CUSTOMIZE, "CUSTOMIZE", mainStack);
 			mainStack.Children.Add(TabMainGrid);
-			AddChildren(TabMainGrid, rectDummyButtonList, canvas, pnlButtonListing, pnlButtonAssignments, RightPanel, buttonConfigScreen);
-			canvas.Children.Add(leftMenuCanvas);
+			// Columns: the button list, its handle, the page, the button action panel (the side panels open by width)
+			AddGridCells(TabMainGrid, new GridLength[] { GridLength.Auto }, new GridLength[] { GridLength.Auto, GridLength.Auto, new GridLength(1, GridUnitType.Star), GridLength.Auto });
+			AddChildren(TabMainGrid, rectDummyButtonList, canvas, RightPanel, buttonConfigScreen, pnlButtonListing, pnlButtonAssignments);
+			Grid.SetColumn(canvas, 1);
+			Grid.SetColumn(RightPanel, 2);
+			Grid.SetColumn(buttonConfigScreen, 2);
+			Grid.SetColumn(pnlButtonAssignments, 3);
+			canvas.Children.Add(new TextBlock { Text = "BUTTON LIST" });
+			leftMenuCanvas.Children.Add(new TextBlock { Text = "CLOSE" });
 			cmbButtonsFilter.Items.Add(cmbItem_AllButtons);
 			cmbButtonsFilter.Items.Add(cmbItem_Customized);
 			listScroller.Content = ButtonAssignmentList;
-			AddChildren(pnlButtonListing, cmbButtonsFilter, listScroller);
+			AddChildren(pnlButtonListing, leftMenuCanvas, cmbButtonsFilter, listScroller);
+			TabMainGrid.SizeChanged += (sender, e) => listScroller.Height = Math.Max(0, e.NewSize.Height - leftMenuCanvas.Height - cmbButtonsFilter.ActualHeight);
 			AddChildren(BtnCancelSaveGroup, btnButtonAssignmentCancel, btnSave);
-			AddChildren(pnlButtonAssignments, ButtonAssignmentFunctions, btnCloseActionPanel, ButtonAssignmentContent, TurboModeControl, razerhypershift, ScrollModeText,
+			AddChildren(pnlButtonAssignments, btnCloseActionPanel, ButtonAssignmentFunctions, ButtonAssignmentContent, TurboModeControl, razerhypershift, ScrollModeText,
 				configureSensitivityClutch, BtnCancelSaveGroup, configureMacros, configureLightpacs, launchCharacterMap, onthefly, InvalidOBMFunctionMsg, CanSwitchProfiles);
 			AddChildren(buttonConfigScreen, transitionButtonConfigurator, transitionMacroConfigurator);
 
-			AddChildren(RightPanel, CustPanel1, animationHybridStorage, popUpHybirdStorage, customizeTabBusyAnimation, customizeTabErrorIcon, CustPanel,
-				animationIxtelinHypershift, popUpIxtelinHypershift, animationScrollWheelMode, popupScrollWheelMode, onBoardMemPanel, popUpFirstLoad, profilesListScroller, macPanel);
-			AddChildren(CustPanel1, custProfile, profileDetailsControl, profileDropdown, onBoardProfilesIconBorder);
+			// Rows: the profile row, the top view, its toggles, the macros panel; the on-board memory panel beside them
+			AddGridCells(RightPanel, new GridLength[] { GridLength.Auto, new GridLength(1, GridUnitType.Star), GridLength.Auto, GridLength.Auto }, new GridLength[] { new GridLength(1, GridUnitType.Star), GridLength.Auto });
+			AddChildren(RightPanel, CustPanel1, PluginViewContent, CustPanel, macPanel, onBoardMemPanel);
+			Grid.SetRow(PluginViewContent, 1);
+			Grid.SetRow(CustPanel, 2);
+			Grid.SetRow(macPanel, 3);
+			Grid.SetColumn(onBoardMemPanel, 1);
+			Grid.SetRowSpan(onBoardMemPanel, 4);
+			AddChildren(CustPanel1, custProfile, profileDetailsControl, profileDropdown, onBoardProfilesIconBorder, animationHybridStorage, popUpHybirdStorage, customizeTabBusyAnimation, customizeTabErrorIcon);
 			onBoardProfilesIconBorder.Child = onBoardProfilesIconPanel;
 			onBoardProfilesIconPanel.Children.Add(memoryIcon);
 			AddAnimation(animationHybridStorage, pathInner, elips1, pathOuter, elips2, pathStatic, elips3);
 			customizeTabErrorIcon.ToolTip = customizeTabErrorIconToolTip;
-			AddChildren(CustPanel, BatteryCustom, PluginViewContent, IsTopViewChk, btnDualModeToggle, helpbtn, ScrollWheelModeControl, DualDongleControl);
+			AddChildren(CustPanel, BatteryCustom, IsTopViewChk, btnDualModeToggle, animationIxtelinHypershift, popUpIxtelinHypershift, helpbtn, ScrollWheelModeControl,
+				animationScrollWheelMode, popupScrollWheelMode, DualDongleControl);
 			helpbtn.ToolTip = helpbtn_toolTip;
 			AddAnimation(animationIxtelinHypershift, pathInner1, elips12, pathOuter1, elips22, pathStatic1, elips32);
 			AddAnimation(animationScrollWheelMode, pathInner3, elips13, pathOuter3, elips23, pathStatic3, elips33);
 			onBoardMemPanel.Children.Add(sideBar);
 			on_board_mem_HelpBtn.ToolTip = on_board_mem_HelpBtnTooltip;
-			AddChildren(sideBar, on_board_mem_HelpBtn, onBoardMemButton, onBoardProfilesControl, onBoardProfilesList, allProfileTxtBloc1k, animationOnBoard);
+			AddChildren(sideBar, on_board_mem_HelpBtn, onBoardMemButton, onBoardProfilesControl, onBoardProfilesList, animationOnBoard, popUpFirstLoad, allProfileTxtBloc1k, profilesListScroller);
 			AddAnimation(animationOnBoard, pathInner2, elips4, pathOuter2, elips5, pathStatic2, elips6);
 			profilesListScroller.Content = profilesList;
 			AddChildren(macPanel, macrosGridHeader, macrosListPanel, availableMem);
@@ -1155,13 +1185,35 @@ namespace Ixtelin.Darlene.UI
 			AddChildren(popupPanel, btnPopupReturn, btnPopupDontSave, btnPopupSave);
 
 			// Start state: panels, pop-ups and hints closed until opened; what is clicked is visible
-			foreach (UIElement closed in new UIElement[] { pnlButtonListing, pnlButtonAssignments, onBoardMemPanel, macrosListPanel, expanderIconBottom, customizeTabErrorIcon,
+			foreach (UIElement closed in new UIElement[] { onBoardMemPanel, macrosListPanel, expanderIconBottom, customizeTabErrorIcon,
 				popUpHybirdStorage, animationHybridStorage, popUpIxtelinHypershift, animationIxtelinHypershift, popupScrollWheelMode, animationScrollWheelMode, popUpFirstLoad, animationOnBoard })
 				closed.Visibility = Visibility.Collapsed;
+			// The side panels close to width 0 and stay laid out (the keyboard screen reads the button list's items)
+			pnlButtonListing.Width = pnlButtonAssignments.Width = 0;
+			pnlButtonListing.ClipToBounds = pnlButtonAssignments.ClipToBounds = onBoardMemPanel.ClipToBounds = true;
+			btnCloseActionPanel.HorizontalAlignment = HorizontalAlignment.Right;
+			BtnCancelSaveGroup.Orientation = Orientation.Horizontal;
+			ButtonAssignmentFunctions.MaxHeight = 200;
+			cmbItem_AllButtons.Content = "ALL BUTTONS";
+			cmbItem_Customized.Content = "CUSTOMIZED";
+			cmbButtonsFilter.SelectedIndex = 0;
+			allProfileTxtBloc1k.Text = "ALL PROFILES";
+			// The dark page the tab label colours are made for; the texts of labels and check boxes on it are light
+			MambaTEGrid.Background = tbPluginSubMenu.Background = Brushes.Black;
+			tbPluginSubMenu.Foreground = Brushes.White;
+			foreach (Type lightText in new Type[] { typeof(Label), typeof(CheckBox), typeof(RadioButton) })
+			{
+				Style lightTextStyle = new Style(lightText);
+				lightTextStyle.Setters.Add(new Setter(ForegroundProperty, Brushes.White));
+				Resources.Add(lightText, lightTextStyle);
+			}
 			memoryIcon.Data = Geometry.Parse("M0,0 H16 V12 H0 Z");
 			memoryIcon.Fill = Brushes.Gray;
 			canvas.Background = leftMenuCanvas.Background = Brushes.Transparent;
-			canvas.Width = canvas.Height = leftMenuCanvas.Width = leftMenuCanvas.Height = 24;
+			canvas.Width = 80;
+			leftMenuCanvas.Width = 50;
+			canvas.Height = leftMenuCanvas.Height = 24;
+			canvas.VerticalAlignment = VerticalAlignment.Top;
 			btnSave.Content = "SAVE";
 			btnButtonAssignmentCancel.Content = "CANCEL";
 			btnCloseActionPanel.Content = onBoardMemButton.Content = "X";
@@ -1189,12 +1241,63 @@ namespace Ixtelin.Darlene.UI
 			header.Name = title;
 			RegisterName(title, header);
 			header.Content = title;
+			header.Background = Brushes.Black;
 			header.MouseEnter += TabItem_MouseEnter;
 			header.MouseLeave += TabItem_MouseLeave;
 			header.MouseLeftButtonDown += TabItem_MouseLeftButtonDown;
 			tab.Header = header;
 			tab.Content = content;
 			tbPluginSubMenu.Items.Add(tab);
+		}
+
+		/// <summary>
+		/// A group of the button list is shown only while IsGroupVisible (the All/Customized filter); a hidden
+		/// group keeps its place at height 0, so that the list of its buttons stays generated.
+		/// </summary>
+		private static Style CreateButtonGroupItemStyle()
+		{
+			Style groupItemStyle = new Style(typeof(ListBoxItem));
+			DataTrigger hiddenGroupTrigger = new DataTrigger { Binding = new System.Windows.Data.Binding("IsGroupVisible"), Value = false };
+			hiddenGroupTrigger.Setters.Add(new Setter(HeightProperty, 0.0));
+			groupItemStyle.Triggers.Add(hiddenGroupTrigger);
+			return groupItemStyle;
+		}
+
+		/// <summary>
+		/// A group of the button list: its name and the list of its buttons, each with its default function and its assignment.
+		/// </summary>
+		private static DataTemplate CreateButtonGroupTemplate(Style buttonItemStyle)
+		{
+			FrameworkElementFactory buttonText = new FrameworkElementFactory(typeof(StackPanel));
+			AddTextFactory(buttonText, "DefaultValue", FontWeights.SemiBold);
+			AddTextFactory(buttonText, "AssignmentValue", FontWeights.Normal);
+
+			FrameworkElementFactory buttonList = new FrameworkElementFactory(typeof(ListBox));
+			buttonList.SetBinding(ItemsControl.ItemsSourceProperty, new System.Windows.Data.Binding("ButtonList"));
+			buttonList.SetValue(ItemsControl.ItemContainerStyleProperty, buttonItemStyle);
+			buttonList.SetValue(ItemsControl.ItemTemplateProperty, new DataTemplate { VisualTree = buttonText });
+			buttonList.SetValue(VirtualizingPanel.IsVirtualizingProperty, false);
+
+			FrameworkElementFactory group = new FrameworkElementFactory(typeof(StackPanel));
+			AddTextFactory(group, "GroupName", FontWeights.Bold);
+			group.AppendChild(buttonList);
+			return new DataTemplate { VisualTree = group };
+		}
+
+		private static void AddTextFactory(FrameworkElementFactory panel, string path, FontWeight weight)
+		{
+			FrameworkElementFactory text = new FrameworkElementFactory(typeof(TextBlock));
+			text.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding(path));
+			text.SetValue(TextBlock.FontWeightProperty, weight);
+			panel.AppendChild(text);
+		}
+
+		private static void AddGridCells(Grid grid, GridLength[] rows, GridLength[] columns)
+		{
+			foreach (GridLength row in rows)
+				grid.RowDefinitions.Add(new RowDefinition { Height = row });
+			foreach (GridLength column in columns)
+				grid.ColumnDefinitions.Add(new ColumnDefinition { Width = column });
 		}
 
 		private static void AddChildren(Panel panel, params UIElement[] children)
