@@ -25,6 +25,17 @@ namespace Ixtelin.Darlene.Host
 			ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.Add(darlene);
 			ApplicationSetting.GetApplicationSettingInstance().CurrentDevice = darlene;
 
+			//The user's macros and lightpac, made in the app's macro and lighting modules, are in the service
+			using (MacroClient macroClient = new MacroClient())
+			using (Contract.LightingEffectsLib.LightingEffectsClient effectsClient = new Contract.LightingEffectsLib.LightingEffectsClient())
+			{
+				macroClient.Add(new Contract.MacroLib.Macro { Guid = Guid.NewGuid(), Name = "Macro 1" });
+				macroClient.Add(new Contract.MacroLib.Macro { Guid = Guid.NewGuid(), Name = "Macro 2" });
+				Contract.LightingEffectsLib.LightingEffects lightPac = new Contract.LightingEffectsLib.LightingEffects { Guid = Guid.NewGuid(), Name = "Spectrum Cycling" };
+				effectsClient.Add(lightPac);
+				effectsClient.SetActiveLightPacSync(lightPac.Guid);
+			}
+
 			//The plug-in starts once the app runs: its background loaders report back on the app's thread
 			app.Startup += (sender, e) =>
 			{

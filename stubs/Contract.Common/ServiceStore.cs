@@ -341,6 +341,39 @@ namespace Contract.Common
 			}
 		}
 
+		/// <summary>
+		/// Keeps a copy of the macro (as the host's macro module saves one it recorded).
+		/// </summary>
+		public static void AddMacro(Macro macro)
+		{
+			lock (sync)
+			{
+				macros.Add(Copy(macro));
+			}
+		}
+
+		/// <summary>
+		/// Keeps a copy of the lightpac (as the host's lighting module saves one it made).
+		/// </summary>
+		public static void AddLightPac(LightingEffects lightPac)
+		{
+			lock (sync)
+			{
+				lightPacs.Add(Copy(lightPac));
+			}
+		}
+
+		/// <summary>
+		/// Makes the lightpac with this id the one in use.
+		/// </summary>
+		public static void SetActiveLightPac(Guid id)
+		{
+			lock (sync)
+			{
+				activeLightPacId = id;
+			}
+		}
+
 		#endregion
 
 		#region Devices

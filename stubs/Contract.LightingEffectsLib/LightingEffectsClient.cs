@@ -1,4 +1,4 @@
-// Stand-in for the Synapse service's Contract.LightingEffectsLib.LightingEffectsClient (reads the lightpac in use).
+// Stand-in for the Synapse service's Contract.LightingEffectsLib.LightingEffectsClient (saves lightpacs, sets and reads the lightpac in use).
 using System;
 using Contract.Common;
 
@@ -12,6 +12,22 @@ namespace Contract.LightingEffectsLib
 		public LightingEffects GetActiveLightPacSync()
 		{
 			return ServiceStore.GetActiveLightPac();
+		}
+
+		/// <summary>
+		/// Saves a lightpac.
+		/// </summary>
+		public void Add(LightingEffects lightPac)
+		{
+			ServiceStore.AddLightPac(lightPac);
+		}
+
+		/// <summary>
+		/// Makes the lightpac with this id the one in use.
+		/// </summary>
+		public void SetActiveLightPacSync(Guid id)
+		{
+			ServiceStore.SetActiveLightPac(id);
 		}
 
 		public void Dispose()

@@ -1,4 +1,4 @@
-// Stand-in for the Synapse service's MacroClient (reads the recorded macros).
+// Stand-in for the Synapse service's MacroClient (reads and saves the recorded macros).
 using System;
 using System.Collections.Generic;
 using Contract.Common;
@@ -22,6 +22,14 @@ namespace Ixtelin.Synapse3.Common
 		public List<Macro> GetAllNameAndIdOnly()
 		{
 			return ServiceStore.GetMacroNamesAndIds();
+		}
+
+		/// <summary>
+		/// Saves a recorded macro.
+		/// </summary>
+		public void Add(Macro macro)
+		{
+			ServiceStore.AddMacro(macro);
 		}
 
 		public void Dispose()
