@@ -22,7 +22,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
 		/// <summary>
 		/// Hands on only a chosen item: a list that loses its selection (its items change) leaves the model's choice as it is.
 		/// </summary>
-		private class ChoiceOnly : IValueConverter
+		protected class ChoiceOnly : IValueConverter
 		{
 			public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 			{

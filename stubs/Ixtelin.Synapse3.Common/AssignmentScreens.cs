@@ -1,5 +1,8 @@
 // Stand-in for the Synapse 3 host's button-assignment screens in Ixtelin.Synapse3.Common (DisableControl, HypershiftControl, MultiMedia, SwitchLighting, SwitchProfile, Windows8Charms, WindowsShortCuts, AssignMacro).
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using Ixtelin.Synapse3.ButtonAssignment;
 
 namespace Ixtelin.Synapse3.Common
@@ -74,13 +77,25 @@ namespace Ixtelin.Synapse3.Common
 	}
 
 	/// <summary>
-	/// Screen of the macro assignment (shows a MacrosConfigrationModel).
+	/// Screen of the macro assignment (shows a MacrosConfigrationModel): the macros, then the playback options, then the repeat count.
 	/// </summary>
 	public class AssignMacro : ListAssignmentScreen
 	{
 		public AssignMacro()
 			: base("AvailableMacros", "SelectedMacro", "Name")
 		{
+			ListBox options = new ListBox { DisplayMemberPath = "Option" };
+			options.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("PlaybackOptions"));
+			options.SetBinding(Selector.SelectedItemProperty, new Binding("SelectedPlybackOption") { Mode = BindingMode.TwoWay, Converter = new ChoiceOnly() });
+			TextBox repeatCount = new TextBox();
+			repeatCount.SetBinding(TextBox.TextProperty, new Binding("RepeatCount") { UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+			UIElement macros = (UIElement)Content;
+			Content = null;
+			StackPanel panel = new StackPanel();
+			panel.Children.Add(macros);
+			panel.Children.Add(options);
+			panel.Children.Add(repeatCount);
+			Content = panel;
 		}
 	}
 }

@@ -11,14 +11,15 @@ namespace Ixtelin.Synapse3.Model
 	public class MacrosConfigrationModel : ObservableObjectModel, IBaseModel
 	{
 		/// <summary>
-		/// The playback options offered, as the service numbers them and as the screen names them.
+		/// The playback options offered (those a saved assignment stores), as the service numbers them and as the screen names them.
 		/// </summary>
 		private static readonly KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>[] playbackOptions =
 		{
-			new KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>(MacroPlaybackOption.KeepDown, PlayBackOptionsEnum.KeepDown),
-			new KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>(MacroPlaybackOption.HoldDown, PlayBackOptionsEnum.HoldDown),
-			new KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>(MacroPlaybackOption.StartStop, PlayBackOptionsEnum.StartStop),
-			new KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>(MacroPlaybackOption.LoopOption, PlayBackOptionsEnum.LoopOption)
+			new KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>(MacroPlaybackOption.RepeatXTimes, PlayBackOptionsEnum.RepeatXTimes),
+			new KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>(MacroPlaybackOption.RepeatWhileHold, PlayBackOptionsEnum.RepeatWhileHold),
+			new KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>(MacroPlaybackOption.HoldForever, PlayBackOptionsEnum.HoldForever),
+			new KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>(MacroPlaybackOption.Toggle, PlayBackOptionsEnum.Toggle),
+			new KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>(MacroPlaybackOption.UntilNextKeyPress, PlayBackOptionsEnum.UntilNextKeyPress)
 		};
 
 		private List<Macro> availableMacros = new List<Macro>();
