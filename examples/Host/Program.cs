@@ -42,6 +42,10 @@ namespace Ixtelin.Darlene.Host
 				MainWindow window = new MainWindow { Title = "Ixtelin Synapse 3", Width = 1280, Height = 800, MinWidth = 640, MinHeight = 400 };
 				app.MainWindow = window;
 
+				//The app opens the module the plug-in asks for: this host names it in its title
+				((Ixtelin.Synapse3.ViewModel.TabMenuVM)window.DynamicTabMenuItem.DataContext).PropertyChanged += (menuSender, menuArgs) =>
+					window.Title = "Ixtelin Synapse 3 - " + ((Ixtelin.Synapse3.ViewModel.TabMenuVM)menuSender).CurentPlugin.Name;
+
 				RzDarleneUI plugin = new RzDarleneUI { GetSetPluginModel = new PluginModel { Name = darlene.Name } };
 				plugin.OnPluginStart();
 				((ContentControl)window.FindName("pluginContent")).Content = plugin.GetUiContent();
