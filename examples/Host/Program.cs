@@ -25,11 +25,26 @@ namespace Ixtelin.Darlene.Host
 			ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.Add(darlene);
 			ApplicationSetting.GetApplicationSettingInstance().CurrentDevice = darlene;
 
+			//The user's macros and lightpac, made in the app's macro and lighting modules, are in the service
+			using (MacroClient macroClient = new MacroClient())
+			using (Contract.LightingEffectsLib.LightingEffectsClient effectsClient = new Contract.LightingEffectsLib.LightingEffectsClient())
+			{
+				macroClient.Add(new Contract.MacroLib.Macro { Guid = Guid.NewGuid(), Name = "Macro 1" });
+				macroClient.Add(new Contract.MacroLib.Macro { Guid = Guid.NewGuid(), Name = "Macro 2" });
+				Contract.LightingEffectsLib.LightingEffects lightPac = new Contract.LightingEffectsLib.LightingEffects { Guid = Guid.NewGuid(), Name = "Spectrum Cycling" };
+				effectsClient.Add(lightPac);
+				effectsClient.SetActiveLightPacSync(lightPac.Guid);
+			}
+
 			//The plug-in starts once the app runs: its background loaders report back on the app's thread
 			app.Startup += (sender, e) =>
 			{
 				MainWindow window = new MainWindow { Title = "Ixtelin Synapse 3", Width = 1280, Height = 800, MinWidth = 640, MinHeight = 400 };
 				app.MainWindow = window;
+
+				//The app opens the module the plug-in asks for: this host names it in its title
+				((Ixtelin.Synapse3.ViewModel.TabMenuVM)window.DynamicTabMenuItem.DataContext).PropertyChanged += (menuSender, menuArgs) =>
+					window.Title = "Ixtelin Synapse 3 - " + ((Ixtelin.Synapse3.ViewModel.TabMenuVM)menuSender).CurentPlugin.Name;
 
 				RzDarleneUI plugin = new RzDarleneUI { GetSetPluginModel = new PluginModel { Name = darlene.Name } };
 				plugin.OnPluginStart();
