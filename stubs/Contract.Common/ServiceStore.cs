@@ -13,7 +13,7 @@ namespace Contract.Common
 	/// The service's state. Like the real service, it hands out copies: what a caller gets back is its own
 	/// to change, and nothing changes here until it is set again. A device it has not seen yet starts with
 	/// one default profile, active, whose mappings (like those of every new profile) are the factory ones:
-	/// nothing assigned. Changes raise the DeviceEventsClient events.
+	/// nothing assigned; a deleted profile goes with its mappings. Changes raise the DeviceEventsClient events.
 	/// </summary>
 	public static class ServiceStore
 	{
@@ -214,7 +214,7 @@ namespace Contract.Common
 
 		/// <summary>
 		/// Makes the profile the active one of its device: a profile the device does not have yet is added
-		/// (with no mappings), a known one takes the given name; the device then holds it in its on-board
+		/// (with the factory mappings), a known one takes the given name; the device then holds it in its on-board
 		/// memory. Returns false when the device is unknown.
 		/// </summary>
 		public static bool SetProfile(Profile profile)
@@ -241,7 +241,7 @@ namespace Contract.Common
 				Profile stored = state.Profiles.Find(p => p.ProfileId == profile.ProfileId);
 				if (stored == null)
 				{
-					stored = new Profile { ProfileId = profile.ProfileId, Name = string.IsNullOrEmpty(profile.Name) ? "Profile " + (state.Profiles.Count + 1) : profile.Name };
+					stored = new Profile { ProfileId = profile.ProfileId, Name = string.IsNullOrEmpty(profile.Name) ? NewProfileName(state) : profile.Name };
 					state.Profiles.Add(stored);
 					MappingsOf(state, stored.ProfileId);
 					added = true;
@@ -271,6 +271,59 @@ namespace Contract.Common
 				events.RaiseProfileChanged(device, profile.ProfileId);
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// Deletes the profile from its device, with its mappings; when it was the active one, the device's first
+		/// profile becomes active. The device's only profile is kept. Returns false when nothing was deleted.
+		/// </summary>
+		public static bool DeleteProfile(Profile profile)
+		{
+			if (profile == null)
+			{
+				return false;
+			}
+			Device device;
+			Guid activeId;
+			bool activated;
+			lock (sync)
+			{
+				DeviceState state = FindState(profile.Device, profile);
+				if (state == null || state.Profiles.Count < 2 || state.Profiles.RemoveAll(p => p.ProfileId == profile.ProfileId) == 0)
+				{
+					return false;
+				}
+				state.Mappings.Remove(profile.ProfileId);
+				activated = state.ActiveProfileId == profile.ProfileId;
+				if (activated)
+				{
+					state.ActiveProfileId = state.Profiles[0].ProfileId;
+				}
+				activeId = state.ActiveProfileId;
+				device = Copy(state.Device);
+			}
+			Ixtelin.Synapse3.Common.DeviceEventsClient events = Ixtelin.Synapse3.Common.DeviceEventsClient.getInstance();
+			events.RaiseDeleteProfileChanged(device, profile.ProfileId);
+			events.RaiseSetProfileChanged(device, activeId);
+			events.RaiseLoadingOnboardMemCompleted(device, activeId);
+			if (activated)
+			{
+				events.RaiseProfileChanged(device, activeId);
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// A name that no profile of the device has: "Profile N", N counting on from the number of profiles.
+		/// </summary>
+		private static string NewProfileName(DeviceState state)
+		{
+			int number = state.Profiles.Count + 1;
+			while (state.Profiles.Exists(p => p.Name == "Profile " + number))
+			{
+				number++;
+			}
+			return "Profile " + number;
 		}
 
 		private static Profile ProfileCopy(DeviceState state, Guid profileId)

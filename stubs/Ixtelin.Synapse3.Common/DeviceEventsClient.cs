@@ -71,6 +71,11 @@ namespace Ixtelin.Synapse3.Common
 			OnEventAddProfileChanged?.Invoke(device, profileId);
 		}
 
+		internal void RaiseDeleteProfileChanged(Contract.Common.Device device, Guid profileId)
+		{
+			OnEventDeleteProfileChanged?.Invoke(device, profileId);
+		}
+
 		internal void RaiseLoadingOnboardMemCompleted(Contract.Common.Device device, Guid profileId)
 		{
 			OnEventLoadingOnboardMemCompleted?.Invoke(device, profileId);

@@ -1,4 +1,4 @@
-// Stand-in for the Synapse service's ProfileControllerClient (reads a device's profiles and sets the active one).
+// Stand-in for the Synapse service's ProfileControllerClient (reads a device's profiles, sets the active one, deletes one).
 using System;
 using System.Collections.Generic;
 using Contract.Common;
@@ -24,6 +24,15 @@ namespace Ixtelin.Synapse3.ProfileControl
 		public bool Set(Profile profile)
 		{
 			return ServiceStore.SetProfile(profile);
+		}
+
+		/// <summary>
+		/// Deletes the profile from its device with its mappings (the device's first profile becomes active when the
+		/// deleted one was). Returns false when nothing was deleted: the profile is unknown or its device's only one.
+		/// </summary>
+		public bool Delete(Profile profile)
+		{
+			return ServiceStore.DeleteProfile(profile);
 		}
 
 		public void Dispose()

@@ -1,18 +1,21 @@
-// Stand-in for the Synapse 3 host's Ixtelin.Synapse3.ProfileControl.ProfileDetails (the profile drop-down of a plug-in page: shows, switches and renames the profile).
+// Stand-in for the Synapse 3 host's Ixtelin.Synapse3.ProfileControl.ProfileDetails (the profile drop-down of a plug-in page: shows, switches, adds, deletes and renames the profile).
 using System;
 using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
+using Ixtelin.Synapse3.Common;
 
 namespace Ixtelin.Synapse3.ProfileControl
 {
 	/// <summary>
 	/// Shows the profiles of the page's view model (its DataContext: GetProfileList, and GetDarlene.SelectedProfile
-	/// as the selected one, each shown by its ProfileNameLocal). A switch chosen by the user is first offered to
-	/// InvokeProfileActions; the name typed in the edit box renames the selected profile on the device.
+	/// as the selected one, each shown by its ProfileNameLocal). A switch, add or delete chosen by the user is first
+	/// offered to InvokeProfileActions; the name typed in the edit box renames the selected profile on the device.
+	/// Adding and deleting go through the service, whose events tell the page.
 	/// </summary>
 	public class ProfileDetails : UserControl
 	{
@@ -20,6 +23,8 @@ namespace Ixtelin.Synapse3.ProfileControl
 		private readonly Image profileImage = new Image();
 		private readonly ComboBox cmbProfile = new ComboBox();
 		private readonly TextBox txtEditProfile = new TextBox();
+		private readonly Button btnAddProfile = new Button { Content = "Add profile" };
+		private readonly Button btnDeleteProfile = new Button { Content = "Delete profile" };
 		private bool isSelecting;
 
 		public ProfileDetails()
@@ -29,6 +34,8 @@ namespace Ixtelin.Synapse3.ProfileControl
 			panel.Children.Add(profileImage);
 			panel.Children.Add(cmbProfile);
 			panel.Children.Add(txtEditProfile);
+			panel.Children.Add(btnAddProfile);
+			panel.Children.Add(btnDeleteProfile);
 			Content = panel;
 
 			cmbProfile.DisplayMemberPath = ProfileNamePath;
@@ -36,10 +43,12 @@ namespace Ixtelin.Synapse3.ProfileControl
 			cmbProfile.SetBinding(Selector.SelectedItemProperty, new Binding("GetDarlene.SelectedProfile") { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.Explicit });
 			cmbProfile.SelectionChanged += CmbProfile_SelectionChanged;
 			txtEditProfile.KeyDown += TxtEditProfile_KeyDown;
+			btnAddProfile.Click += BtnAddProfile_Click;
+			btnDeleteProfile.Click += BtnDeleteProfile_Click;
 		}
 
 		/// <summary>
-		/// Asked before the user switches to another profile in the drop-down; a handler returns true to cancel the switch.
+		/// Asked before the user switches to another profile in the drop-down, adds or deletes one; a handler returns true to cancel.
 		/// </summary>
 		public event Func<bool> InvokeProfileActions;
 
@@ -153,9 +162,45 @@ namespace Ixtelin.Synapse3.ProfileControl
 			selected?.UpdateSource();
 		}
 
+		private global::Contract.Common.Profile SelectedDeviceProfile()
+		{
+			return cmbProfile.SelectedItem?.GetType().GetProperty("DeviceProfile")?.GetValue(cmbProfile.SelectedItem) as global::Contract.Common.Profile;
+		}
+
+		/// <summary>
+		/// Adds a profile to the current device: the service names it, gives it the factory mappings and makes it active.
+		/// </summary>
+		private void BtnAddProfile_Click(object sender, RoutedEventArgs e)
+		{
+			if (InvokeProfileActions != null && InvokeProfileActions())
+			{
+				return;
+			}
+			using (ProfileControllerClient client = new ProfileControllerClient())
+			{
+				client.Set(new global::Contract.Common.Profile { Device = ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.ConvertDevice() });
+			}
+		}
+
+		/// <summary>
+		/// Deletes the selected profile from the device (the service keeps a device's only profile and makes another one active).
+		/// </summary>
+		private void BtnDeleteProfile_Click(object sender, RoutedEventArgs e)
+		{
+			global::Contract.Common.Profile profile = SelectedDeviceProfile();
+			if (profile == null || (InvokeProfileActions != null && InvokeProfileActions()))
+			{
+				return;
+			}
+			using (ProfileControllerClient client = new ProfileControllerClient())
+			{
+				client.Delete(profile);
+			}
+		}
+
 		private void TxtEditProfile_KeyDown(object sender, KeyEventArgs e)
 		{
-			global::Contract.Common.Profile profile = cmbProfile.SelectedItem?.GetType().GetProperty("DeviceProfile")?.GetValue(cmbProfile.SelectedItem) as global::Contract.Common.Profile;
+			global::Contract.Common.Profile profile = SelectedDeviceProfile();
 			if (e.Key != Key.Enter || profile == null || string.IsNullOrWhiteSpace(ProfileName) || ProfileName == profile.Name)
 			{
 				return;
