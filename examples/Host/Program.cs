@@ -2,13 +2,15 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Ixtelin.Darlene.UI;
+using Ixtelin.Synapse3.CalibrationControl.Orca5;
 using Ixtelin.Synapse3.Common;
 
 namespace Ixtelin.Darlene.Host
 {
 	/// <summary>
 	/// Does the host app's part: the app's texts are its resources, a Darlene mouse is the current device,
-	/// the plug-in is created and started, and its view is shown in the app's main window.
+	/// the plug-in is created and started, and its view is shown in the app's main window; the plug-in's calibrate
+	/// button opens the app's calibration mode.
 	/// </summary>
 	public static class Program
 	{
@@ -30,6 +32,8 @@ namespace Ixtelin.Darlene.Host
 			{
 				MainWindow window = new MainWindow { Title = "Ixtelin Synapse 3", Width = 1280, Height = 800, MinWidth = 640, MinHeight = 400 };
 				app.MainWindow = window;
+				//The plug-in's CALIBRATE button starts the app's calibration mode: the calibration view in a dialog over the main window, until it is closed
+				MainControl.CalibrationModeLaunch = () => new Window { Owner = window, Title = "Calibration mode - " + darlene.Name, Content = new Orca5CalibrationView(), Width = 640, Height = 400, WindowStartupLocation = WindowStartupLocation.CenterOwner }.ShowDialog();
 
 				RzDarleneUI plugin = new RzDarleneUI { GetSetPluginModel = new PluginModel { Name = darlene.Name } };
 				plugin.OnPluginStart();
