@@ -31,8 +31,8 @@ namespace Ixtelin.Synapse3.ProfileControl
 		}
 
 		/// <summary>
-		/// Saves the performance settings of the profile. The sensitivity controls of the stand-ins set their values
-		/// on the device as they change, so nothing is left to write here.
+		/// Saves the performance settings of the profile. The stand-in service keeps no performance settings and the
+		/// sensitivity controls of the stand-ins only show the values handed to them, so the stand-in saves nothing.
 		/// </summary>
 		public static void SavePerfManagerSettings()
 		{
