@@ -18,7 +18,7 @@ namespace Ixtelin.Synapse3.Model
 	public class Windows8CharmsModel : ObservableObjectModel, IBaseModel
 	{
 		/// <summary>
-		/// The charms offered, by id and resource key of their name.
+		/// The charms offered, by id and resource key of their name: those that every id check of the plug-in knows.
 		/// </summary>
 		private static readonly Dictionary<int, string> charms = new Dictionary<int, string>
 		{
@@ -26,15 +26,7 @@ namespace Ixtelin.Synapse3.Model
 			{ 1, "Share" },
 			{ 2, "Start" },
 			{ 3, "Devices" },
-			{ 4, "Settings" },
-			{ 5, "Accessibility" },
-			{ 6, "Desktop" },
-			{ 7, "Cortana" },
-			{ 8, "Zoom_In" },
-			{ 9, "Zoom_Out" },
-			{ 10, "Task_View" },
-			{ 12, "Toggle_Tablet_Mode" },
-			{ 13, "Windows_Media_Center" }
+			{ 4, "Settings" }
 		};
 
 		private List<Charm> charmsList;

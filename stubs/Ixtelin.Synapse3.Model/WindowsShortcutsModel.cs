@@ -18,31 +18,16 @@ namespace Ixtelin.Synapse3.Model
 	public class WindowsShortcutsModel : ObservableObjectModel, IBaseModel
 	{
 		/// <summary>
-		/// The shortcuts offered, by id and name.
+		/// The shortcuts offered, by id and name: those that the plug-in both stores (by their text) and checks for the
+		/// on-board memory (by their id); their ids follow those of the text-editing shortcuts (1 to 25).
 		/// </summary>
 		private static readonly Dictionary<int, string> shortcuts = new Dictionary<int, string>
 		{
-			{ 1, "Notepad_Text" },
-			{ 2, "Email_Text" },
-			{ 3, "Paste" },
-			{ 4, "Copy" },
-			{ 5, "Redo" },
-			{ 6, "Undo" },
-			{ 7, "Save" },
-			{ 8, "Cut" },
-			{ 9, "SelectAll" },
-			{ 10, "New" },
-			{ 11, "Open" },
-			{ 12, "Close" },
-			{ 13, "Print" },
-			{ 14, "Print_Options" },
-			{ 19, "Search" },
-			{ 20, "Replace" },
-			{ 21, "Go_To" },
-			{ 22, "Show_Hide_Line_Numbers" },
-			{ 23, "Search_Web" },
-			{ 24, "Change_Override_Language" },
-			{ 25, "Change_Language" }
+			{ 26, "WebBrowser" },
+			{ 27, "Mail" },
+			{ 28, "MinimizeWindow" },
+			{ 29, "Maximize" },
+			{ 30, "CloseWindows" }
 		};
 
 		private List<WindowsShortcut> shortcutsList;
