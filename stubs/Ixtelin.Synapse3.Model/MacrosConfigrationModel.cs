@@ -11,10 +11,12 @@ namespace Ixtelin.Synapse3.Model
 	public class MacrosConfigrationModel : ObservableObjectModel, IBaseModel
 	{
 		/// <summary>
-		/// The playback options offered (those a saved assignment stores), as the service numbers them and as the screen names them.
+		/// The playback options offered (those a saved assignment stores), as the service numbers them and as the screen names them;
+		/// the first plays the macro once while the key is down, stored as NoRepeat (as the save path stores an option it does not name).
 		/// </summary>
 		private static readonly KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>[] playbackOptions =
 		{
+			new KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>(MacroPlaybackOption.NoRepeat, PlayBackOptionsEnum.KeepDown),
 			new KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>(MacroPlaybackOption.RepeatXTimes, PlayBackOptionsEnum.RepeatXTimes),
 			new KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>(MacroPlaybackOption.RepeatWhileHold, PlayBackOptionsEnum.RepeatWhileHold),
 			new KeyValuePair<MacroPlaybackOption, PlayBackOptionsEnum>(MacroPlaybackOption.HoldForever, PlayBackOptionsEnum.HoldForever),
