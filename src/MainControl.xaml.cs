@@ -65,6 +65,7 @@ namespace Ixtelin.Darlene.UI
                         if (function.FunctionName == strAssignment)
                         {
                             function.IsSelected = true;
+                            ButtonAssignmentFunctions.SelectedItem = function;
                         }
                         else
                         {
@@ -337,6 +338,7 @@ namespace Ixtelin.Darlene.UI
                 StackPanel sp = (StackPanel)((KeyboardFunction)((ContentPresenter)UtilityFunctions.FindVisualChild<ContentPresenter>(ButtonAssignmentContent)).Content).Content;
 
                 FocusManager.SetFocusedElement((DependencyObject)sp, GetKeyCodeControl());
+                ButtonAssignmentList.UpdateLayout();
                 foreach (ButtonGroup objGroup in ButtonAssignmentList.Items)
                 {
                     var listView = UtilityFunctions.FindVisualChild<ListBox>(ButtonAssignmentList.ItemContainerGenerator.ContainerFromItem(objGroup) as ListBoxItem);

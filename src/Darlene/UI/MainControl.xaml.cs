@@ -869,9 +869,6 @@ namespace Ixtelin.Darlene.UI
 
 			ButtonAssignmentFunctions = new ListBox();
 			ButtonAssignmentFunctions.DisplayMemberPath = "FunctionName";
-			Style functionItemStyle = new Style(typeof(ListBoxItem));
-			functionItemStyle.Setters.Add(new Setter(ListBoxItem.IsSelectedProperty, new System.Windows.Data.Binding("IsSelected") { Mode = System.Windows.Data.BindingMode.OneWay }));
-			ButtonAssignmentFunctions.ItemContainerStyle = functionItemStyle;
 			ButtonAssignmentFunctions.SelectionChanged += ButtonAssignmentSubList_SelectionChanged;
 
 			btnCloseActionPanel = new Button();
@@ -1242,6 +1239,7 @@ namespace Ixtelin.Darlene.UI
 			RegisterName(title, header);
 			header.Content = title;
 			header.Background = Brushes.Black;
+			tab.Foreground = Brushes.White;
 			header.MouseEnter += TabItem_MouseEnter;
 			header.MouseLeave += TabItem_MouseLeave;
 			header.MouseLeftButtonDown += TabItem_MouseLeftButtonDown;

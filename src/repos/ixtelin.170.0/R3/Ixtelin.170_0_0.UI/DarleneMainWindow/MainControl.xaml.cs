@@ -1588,7 +1588,7 @@ namespace Ixtelin.Darlene.UI
 
                 objDarleneVM.GetDarlene.SelectedProfile.GetSetButtonGroup[0].GroupImage = topViewImage;
             }
-
+            cmbButtonsFilter_SelectionChanged(cmbButtonsFilter, null);
         }
 
 
