@@ -264,13 +264,22 @@ namespace Contract.Common
 			{
 				events.RaiseRenameProfileChanged(device, profile.ProfileId);
 			}
-			events.RaiseSetProfileChanged(device, profile.ProfileId);
-			events.RaiseLoadingOnboardMemCompleted(device, profile.ProfileId);
+			RaiseProfileSet(events, device, profile.ProfileId, activated);
+			return true;
+		}
+
+		/// <summary>
+		/// Tells that the profile is the device's set one, now held in its on-board memory, and, when it was not
+		/// already, that the device's active profile changed.
+		/// </summary>
+		private static void RaiseProfileSet(Ixtelin.Synapse3.Common.DeviceEventsClient events, Device device, Guid profileId, bool activated)
+		{
+			events.RaiseSetProfileChanged(device, profileId);
+			events.RaiseLoadingOnboardMemCompleted(device, profileId);
 			if (activated)
 			{
-				events.RaiseProfileChanged(device, profile.ProfileId);
+				events.RaiseProfileChanged(device, profileId);
 			}
-			return true;
 		}
 
 		/// <summary>
@@ -304,12 +313,7 @@ namespace Contract.Common
 			}
 			Ixtelin.Synapse3.Common.DeviceEventsClient events = Ixtelin.Synapse3.Common.DeviceEventsClient.getInstance();
 			events.RaiseDeleteProfileChanged(device, profile.ProfileId);
-			events.RaiseSetProfileChanged(device, activeId);
-			events.RaiseLoadingOnboardMemCompleted(device, activeId);
-			if (activated)
-			{
-				events.RaiseProfileChanged(device, activeId);
-			}
+			RaiseProfileSet(events, device, activeId, activated);
 			return true;
 		}
 
