@@ -1195,9 +1195,8 @@ namespace Ixtelin.Darlene.UI
 			cmbItem_Customized.Content = "CUSTOMIZED";
 			cmbButtonsFilter.SelectedIndex = 0;
 			allProfileTxtBloc1k.Text = "ALL PROFILES";
-			// The dark page the tab label colours are made for; the texts of labels and check boxes on it are light
+			// The dark page the tab label colours are made for; its texts are light (the tab items' in AddTab, and those of labels and check boxes here)
 			MambaTEGrid.Background = tbPluginSubMenu.Background = Brushes.Black;
-			tbPluginSubMenu.Foreground = Brushes.White;
 			foreach (Type lightText in new Type[] { typeof(Label), typeof(CheckBox), typeof(RadioButton) })
 			{
 				Style lightTextStyle = new Style(lightText);
