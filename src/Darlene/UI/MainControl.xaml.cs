@@ -835,7 +835,7 @@ namespace Ixtelin.Darlene.UI
 			tabCustomize.MouseLeftButtonUp += TabItem_MouseLeftButtonUp;
 			CUSTOMIZE = new Label();
 
-			StackPanel mainStack = new StackPanel();
+			Grid mainStack = new Grid();
 			mainStack.PreviewMouseLeftButtonDown += MainStack_PreviewMouseLeftButtonDown;
 
 			TabMainGrid = new Grid();
@@ -1113,13 +1113,17 @@ namespace Ixtelin.Darlene.UI
 
 			AddTab(tabCustomize, "tabCustomize", CUSTOMIZE, "CUSTOMIZE", mainStack);
 			mainStack.Children.Add(TabMainGrid);
-			// Columns: the button list, its handle, the page, the button action panel (the side panels open by width)
-			AddGridCells(TabMainGrid, new GridLength[] { GridLength.Auto }, new GridLength[] { GridLength.Auto, GridLength.Auto, new GridLength(1, GridUnitType.Star), GridLength.Auto });
-			AddChildren(TabMainGrid, rectDummyButtonList, canvas, RightPanel, buttonConfigScreen, pnlButtonListing, pnlButtonAssignments);
+			// Columns: the button list, its handle, the page, the button action panel (the side panels open by width); one row, the tab's height
+			AddGridCells(TabMainGrid, new GridLength[] { new GridLength(1, GridUnitType.Star) }, new GridLength[] { GridLength.Auto, GridLength.Auto, new GridLength(1, GridUnitType.Star), GridLength.Auto });
+			// The action panel scrolls when it is taller than the page; closed (width 0) it shows no scroll bar
+			ScrollViewer actionPanelScroller = new ScrollViewer { Content = pnlButtonAssignments };
+			System.ComponentModel.DependencyPropertyDescriptor.FromProperty(WidthProperty, typeof(StackPanel)).AddValueChanged(pnlButtonAssignments, (sender, e) =>
+				actionPanelScroller.VerticalScrollBarVisibility = pnlButtonAssignments.Width > 0 ? ScrollBarVisibility.Auto : ScrollBarVisibility.Hidden);
+			AddChildren(TabMainGrid, rectDummyButtonList, canvas, RightPanel, buttonConfigScreen, pnlButtonListing, actionPanelScroller);
 			Grid.SetColumn(canvas, 1);
 			Grid.SetColumn(RightPanel, 2);
 			Grid.SetColumn(buttonConfigScreen, 2);
-			Grid.SetColumn(pnlButtonAssignments, 3);
+			Grid.SetColumn(actionPanelScroller, 3);
 			canvas.Children.Add(new TextBlock { Text = "BUTTON LIST" });
 			leftMenuCanvas.Children.Add(new TextBlock { Text = "CLOSE" });
 			cmbButtonsFilter.Items.Add(cmbItem_AllButtons);
@@ -1183,7 +1187,8 @@ namespace Ixtelin.Darlene.UI
 
 			// Start state: panels, pop-ups and hints closed until opened; what is clicked is visible
 			foreach (UIElement closed in new UIElement[] { onBoardMemPanel, macrosListPanel, expanderIconBottom, customizeTabErrorIcon,
-				popUpHybirdStorage, animationHybridStorage, popUpIxtelinHypershift, animationIxtelinHypershift, popupScrollWheelMode, animationScrollWheelMode, popUpFirstLoad, animationOnBoard })
+				popUpHybirdStorage, animationHybridStorage, popUpIxtelinHypershift, animationIxtelinHypershift, popupScrollWheelMode, animationScrollWheelMode, popUpFirstLoad, animationOnBoard,
+				razerhypershift, ScrollModeText, onthefly, InvalidOBMFunctionMsg })
 				closed.Visibility = Visibility.Collapsed;
 			// The side panels close to width 0 and stay laid out (the keyboard screen reads the button list's items)
 			pnlButtonListing.Width = pnlButtonAssignments.Width = 0;
@@ -1227,6 +1232,22 @@ namespace Ixtelin.Darlene.UI
 			btnPopupReturn.Content = "RETURN";
 			btnPopupDontSave.Content = "DON'T SAVE";
 			btnPopupSave.Content = "SAVE";
+			// The action panel's messages, light on the dark page and wrapped in the panel's width; the switch message says why its switch cannot be made (its Tag)
+			razerhypershift.TextWrapping = ScrollModeText.TextWrapping = onthefly.TextWrapping = TextWrapping.Wrap;
+			razerhypershift.Text = "While you hold this button, the other buttons do their Hypershift functions (set them with HYPERSHIFT).";
+			ScrollModeText.Text = "Each press of this button switches the scroll wheel to its other scroll mode.";
+			onthefly.Text = "On-The-Fly Sensitivity: hold this button and turn the scroll wheel to change the sensitivity.";
+			InvalidOBMFunctionMsg.Content = new TextBlock { Text = "This function cannot be kept in the on-board memory: it works only while Ixtelin Synapse is running.", TextWrapping = TextWrapping.Wrap };
+			Style switchMessageStyle = new Style(typeof(ContentControl));
+			Trigger noProfileTrigger = new Trigger { Property = TagProperty, Value = CanSwitchProfilesMessage.CannotSwitchEmpty };
+			noProfileTrigger.Setters.Add(new Setter(ContentProperty, new TextBlock { Text = "There is no other profile to switch to: add a profile first.", TextWrapping = TextWrapping.Wrap }));
+			Trigger noLightpacTrigger = new Trigger { Property = TagProperty, Value = CanSwitchProfilesMessage.CannotSwitchNoLightpacs };
+			noLightpacTrigger.Setters.Add(new Setter(ContentProperty, new TextBlock { Text = "There is no lightpac to switch to: make one with CONFIGURE LIGHTING.", TextWrapping = TextWrapping.Wrap }));
+			switchMessageStyle.Triggers.Add(noProfileTrigger);
+			switchMessageStyle.Triggers.Add(noLightpacTrigger);
+			CanSwitchProfiles.Style = switchMessageStyle;
+			// The profile manager's boxes stay built and hooked but hidden: custProfile is the profile row's box
+			profileDetailsControl.Visibility = profileDropdown.Visibility = Visibility.Collapsed;
 
 			#endregion
 		}
