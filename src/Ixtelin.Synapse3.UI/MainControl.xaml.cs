@@ -120,7 +120,7 @@ namespace Ixtelin.Darlene.UI
             else if (cChoice.ToUpper().Equals(Application.Current.TryFindResource("Function_KEYBOARD_FUNCTION").ToString().ToUpper()))
             {
                 var obj = new KeyboardFunctionModel();
-                obj.RebindKeyTo = _keyboardFunctionCommon.GetKeyboardFunctionAssignmentValue(new Synapse3.ButtonAssignment.ButtonKeyAssignment() { ButtonKey = objDarleneVM.GetDarlene.ButtonActionName, IsHyperShift = objDarleneVM.GetDarlene.SelectedProfile.IsDualMode });
+                obj.RebindKeyTo = _keyboardFunctionCommon.GetKeyboardFunctionAssignmentValue(new Synapse3.ButtonAssignment.ButtonKeyAssignment() { ButtonKey = ApplicationSetting._instance.ButtonAction, IsHyperShift = objDarleneVM.GetDarlene.SelectedProfile.IsDualMode });
                 GetSetObjIBaseModel = obj;
                 oldButtonActionBaseModel = obj.Copy();
             }

@@ -316,6 +316,7 @@ namespace Ixtelin.Darlene.UI
             _keyHelper = new KeyHelper();
             _defaultMappingsClient = new DefaultMappingClient();
             effectsClient = new LightingEffectsClient();
+            objLightPacks = effectsClient.GetAllLightPacsSync();
 
             LoadButtonGroups();
 

@@ -1,5 +1,6 @@
-// Stand-in for the Synapse service's Contract.LightingEffectsLib.LightingEffectsClient (saves lightpacs, sets and reads the lightpac in use).
+// Stand-in for the Synapse service's Contract.LightingEffectsLib.LightingEffectsClient (saves and lists lightpacs, sets and reads the lightpac in use).
 using System;
+using System.Collections.Generic;
 using Contract.Common;
 
 namespace Contract.LightingEffectsLib
@@ -12,6 +13,14 @@ namespace Contract.LightingEffectsLib
 		public LightingEffects GetActiveLightPacSync()
 		{
 			return ServiceStore.GetActiveLightPac();
+		}
+
+		/// <summary>
+		/// Returns the lightpacs saved.
+		/// </summary>
+		public List<LightingEffects> GetAllLightPacsSync()
+		{
+			return ServiceStore.GetLightPacs();
 		}
 
 		/// <summary>

@@ -71,8 +71,8 @@ namespace Contract.MappingsLib
 		IsLightpack = SWITCH_LIGHTPAC,
 		SWITCH_PROFILE_GROUP = 15,
 		IsProfileNavigation = SWITCH_PROFILE_GROUP,
-		SWITCH_TO_NORMAL_PROFILE = 16,
-		SWITCH_WITH_LIGHTPAC = 17,
+		SWITCH_TO_NORMAL_PROFILE = SWITCH_PROFILE_GROUP,
+		SWITCH_WITH_LIGHTPAC = SWITCH_PROFILE_GROUP,
 		IsNextProfile = 18,
 		IsPrevProfile = 19
 	}
@@ -150,7 +150,6 @@ namespace Contract.MappingsLib
 		Ignore,
 		IncreaseResolution,
 		Keyboard,
-		LeftClick,
 		LeftDoubleClick,
 		MiddleClick,
 		MouseButton4,
@@ -160,7 +159,6 @@ namespace Contract.MappingsLib
 		NormalClick,
 		PlayPause,
 		RepeatScroll,
-		Right,
 		RightClick,
 		ScrollAccelerationToggle,
 		ScrollDown,
@@ -184,7 +182,9 @@ namespace Contract.MappingsLib
 		XButton1Click,
 		XButton1ClickTurbo,
 		XButton2Click,
-		XButton2ClickTurbo
+		XButton2ClickTurbo,
+		LeftClick = NormalClick,
+		Right = RightClick
 	}
 
 	public enum MultimediaAssignment
@@ -194,17 +194,10 @@ namespace Contract.MappingsLib
 		Forward,
 		GhostMultimedia,
 		LaunchMediaPlayer,
-		MULTIMEDIA_DECREASE_VOLUME,
-		MULTIMEDIA_INCREASE_VOLUME,
 		MULTIMEDIA_LAUNCH_HOME,
 		MULTIMEDIA_LAUNCH_MYCOMPUTER,
 		MULTIMEDIA_LOCKSCREEN,
 		MULTIMEDIA_LOCKSCREEN_RELEASE,
-		MULTIMEDIA_MUTE,
-		MULTIMEDIA_NEXT_TRACK,
-		MULTIMEDIA_PLAY_PAUSE,
-		MULTIMEDIA_PREVIOUS_TRACK,
-		MULTIMEDIA_STOP,
 		Mute,
 		MyKeepEasyMedia,
 		Next,
@@ -220,19 +213,27 @@ namespace Contract.MappingsLib
 		UserApplications,
 		VolumeDown,
 		VolumeUp,
-		WWW
+		WWW,
+		MULTIMEDIA_DECREASE_VOLUME = VolumeDown,
+		MULTIMEDIA_INCREASE_VOLUME = VolumeUp,
+		MULTIMEDIA_MUTE = Mute,
+		MULTIMEDIA_NEXT_TRACK = NextTrack,
+		MULTIMEDIA_PLAY_PAUSE = PlayPause,
+		MULTIMEDIA_PREVIOUS_TRACK = PreviousTrack,
+		MULTIMEDIA_STOP = Stop
 	}
 
+	// 0 names no navigation: a new group of a switch to one profile navigates nowhere.
 	public enum ProfileNavigationAssignment
 	{
-		Default = 0,
 		Next = 1,
 		NEXT_PROFILE = Next,
 		Previous = 2,
 		PREVIOUS_PROFILE = Previous,
 		GhostSwitchProfile = 3,
 		FAST_PROFILE_SWITCH_UP = 4,
-		FAST_PROFILE_SWITCH_DOWN = 5
+		FAST_PROFILE_SWITCH_DOWN = 5,
+		Default = 6
 	}
 
 	public enum SensitivityAssignment
@@ -246,7 +247,7 @@ namespace Contract.MappingsLib
 		Decrease_Sensitivity = Decrement,
 		Cycle = 3,
 		Cycle_Sensitivity = Cycle,
-		CYCLESENSITIVITY_UP = 4,
+		CYCLESENSITIVITY_UP = Cycle,
 		CYCLESENSITIVITY_DOWN = 5,
 		SETSENSITIVITY = 6,
 		Set1000 = 7,
@@ -354,7 +355,6 @@ namespace Contract.MappingsLib
 		Settings,
 		SHORTCUT_CALCULATOR,
 		SHORTCUT_CLOSE_WINDOW,
-		SHORTCUT_CUT,
 		SHORTCUT_FIND,
 		SHORTCUT_LEFT_CLICK,
 		SHORTCUT_MAIL,
@@ -362,7 +362,6 @@ namespace Contract.MappingsLib
 		SHORTCUT_MESSENGER,
 		SHORTCUT_MINIMIZE,
 		SHORTCUT_NEW,
-		SHORTCUT_PASTE,
 		SHORTCUT_PREVIEW_PREVIOUS_PAGE,
 		SHORTCUT_PRINT,
 		SHORTCUT_PRINT_PREVIEW,
@@ -370,7 +369,6 @@ namespace Contract.MappingsLib
 		SHORTCUT_RIGHT_CLICK,
 		SHORTCUT_SAVE,
 		SHORTCUT_SELECT_ALL,
-		SHORTCUT_UNDO,
 		SHORTCUT_WEB_BROWSER,
 		ShowHideDesktop,
 		ShowHideLineNumbers,
@@ -383,6 +381,9 @@ namespace Contract.MappingsLib
 		Undo,
 		WindowProperties,
 		WindowsOption,
-		WindowTaskswitcher
+		WindowTaskswitcher,
+		SHORTCUT_CUT = Cut,
+		SHORTCUT_PASTE = Paste,
+		SHORTCUT_UNDO = Undo
 	}
 }

@@ -168,13 +168,15 @@ namespace Ixtelin.Synapse3.Common
 	}
 
 	/// <summary>
-	/// Mouse functions a button can be assigned.
+	/// Mouse functions a button can be assigned. Names of one function (the one the save path compares, the one the
+	/// reload shows) share its text; so do those of the multimedia and sensitivity functions below.
 	/// </summary>
 	public enum MouseAssignmentType
 	{
 		Back,
 		Button4,
 		Button5,
+		[Description("Left Click")]
 		Click,
 		DPI,
 		Default,
@@ -195,6 +197,7 @@ namespace Ixtelin.Synapse3.Common
 		RapidRightClick,
 		RapidSet1000,
 		RapidSet1800,
+		[Description("Right Click")]
 		Right,
 		RightClick,
 		RightScroll,
@@ -232,8 +235,10 @@ namespace Ixtelin.Synapse3.Common
 		PreviousTrack,
 		Rewind,
 		Stop,
+		[Description("Volume Down")]
 		VolumeDecrease,
 		VolumeDown,
+		[Description("Volume Up")]
 		VolumeIncrease,
 		VolumeUp
 	}
@@ -308,14 +313,18 @@ namespace Ixtelin.Synapse3.Common
 	{
 		CYCLE_FORWARD,
 		CurrentDpi,
+		[Description("Cycle Sensitivity")]
 		Cycle,
 		CycleSensitivityDown,
+		[Description("Cycle Sensitivity")]
 		CycleSensitivityUp,
 		Decrease,
 		DecreaseSensitivity,
+		[Description("Decrease Sensitivity")]
 		Decrement,
 		EnableGameMode,
 		IncreaseSensitivity,
+		[Description("Increase Sensitivity")]
 		Increment,
 		Mouse,
 		OnTheFly,

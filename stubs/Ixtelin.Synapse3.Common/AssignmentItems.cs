@@ -17,6 +17,11 @@ namespace Ixtelin.Synapse3.Common
 		public string FunctionName { get; set; }
 
 		public bool IsSelected { get; set; }
+
+		/// <summary>
+		/// Whether the function is kept in the button's list but not offered (ButtonGroup.HideFunction).
+		/// </summary>
+		public bool IsHidden { get; set; }
 	}
 
 	/// <summary>

@@ -44,13 +44,21 @@ namespace Ixtelin.Synapse3.Common
 	}
 
 	/// <summary>
-	/// Screen of the profile switch (shows a SwitchProfileModel).
+	/// Screen of the profile switch (shows a SwitchProfileModel): a profile chosen (clicked) in the list is the one the button switches to.
 	/// </summary>
 	public class SwitchProfile : ListAssignmentScreen
 	{
 		public SwitchProfile()
 			: base("AllProfiles", "SelectedProfile", "Name")
 		{
+			PreviewMouseLeftButtonUp += (sender, e) =>
+			{
+				Model.SwitchProfileModel model = DataContext as Model.SwitchProfileModel;
+				if (model != null && model.SelectedProfile != null && model.SelectedProfileAction != InterDevice_ProfileNavigationAssignment.ActiveProfileList)
+				{
+					model.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.ActiveProfileList;
+				}
+			};
 		}
 	}
 

@@ -304,8 +304,8 @@ namespace Ixtelin.Synapse3.Common
 
 		/// <summary>
 		/// Whether the mapping can be stored in the device's on-board memory, i.e. the device can run it without the app:
-		/// not a program launch, a text, a Windows 8 charm, an inter-device or a lightpack assignment, and no macro that
-		/// plays depending on the app (application focus, macro key screen).
+		/// not a program launch, a text, a Windows 8 charm, an inter-device or a lightpack assignment, no switch to one
+		/// profile (a profile navigation is kept), and no macro that plays depending on the app (application focus, macro key screen).
 		/// </summary>
 		public static bool IsValid(this Mapping mapping)
 		{
@@ -323,10 +323,11 @@ namespace Ixtelin.Synapse3.Common
 				case MappingGroup.SENSITIVITY_CONTROL:
 				case MappingGroup.WINDOW_SHORTCUTS:
 				case MappingGroup.HYPER_SHIFT_MODE:
-				case MappingGroup.SWITCH_PROFILE_GROUP:
 				case MappingGroup.IsNextProfile:
 				case MappingGroup.IsPrevProfile:
 					return true;
+				case MappingGroup.SWITCH_PROFILE_GROUP:
+					return mapping.ProfileGroup == null || mapping.ProfileGroup.ProfileId == Guid.Empty;
 				case MappingGroup.MACRO:
 					return mapping.MacroGroup == null
 						|| (mapping.MacroGroup.MacroPlaybackOption != MacroPlaybackOption.ApplicationFocus

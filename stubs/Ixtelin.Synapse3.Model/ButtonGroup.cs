@@ -61,7 +61,8 @@ namespace Ixtelin.Synapse3.Model
 		}
 
 		/// <summary>
-		/// Takes the Hypershift function out of every button's function list (used while the Hypershift layer is edited).
+		/// Hides the Hypershift function in every button's function list (used while the Hypershift layer is edited): it
+		/// is no longer offered, but stays in the list, where the reload finds it on the button that holds the layer.
 		/// </summary>
 		public static void HideFunction(ObservableCollection<ButtonGroup> groups)
 		{
@@ -69,12 +70,9 @@ namespace Ixtelin.Synapse3.Model
 			{
 				return;
 			}
-			foreach (ButtonModel button in groups.SelectMany(g => g.ButtonList))
+			foreach (AssignmentFunctions function in groups.SelectMany(g => g.ButtonList).SelectMany(b => b.FunctionList).Where(f => f.FunctionKey == HypershiftFunctionKey))
 			{
-				foreach (AssignmentFunctions function in button.FunctionList.Where(f => f.FunctionKey == HypershiftFunctionKey).ToList())
-				{
-					button.FunctionList.Remove(function);
-				}
+				function.IsHidden = true;
 			}
 		}
 	}

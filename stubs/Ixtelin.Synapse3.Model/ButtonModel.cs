@@ -258,8 +258,6 @@ namespace Ixtelin.Synapse3.Model
 				case MappingGroup.INTERDEVICE_GROUP: return AssignmentType.Interdevice;
 				case MappingGroup.SWITCH_LIGHTPAC: return AssignmentType.SwitchLighting;
 				case MappingGroup.SWITCH_PROFILE_GROUP:
-				case MappingGroup.SWITCH_TO_NORMAL_PROFILE:
-				case MappingGroup.SWITCH_WITH_LIGHTPAC:
 				case MappingGroup.IsNextProfile:
 				case MappingGroup.IsPrevProfile: return AssignmentType.SwitchProfile;
 				default: return AssignmentType.Default;
@@ -294,8 +292,6 @@ namespace Ixtelin.Synapse3.Model
 				case MappingGroup.SWITCH_LIGHTPAC: return mapping.LightpacGroup == null ? null : mapping.LightpacGroup.Name;
 				case MappingGroup.INTERDEVICE_GROUP:
 				case MappingGroup.SWITCH_PROFILE_GROUP:
-				case MappingGroup.SWITCH_TO_NORMAL_PROFILE:
-				case MappingGroup.SWITCH_WITH_LIGHTPAC:
 					return mapping.ProfileGroup == null || string.IsNullOrEmpty(mapping.ProfileGroup.Name) ? null : mapping.ProfileGroup.Name;
 				case MappingGroup.IsNextProfile:
 				case MappingGroup.IsPrevProfile:

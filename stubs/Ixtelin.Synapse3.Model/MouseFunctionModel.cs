@@ -21,19 +21,15 @@ namespace Ixtelin.Synapse3.Model
 	public class MouseFunctionModel : ObservableObjectModel, IBaseModel
 	{
 		/// <summary>
-		/// The mouse functions offered, by id (the ids the mapping code reads) and key.
+		/// The mouse functions offered, by id (the ids the mapping code reads) and key: those that the plug-in both stores
+		/// (by their text) and shows back on the button after a reload (middle click, the scrolls and buttons 4/5 are
+		/// stored but not shown back), then "Mod", before which the plug-in inserts the scroll mode switch.
 		/// </summary>
 		private static readonly KeyValuePair<int, string>[] functions =
 		{
-			new KeyValuePair<int, string>(0, MouseAssignmentType.NoAction.ToString()),
 			new KeyValuePair<int, string>(1, MouseAssignmentType.LeftClick.ToString()),
 			new KeyValuePair<int, string>(2, MouseAssignmentType.DoubleClick.ToString()),
-			new KeyValuePair<int, string>(3, MouseAssignmentType.Middle.ToString()),
 			new KeyValuePair<int, string>(4, MouseAssignmentType.RightClick.ToString()),
-			new KeyValuePair<int, string>(6, MouseAssignmentType.ScrollDown.ToString()),
-			new KeyValuePair<int, string>(7, MouseAssignmentType.ScrollUp.ToString()),
-			new KeyValuePair<int, string>(10, MouseAssignmentType.MouseButton4.ToString()),
-			new KeyValuePair<int, string>(11, MouseAssignmentType.MouseButton5.ToString()),
 			new KeyValuePair<int, string>(15, "Mod")
 		};
 

@@ -18,20 +18,17 @@ namespace Ixtelin.Synapse3.Model
 	public class MultimediaModel : ObservableObjectModel, IBaseModel
 	{
 		/// <summary>
-		/// The multimedia functions offered, by id and name.
+		/// The multimedia functions offered, by id and name: those that the plug-in both stores (by their text) and shows
+		/// back on the button after a reload (next track, web, snapshot and user applications are not shown back).
 		/// </summary>
 		private static readonly Dictionary<int, string> functions = new Dictionary<int, string>
 		{
 			{ 0, "Mute" },
 			{ 1, "PlayPause" },
 			{ 2, "PreviousTrack" },
-			{ 3, "NextTrack" },
 			{ 4, "Stop" },
 			{ 5, "VolumeDown" },
-			{ 6, "VolumeUp" },
-			{ 7, "WWW" },
-			{ 8, "Screen_Snapshot" },
-			{ 9, "User_Applications" }
+			{ 6, "VolumeUp" }
 		};
 
 		private List<MultimediaFunction> multimediaFunctions;

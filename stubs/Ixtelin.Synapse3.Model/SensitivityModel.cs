@@ -30,16 +30,14 @@ namespace Ixtelin.Synapse3.Model
 	public class SensitivityModel : ObservableObjectModel, IBaseModel
 	{
 		/// <summary>
-		/// Resource key of each sensitivity function's text, by id.
+		/// Resource key of each sensitivity function's text, by id: the functions that the plug-in both stores (by their
+		/// text) and shows back on the button after a reload (the clutch, its toggle and precision aim are not stored).
 		/// </summary>
 		private static readonly Dictionary<int, string> typeKeys = new Dictionary<int, string>
 		{
 			{ MouseSensitivityType.MouseFunction_Increase_Sensitivity, "Increase_Sensitivity" },
 			{ MouseSensitivityType.MouseFunction_Decrease_Sensitivity, "Decrease_Sensitivity" },
-			{ MouseSensitivityType.MouseFunction_Cycle_Sensitivity, "Cycle_Sensitivity" },
-			{ MouseSensitivityType.MouseFunction_Sensitivity_Clutch, "Sensitivity_Clutch" },
-			{ MouseSensitivityType.MouseFunction_Sensitivity_Clutch_Toggle, "Sensitivity_Clutch_Toggle" },
-			{ MouseSensitivityType.MouseFunction_Precision_Aim, "Precision_Aim" }
+			{ MouseSensitivityType.MouseFunction_Cycle_Sensitivity, "Cycle_Sensitivity" }
 		};
 
 		/// <summary>
@@ -57,12 +55,11 @@ namespace Ixtelin.Synapse3.Model
 		private List<SensitivityStage> sensitivityStages = new List<SensitivityStage>();
 
 		/// <summary>
-		/// On the Hypershift layer (isDualMode) the clutch, which works while the button is held, is not offered.
+		/// Offers the sensitivity functions (the same on both layers: isDualMode).
 		/// </summary>
 		public SensitivityModel(bool isDualMode)
 		{
 			sensitivityTypes = typeKeys
-				.Where(t => !isDualMode || t.Key != MouseSensitivityType.MouseFunction_Sensitivity_Clutch)
 				.Select(t => new SensitivityTypeItem { TypeId = t.Key, Type = Localized.Text(t.Value) })
 				.ToList();
 			Stage = new SensitivityStage();

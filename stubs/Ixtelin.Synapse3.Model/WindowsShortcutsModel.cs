@@ -18,16 +18,14 @@ namespace Ixtelin.Synapse3.Model
 	public class WindowsShortcutsModel : ObservableObjectModel, IBaseModel
 	{
 		/// <summary>
-		/// The shortcuts offered, by id and name: those that the plug-in both stores (by their text) and checks for the
-		/// on-board memory (by their id); their ids follow those of the text-editing shortcuts (1 to 25).
+		/// The shortcuts offered, by id (that of the text-editing shortcuts, 1 to 25) and name: those that the plug-in
+		/// stores (by their text), shows back on the button after a reload, and checks for the on-board memory.
 		/// </summary>
 		private static readonly Dictionary<int, string> shortcuts = new Dictionary<int, string>
 		{
-			{ 26, "WebBrowser" },
-			{ 27, "Mail" },
-			{ 28, "MinimizeWindow" },
-			{ 29, "Maximize" },
-			{ 30, "CloseWindows" }
+			{ 3, "Paste" },
+			{ 6, "Undo" },
+			{ 8, "Cut" }
 		};
 
 		private List<WindowsShortcut> shortcutsList;

@@ -869,6 +869,11 @@ namespace Ixtelin.Darlene.UI
 
 			ButtonAssignmentFunctions = new ListBox();
 			ButtonAssignmentFunctions.DisplayMemberPath = "FunctionName";
+			Style functionItemStyle = new Style(typeof(ListBoxItem));
+			DataTrigger hiddenFunctionTrigger = new DataTrigger { Binding = new System.Windows.Data.Binding("IsHidden"), Value = true };
+			hiddenFunctionTrigger.Setters.Add(new Setter(VisibilityProperty, Visibility.Collapsed));
+			functionItemStyle.Triggers.Add(hiddenFunctionTrigger);
+			ButtonAssignmentFunctions.ItemContainerStyle = functionItemStyle;
 			ButtonAssignmentFunctions.SelectionChanged += ButtonAssignmentSubList_SelectionChanged;
 
 			btnCloseActionPanel = new Button();
