@@ -43,13 +43,22 @@ namespace Ixtelin.Synapse3.ButtonAssignment
 	}
 
 	/// <summary>
-	/// Screen of the mouse functions (shows a MouseFunctionModel).
+	/// Screen of the mouse functions (shows a MouseFunctionModel). The scroll mode switch and the repeat scrolls, which
+	/// the plug-in stores as no function, and "Mod", before which it inserts the switch, stay in the list but are not offered.
 	/// </summary>
 	public class MouseFunction : ListAssignmentScreen
 	{
 		public MouseFunction()
 			: base("Functions", "SelectedFunction", "Function")
 		{
+			Style itemStyle = new Style(typeof(ListBoxItem));
+			foreach (string key in new[] { "Mod", "ScrollModeSwitch", "RepeatScrollUp", "RepeatScrollDown", "RepeatScrollLeft", "RepeatScrollRight" })
+			{
+				DataTrigger notOffered = new DataTrigger { Binding = new System.Windows.Data.Binding("Key"), Value = key };
+				notOffered.Setters.Add(new Setter(VisibilityProperty, Visibility.Collapsed));
+				itemStyle.Triggers.Add(notOffered);
+			}
+			((ListBox)Content).ItemContainerStyle = itemStyle;
 		}
 	}
 

@@ -341,7 +341,8 @@ namespace Ixtelin.Synapse3.Common
 	}
 
 	/// <summary>
-	/// Profile and keymap navigation functions (of this device or of another connected device).
+	/// Profile and keymap navigation functions (of this device or of another connected device). A switch to the chosen
+	/// profile has one value, whether the screen loads it (SWITCHPROFILE) or the save path stores it (ActiveProfileList).
 	/// </summary>
 	public enum InterDevice_ProfileNavigationAssignment
 	{
@@ -416,11 +417,11 @@ namespace Ixtelin.Synapse3.Common
 		SPECIFIC_KEY_MAPPING_PROFILE,
 		SPECIFIC_PROFILE,
 		SWITCHKEYMAP,
-		SWITCHPROFILE,
 		SWITCH_KEY_MAPPING_PROFILE,
 		SWITCH_PROFILE,
 		Select,
-		SwitchProfile
+		SwitchProfile,
+		SWITCHPROFILE = ActiveProfileList
 	}
 
 	/// <summary>

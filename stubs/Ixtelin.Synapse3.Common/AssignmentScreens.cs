@@ -44,17 +44,18 @@ namespace Ixtelin.Synapse3.Common
 	}
 
 	/// <summary>
-	/// Screen of the profile switch (shows a SwitchProfileModel): a profile chosen (clicked) in the list is the one the button switches to.
+	/// Screen of the profile switch (shows a SwitchProfileModel): the profile selected in the list (the first one, until
+	/// another is chosen) is the one the button switches to.
 	/// </summary>
 	public class SwitchProfile : ListAssignmentScreen
 	{
 		public SwitchProfile()
 			: base("AllProfiles", "SelectedProfile", "Name")
 		{
-			PreviewMouseLeftButtonUp += (sender, e) =>
+			DataContextChanged += (sender, e) =>
 			{
-				Model.SwitchProfileModel model = DataContext as Model.SwitchProfileModel;
-				if (model != null && model.SelectedProfile != null && model.SelectedProfileAction != InterDevice_ProfileNavigationAssignment.ActiveProfileList)
+				Model.SwitchProfileModel model = e.NewValue as Model.SwitchProfileModel;
+				if (model != null && model.SelectedProfile != null && model.SelectedProfileAction == InterDevice_ProfileNavigationAssignment.None)
 				{
 					model.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.ActiveProfileList;
 				}
