@@ -40,16 +40,6 @@ namespace Ixtelin.Synapse3.Model
 			{ MouseSensitivityType.MouseFunction_Cycle_Sensitivity, "Cycle_Sensitivity" }
 		};
 
-		/// <summary>
-		/// The functions a scroll-wheel notch can do (one step each).
-		/// </summary>
-		private static readonly int[] scrollTypeIds =
-		{
-			MouseSensitivityType.MouseFunction_Increase_Sensitivity,
-			MouseSensitivityType.MouseFunction_Decrease_Sensitivity,
-			MouseSensitivityType.MouseFunction_Cycle_Sensitivity
-		};
-
 		private List<SensitivityTypeItem> sensitivityTypes;
 		private SensitivityTypeItem selectedType;
 		private List<SensitivityStage> sensitivityStages = new List<SensitivityStage>();
@@ -101,12 +91,11 @@ namespace Ixtelin.Synapse3.Model
 		}
 
 		/// <summary>
-		/// Offers only the functions a scroll-wheel notch can do and selects the one of the assignment
-		/// ("text|..."), if it is among them.
+		/// Selects the function of the assignment ("text|...") for a scroll-wheel notch, if it is offered (every function
+		/// offered is one step, which a notch can do).
 		/// </summary>
 		public void SetSensitivityTypesForScroll(string assignment)
 		{
-			SensitivityTypes = sensitivityTypes.Where(t => scrollTypeIds.Contains(t.TypeId)).ToList();
 			if (!string.IsNullOrEmpty(assignment))
 			{
 				string type = assignment.Split('|')[0];
