@@ -202,7 +202,7 @@ namespace Ixtelin.Darlene.UI
 
                                 DisplayUI(objButtonModel.Assignment, buttonActionValue);
                             }
-                            else if (objButtonModel.Assignment.Equals(System.Windows.Application.Current.TryFindResource("Function_SENSITIVITY")?.ToString(), StringComparison.InvariantCultureIgnoreCase) || (objButtonModel.Assignment.Equals(System.Windows.Application.Current.TryFindResource("Function_SWITCH_PROFILE")?.ToString(), StringComparison.InvariantCultureIgnoreCase) && !objButtonModel.IsMapped))
+                            else if ((objButtonModel.Assignment.Equals(System.Windows.Application.Current.TryFindResource("Function_SENSITIVITY")?.ToString(), StringComparison.InvariantCultureIgnoreCase) || objButtonModel.Assignment.Equals(System.Windows.Application.Current.TryFindResource("Function_SWITCH_PROFILE")?.ToString(), StringComparison.InvariantCultureIgnoreCase)) && !objButtonModel.IsMapped)
                             {
                                 DisplayUI(System.Windows.Application.Current.TryFindResource("assignmentTypeMouse").ToString().ToUpper(), objButtonModel.AssignmentValue);
                             }

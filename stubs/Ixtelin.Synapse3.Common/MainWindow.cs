@@ -16,7 +16,7 @@ namespace Ixtelin.Synapse3.Common
 			foreach (FrameworkElement part in new FrameworkElement[]
 			{
 				DynamicTabMenuItem,
-				new ComboBox { Name = "cmbProfile" },
+				new ComboBox { Name = "cmbProfile", Visibility = Visibility.Collapsed },
 				new TextBox { Name = "txtEditProfile", Visibility = Visibility.Collapsed },
 				new Border { Name = "profilesOverlayBorder", Visibility = Visibility.Collapsed },
 				new Grid { Name = "bottomProductCover" },

@@ -90,7 +90,7 @@ namespace Ixtelin.Synapse3.Model
 					return false;
 				}
 			}
-			else if (SelectedFunction.Id != model.SelectedFunction.Id || SelectedFunction.Function != model.SelectedFunction.Function)
+			else if (SelectedFunction.Function != model.SelectedFunction.Function)
 			{
 				return false;
 			}

@@ -1159,15 +1159,19 @@ namespace Ixtelin.Darlene.UI
 			helpbtn.ToolTip = helpbtn_toolTip;
 			AddAnimation(animationIxtelinHypershift, pathInner1, elips12, pathOuter1, elips22, pathStatic1, elips32);
 			AddAnimation(animationScrollWheelMode, pathInner3, elips13, pathOuter3, elips23, pathStatic3, elips33);
-			onBoardMemPanel.Children.Add(sideBar);
+			// The profiles list scrolls in the height the panel has below the side bar
+			AddGridCells(onBoardMemPanel, new GridLength[] { GridLength.Auto, new GridLength(1, GridUnitType.Star) }, new GridLength[0]);
+			AddChildren(onBoardMemPanel, sideBar, profilesListScroller);
+			Grid.SetRow(profilesListScroller, 1);
 			on_board_mem_HelpBtn.ToolTip = on_board_mem_HelpBtnTooltip;
-			AddChildren(sideBar, on_board_mem_HelpBtn, onBoardMemButton, onBoardProfilesControl, onBoardProfilesList, animationOnBoard, popUpFirstLoad, allProfileTxtBloc1k, profilesListScroller);
+			AddChildren(sideBar, on_board_mem_HelpBtn, onBoardMemButton, onBoardProfilesControl, onBoardProfilesList, animationOnBoard, popUpFirstLoad, allProfileTxtBloc1k);
 			AddAnimation(animationOnBoard, pathInner2, elips4, pathOuter2, elips5, pathStatic2, elips6);
 			profilesListScroller.Content = profilesList;
 			AddChildren(macPanel, macrosGridHeader, macrosListPanel, availableMem);
 			AddChildren(macrosGridHeader, expanderIconBottom, expanderIconTop);
 			macrosListPanel.Children.Add(macrosListScroller);
 			macrosListScroller.Content = macrosList;
+			macrosListScroller.SetBinding(HeightProperty, new System.Windows.Data.Binding("ActualHeight") { Source = macrosListPanel });
 
 			StackPanel performancePanel = new StackPanel();
 			AddTab(tabPerformance, "tabPerformance", PERFORMANCE, "PERFORMANCE", performancePanel);
