@@ -8,8 +8,8 @@ using Ixtelin.Synapse3.Common;
 namespace Ixtelin.Darlene.Host
 {
 	/// <summary>
-	/// Does the host app's part: the app's texts are its resources, a Darlene mouse is the current device,
-	/// the plug-in is created and started, and its view is shown in the app's main window; the plug-in's calibrate
+	/// Does the host app's part: the app's texts are its resources, a Darlene mouse is the current device, a keyboard
+	/// is plugged in beside it, the plug-in is created and started, and its view is shown in the app's main window; the plug-in's calibrate
 	/// button opens the app's calibration mode.
 	/// </summary>
 	public static class Program
@@ -26,6 +26,8 @@ namespace Ixtelin.Darlene.Host
 			DeviceInfo darlene = new DeviceInfo { Handle = 1, Name = "Ixtelin Darlene" };
 			ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.Add(darlene);
 			ApplicationSetting.GetApplicationSettingInstance().CurrentDevice = darlene;
+			//A second device is plugged in, which a Darlene button can act on (INTER-DEVICE)
+			ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.Add(new DeviceInfo { Handle = 2, Name = "Ixtelin Keyboard", Product_ID = 2 });
 
 			//The user's macros and lightpac, made in the app's macro and lighting modules, are in the service
 			using (MacroClient macroClient = new MacroClient())

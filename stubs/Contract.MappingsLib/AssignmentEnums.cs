@@ -86,9 +86,9 @@ namespace Contract.MappingsLib
 		ProfileNavigation = 2,
 		INTERDEVICE_PROFILE_NAVIGAT = ProfileNavigation,
 		INTERDEVICE_PROFILE_SWITCH_NORMAL = 3,
+		Daemon = INTERDEVICE_PROFILE_SWITCH_NORMAL,
 		INTERDEVICE_PROFILE_SWITCH_WITH_LIGHTPAC = 4,
-		Daemon = 5,
-		Driver = 6
+		Driver = INTERDEVICE_PROFILE_SWITCH_WITH_LIGHTPAC
 	}
 
 	public enum KeymapAssignmentType
@@ -98,13 +98,13 @@ namespace Contract.MappingsLib
 		Custom,
 		Ghost,
 		Keymap,
-		KeymapCycleDown,
-		KeymapCycleUp,
 		KeymapDriverControls,
 		KeymapWithLightpac,
 		LightpacCycle,
 		Next,
-		Previous
+		Previous,
+		KeymapCycleUp = Next,
+		KeymapCycleDown = Previous
 	}
 
 	public enum MacroPlaybackOption

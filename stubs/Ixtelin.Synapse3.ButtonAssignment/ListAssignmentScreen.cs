@@ -13,10 +13,18 @@ namespace Ixtelin.Synapse3.ButtonAssignment
 		/// </summary>
 		protected ListAssignmentScreen(string itemsPath, string selectedPath, string displayPath)
 		{
+			Content = CreateList(itemsPath, selectedPath, displayPath);
+		}
+
+		/// <summary>
+		/// A list of the model's itemsPath, each shown by its displayPath, with the model's selectedPath as the chosen one.
+		/// </summary>
+		protected static ListBox CreateList(string itemsPath, string selectedPath, string displayPath)
+		{
 			ListBox list = new ListBox { DisplayMemberPath = displayPath };
 			list.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(itemsPath));
 			list.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding(selectedPath) { Mode = BindingMode.TwoWay, Converter = new ChoiceOnly() });
-			Content = list;
+			return list;
 		}
 
 		/// <summary>

@@ -341,14 +341,15 @@ namespace Ixtelin.Synapse3.Common
 	}
 
 	/// <summary>
-	/// Profile and keymap navigation functions (of this device or of another connected device). A switch to the chosen
-	/// profile has one value, whether the screen loads it (SWITCHPROFILE) or the save path stores it (ActiveProfileList).
+	/// Profile and keymap navigation functions (of this device or of another connected device). The names that the
+	/// plug-in's paths (save, load, reopen) give one action share its value and its text: a switch to the chosen profile,
+	/// next and previous profile, next and previous keymap.
 	/// </summary>
 	public enum InterDevice_ProfileNavigationAssignment
 	{
 		ActiveKeymapList,
+		[Description("Switch to Profile")]
 		ActiveProfileList,
-		Custom,
 		CycleLightpac,
 		DONT_SWITCH_KEY_MAPPING_PROFILE,
 		DONT_SWITCH_PROFILE,
@@ -356,7 +357,9 @@ namespace Ixtelin.Synapse3.Common
 		DPI_UP,
 		Default,
 		DefaultKeymap,
+		[Description("Previous Keymap")]
 		FastKeyMapSwitchDown,
+		[Description("Next Keymap")]
 		FastKeyMapSwitchUp,
 		FastProfileSwitchDown,
 		FastProfileSwitchUp,
@@ -365,11 +368,6 @@ namespace Ixtelin.Synapse3.Common
 		GO_TO_KEYMAP,
 		GO_TO_LAST,
 		GO_TO_LAST_KEYMAP,
-		GO_TO_NEXT,
-		GO_TO_NEXT_KEYMAP,
-		GO_TO_PREVIOUS,
-		GO_TO_PREVIOUS_KEYMAP,
-		GO_TO_PROFILE,
 		GhostKeymap,
 		GhostSwitchProfile,
 		Goback,
@@ -377,51 +375,85 @@ namespace Ixtelin.Synapse3.Common
 		KeymapDriverControls,
 		KeymapGoback,
 		KeymapLoop,
-		KeymapNext,
-		KeymapPrevious,
 		KeymapSelect,
 		Loop,
 		NAV_KEYMAP_TO_FIRST,
 		NAV_KEYMAP_TO_ID,
 		NAV_KEYMAP_TO_LAST,
-		NAV_KEYMAP_TO_NEXT,
-		NAV_KEYMAP_TO_PREVIOUS,
 		NAV_PROFILE_TO_FIRST,
-		NAV_PROFILE_TO_ID,
 		NAV_PROFILE_TO_LAST,
-		NAV_PROFILE_TO_NEXT,
-		NAV_PROFILE_TO_PREVIOUS,
-		NEXT_KEYMAP,
-		NEXT_KEY_MAPPING_PROFILE,
-		NEXT_ONBOARDMEMORY_PROFILE,
 		NEXT_PREVIOUS_KEYMAP,
 		NEXT_PREVIOUS_ONBOARDMEMORY_PROFILE,
-		NEXT_PROFILE,
 		NONE,
-		Next,
+		[Description("Next Profile")]
 		NextProfile,
 		None,
 		ONBOARD_MEMORY_PROFILE_ONCLICK,
 		ONBOARD_MEMORY_PROFILE_ONPRESS,
 		ONBOARD_MEMORY_PROFILE_ONRELEASE,
-		PREVIOUS_KEYMAP,
-		PREVIOUS_ONBOARDMEMORY_PROFILE,
-		PREVIOUS_PROFILE,
-		PREV_KEY_MAPPING_PROFILE,
 		PROFILE_CYCLE,
 		PROFILE_DOWN,
 		PROFILE_UP,
-		Previous,
+		[Description("Previous Profile")]
 		PreviousProfile,
 		RESET_KEYMAP,
 		SPECIFIC_KEY_MAPPING_PROFILE,
 		SPECIFIC_PROFILE,
 		SWITCHKEYMAP,
 		SWITCH_KEY_MAPPING_PROFILE,
-		SWITCH_PROFILE,
-		Select,
 		SwitchProfile,
-		SWITCHPROFILE = ActiveProfileList
+		[Description("Switch to Profile")]
+		Custom = ActiveProfileList,
+		[Description("Switch to Profile")]
+		GO_TO_PROFILE = ActiveProfileList,
+		[Description("Switch to Profile")]
+		NAV_PROFILE_TO_ID = ActiveProfileList,
+		[Description("Switch to Profile")]
+		Select = ActiveProfileList,
+		[Description("Switch to Profile")]
+		SWITCH_PROFILE = ActiveProfileList,
+		[Description("Switch to Profile")]
+		SWITCHPROFILE = ActiveProfileList,
+		[Description("Next Profile")]
+		Next = NextProfile,
+		[Description("Next Profile")]
+		GO_TO_NEXT = NextProfile,
+		[Description("Next Profile")]
+		NAV_PROFILE_TO_NEXT = NextProfile,
+		[Description("Next Profile")]
+		NEXT_PROFILE = NextProfile,
+		[Description("Next Profile")]
+		NEXT_ONBOARDMEMORY_PROFILE = NextProfile,
+		[Description("Previous Profile")]
+		Previous = PreviousProfile,
+		[Description("Previous Profile")]
+		GO_TO_PREVIOUS = PreviousProfile,
+		[Description("Previous Profile")]
+		NAV_PROFILE_TO_PREVIOUS = PreviousProfile,
+		[Description("Previous Profile")]
+		PREVIOUS_PROFILE = PreviousProfile,
+		[Description("Previous Profile")]
+		PREVIOUS_ONBOARDMEMORY_PROFILE = PreviousProfile,
+		[Description("Next Keymap")]
+		KeymapNext = FastKeyMapSwitchUp,
+		[Description("Next Keymap")]
+		GO_TO_NEXT_KEYMAP = FastKeyMapSwitchUp,
+		[Description("Next Keymap")]
+		NAV_KEYMAP_TO_NEXT = FastKeyMapSwitchUp,
+		[Description("Next Keymap")]
+		NEXT_KEY_MAPPING_PROFILE = FastKeyMapSwitchUp,
+		[Description("Next Keymap")]
+		NEXT_KEYMAP = FastKeyMapSwitchUp,
+		[Description("Previous Keymap")]
+		KeymapPrevious = FastKeyMapSwitchDown,
+		[Description("Previous Keymap")]
+		GO_TO_PREVIOUS_KEYMAP = FastKeyMapSwitchDown,
+		[Description("Previous Keymap")]
+		NAV_KEYMAP_TO_PREVIOUS = FastKeyMapSwitchDown,
+		[Description("Previous Keymap")]
+		PREV_KEY_MAPPING_PROFILE = FastKeyMapSwitchDown,
+		[Description("Previous Keymap")]
+		PREVIOUS_KEYMAP = FastKeyMapSwitchDown
 	}
 
 	/// <summary>

@@ -25,11 +25,23 @@ namespace Ixtelin.Synapse3.Common
 	}
 
 	/// <summary>
-	/// The option chosen for an inter-device assignment (its text, e.g. the INTERDEVICE_OPTION_SENSITIVITY resource).
+	/// The option chosen for an inter-device assignment (its text, e.g. the INTERDEVICE_OPTION_SENSITIVITY resource); two
+	/// options with the same text are the same option.
 	/// </summary>
 	public class InterdeviceOptions
 	{
 		public string Option { get; set; }
+
+		public override bool Equals(object obj)
+		{
+			InterdeviceOptions other = obj as InterdeviceOptions;
+			return other != null && other.Option == Option;
+		}
+
+		public override int GetHashCode()
+		{
+			return Option == null ? 0 : Option.GetHashCode();
+		}
 	}
 
 	/// <summary>

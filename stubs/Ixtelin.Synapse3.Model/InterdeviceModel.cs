@@ -260,7 +260,9 @@ namespace Ixtelin.Synapse3.Model
 			{
 				return false;
 			}
-			if ((SelectedProfile == null ? System.Guid.Empty : SelectedProfile.ProfileId) != (model.SelectedProfile == null ? System.Guid.Empty : model.SelectedProfile.ProfileId)
+			//The profile is the assignment's only for a switch to it (a next or previous profile saves it but does not load it)
+			if ((SelectedProfileAction == InterDevice_ProfileNavigationAssignment.ActiveProfileList
+					&& (SelectedProfile == null ? System.Guid.Empty : SelectedProfile.ProfileId) != (model.SelectedProfile == null ? System.Guid.Empty : model.SelectedProfile.ProfileId))
 				|| (SelectedKeyMappingProfile == null ? System.Guid.Empty : SelectedKeyMappingProfile.Id) != (model.SelectedKeyMappingProfile == null ? System.Guid.Empty : model.SelectedKeyMappingProfile.Id)
 				|| (SelectedLightPac == null ? System.Guid.Empty : SelectedLightPac.Guid) != (model.SelectedLightPac == null ? System.Guid.Empty : model.SelectedLightPac.Guid))
 			{
