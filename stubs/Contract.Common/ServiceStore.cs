@@ -84,7 +84,8 @@ namespace Contract.Common
 		/// <summary>
 		/// Stores the given mappings in the given profile (the device's active profile when none is given):
 		/// each one replaces the profile's mapping for the same input and layer, or is added (one that names no
-		/// input is not kept); the device then holds them in its on-board memory.
+		/// input is not kept; an inter-device switch keeps a lightpac only when its type switches one); the device
+		/// then holds them in its on-board memory.
 		/// </summary>
 		public static void SetMappings(Mappings mappings)
 		{
@@ -110,6 +111,10 @@ namespace Contract.Common
 						continue;
 					}
 					Mapping copy = Copy(mapping);
+					if (copy.MappingGroup == MappingGroup.INTERDEVICE_GROUP && copy.InterDeviceGroup.InterDeviceType != InterDeviceType.INTERDEVICE_PROFILE_SWITCH_WITH_LIGHTPAC)
+					{
+						copy.InterDeviceGroup.LightpackGuid = Guid.Empty;
+					}
 					int index = stored.FindIndex(m => IsSameInput(m, copy));
 					if (index >= 0)
 					{

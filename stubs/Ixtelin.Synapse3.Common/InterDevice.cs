@@ -151,10 +151,14 @@ namespace Ixtelin.Synapse3.Common
 			{
 				model.SelectedProfileAction = actions[0];
 			}
-			//The save of any profile action reads the profile
-			if (IsOption("INTERDEVICE_OPTION_SWITCHPROFILE") && model.DeviceProfiles.Count > 0 && !model.DeviceProfiles.Contains(model.SelectedProfile))
+			//The save of any profile action reads the profile, and a switch its name: the list's own profile (a reopened one has only its id)
+			if (IsOption("INTERDEVICE_OPTION_SWITCHPROFILE") && model.DeviceProfiles.Count > 0)
 			{
-				model.SelectedProfile = model.DeviceProfiles[0];
+				int index = model.DeviceProfiles.IndexOf(model.SelectedProfile);
+				if (index < 0 || !ReferenceEquals(model.DeviceProfiles[index], model.SelectedProfile))
+				{
+					model.SelectedProfile = model.DeviceProfiles[System.Math.Max(index, 0)];
+				}
 			}
 			if (model.SwitchLightpacsProfile && model.SelectedLightPac == null)
 			{
