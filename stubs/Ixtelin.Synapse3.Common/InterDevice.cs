@@ -133,7 +133,8 @@ namespace Ixtelin.Synapse3.Common
 
 		/// <summary>
 		/// Chooses the first item of each list that the chosen option needs and that has no choice of its own, so that SAVE
-		/// meets no unset part; a choice made (the values of a reopened assignment among them) stays.
+		/// meets no unset part; a choice made (the values of a reopened assignment among them) stays. A switch without
+		/// "Switch Lighting" holds no lightpac.
 		/// </summary>
 		private void ChooseWhereUnset()
 		{
@@ -163,6 +164,10 @@ namespace Ixtelin.Synapse3.Common
 			if (model.SwitchLightpacsProfile && model.SelectedLightPac == null)
 			{
 				model.SelectedLightPac = lightPacs.FirstOrDefault();
+			}
+			else if (!model.SwitchLightpacsProfile && model.SelectedLightPac != null)
+			{
+				model.SelectedLightPac = null;
 			}
 		}
 
