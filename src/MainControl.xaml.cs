@@ -396,7 +396,7 @@ namespace Ixtelin.Darlene.UI
                 configureLightpacs.Visibility = System.Windows.Visibility.Visible;
                 if (assignment == string.Empty)
                 {
-                    if (((Model.SwitchLightingModel)GetSetObjIBaseModel).AllLightpacs.Count == 0)
+                    if ((((Model.SwitchLightingModel)GetSetObjIBaseModel).AllLightpacs?.Count ?? 0) == 0)
                     {
                         DisableCancelSaveButton();
                     }

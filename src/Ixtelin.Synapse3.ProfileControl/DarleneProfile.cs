@@ -139,6 +139,7 @@ namespace Ixtelin.Synapse3.ProfileControl
             {
                 profileNameLocal = value;
                 OnPropertyChanged(nameof(ProfileNameLocal));
+                OnPropertyChanged(nameof(Name));
             }
         }
 

@@ -391,12 +391,12 @@ namespace Ixtelin.Darlene.UI
                 if (assignment != string.Empty)
                 {
                     var lightpac =
-                        objLightPacks.Where(P => P.Name == assignment);
-                    objSwitchLightingModel.SelectedLightpac = lightpac.FirstOrDefault();
+                        objLightPacks?.Where(P => P.Name == assignment);
+                    objSwitchLightingModel.SelectedLightpac = lightpac?.FirstOrDefault();
                 }
                 GetSetObjIBaseModel = objSwitchLightingModel;
                 oldButtonActionBaseModel = objSwitchLightingModel.Copy();
-                CanSwitchProfiles.Tag = (objSwitchLightingModel.AllLightpacs.Count > 0) ? CanSwitchProfilesMessage.CanSwitchProfiles : CanSwitchProfilesMessage.CannotSwitchNoLightpacs;
+                CanSwitchProfiles.Tag = (objSwitchLightingModel.AllLightpacs?.Count > 0) ? CanSwitchProfilesMessage.CanSwitchProfiles : CanSwitchProfilesMessage.CannotSwitchNoLightpacs;
                 if (objSwitchLightingModel.SelectedLightpac != null)
                 {
                     ((SwitchLightingModel)GetSetObjIBaseModel).PropertyChanged += SwitchLightingModel_PropertyChanged;

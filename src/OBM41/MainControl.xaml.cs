@@ -428,12 +428,12 @@ namespace Ixtelin.Darlene.UI
                 var macro = baseModel.AvailableMacros.Where<Contract.MacroLib.Macro>(P => P.Name == AssignmentMacroValue[0]);
                 var playBackOption = baseModel.PlaybackOptions.Where<PlaybackOption>(P => P.Id == Convert.ToInt16(AssignmentMacroValue[1]));
                 baseModel.SelectedMacro = macro.FirstOrDefault<Contract.MacroLib.Macro>();
-                if (AssignmentMacroValue.Length > 1)
+                if (AssignmentMacroValue.Length > 3)
                 {
                     baseModel.RepeatCount = Convert.ToInt16(AssignmentMacroValue[3]);
                 }
                 UpdateMacroPaybackSettings(macro.FirstOrDefault(), baseModel.PlaybackOptions);
-                if (macro.FirstOrDefault().Type != Contract.MacroLib.MacroType.InfiniteLoop)
+                if (macro.FirstOrDefault()?.Type != Contract.MacroLib.MacroType.InfiniteLoop)
                 {
                     baseModel.SelectedPlybackOption = playBackOption.FirstOrDefault<PlaybackOption>();
                 }
@@ -473,7 +473,7 @@ namespace Ixtelin.Darlene.UI
                 {
                     Contract.MappingsLib.Mapping obj = new Contract.MappingsLib.Mapping();
                     obj.MappingGroup = Contract.MappingsLib.MappingGroup.Macro;
-                    if (assignment != string.Empty)
+                    if (assignment != string.Empty && AssignmentMacroValue.Length > 2)
                     {
                         if (AssignmentMacroValue[2].ToUpper() == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.KeepDown).ToUpper())
                         {

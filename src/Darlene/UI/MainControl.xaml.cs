@@ -303,7 +303,7 @@ namespace Ixtelin.Darlene.UI
 			Logger.WriteLine("[MainControl].OnActiveProfileMappingsChanged");
 			Dispatcher.BeginInvoke((Action)(() =>
 			{
-				if (ButtonAssignmentList.ItemsSource != null &&  
+				if (ButtonAssignmentList.ItemsSource is ObservableCollection<ButtonModel> &&  
 				    !BusyAnimation.IsBusy)
 				{
 					this.isHyperShift = isHyperShift;
@@ -368,7 +368,7 @@ namespace Ixtelin.Darlene.UI
 							if (buttons[i].MappingModel.ButtonFunctionalityMap.IsCustommacro())
 							{
 								buttons[i].MappingModel.ButtonFunctionalityMap.IsCustomMacro = true;
-								buttons[i].MappingModel.ButtonFunctionalityMap.MacroID = MacroModel.MacroNameMappings["default"];
+								buttons[i].MappingModel.ButtonFunctionalityMap.CustomMacroName = MacroModel.MacroNameMappings["default"];
 								buttons[i].FunctionModel.DisplayText = MacroModel.MacroNameMappings["default"].ToUpper();
 								buttons[i].FunctionBackgroundBrush = Brushes.DimGray;
 								buttons[i].IsAssigned = false;
@@ -582,6 +582,8 @@ namespace Ixtelin.Darlene.UI
 				}
 				catch (Exception ex)
 				{
+					Logger.WriteLine("[Button Configurator][Macro] - Exception: " + ex.Message);
+					return;
 				}
 			}
 			objNavModel.GoTo(ModelEnums.NavigationalStates.MacroConfigState, ModelEnums.NavigationalStates.LaunchButtonAssignmentConfig);

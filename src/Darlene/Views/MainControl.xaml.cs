@@ -60,6 +60,10 @@ namespace Ixtelin.Darlene.UI
                         break;
                     }
                 }
+                if (index == this.tbPluginSubMenu.Items.Count)
+                {
+                    return;
+                }
 
                 TabItem sti = this.tbPluginSubMenu.Items[index] as TabItem;
 
@@ -351,7 +355,7 @@ namespace Ixtelin.Darlene.UI
 
                     usernavit.MenuItem = UtilityFunctions.pluginListDictionary.Where(p => p.Value.Equals(1)).Select(p => p.Key)
                                       .FirstOrDefault();
-                    usernavit.SubMenuItem = selectedTab.Header.ToString();
+                    usernavit.SubMenuItem = ((Label)selectedTab.Header).Content.ToString();
                     usernavit.SubMenuItemIndex = this.tbPluginSubMenu.SelectedIndex;
                     usernavit.IsCurrent = true;
                     usernavit.DeviceName = PluginModelObject.Name;

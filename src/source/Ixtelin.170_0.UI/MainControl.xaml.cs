@@ -40,7 +40,7 @@ namespace Ixtelin.Darlene.UI
         private void UpdateMacroPaybackSettings(Macro objMacro, ObservableCollection<PlaybackOption> options)
         {
             //< if type is workflow, add the sequence option when it is missing
-            if(objMacro.Type == MacroType.Workflow)
+            if(objMacro?.Type == MacroType.Workflow)
             {
                 var sequence = options.Where(t => t.Option.Equals(Application.Current.TryFindResource("Play_Sequence").ToString())).Count();
                 if (sequence >  0)

@@ -1448,9 +1448,9 @@ namespace Ixtelin.Darlene.UI
                                 obJButtonModel.ButtonAssignmentModel = new KeyboardFunctionModel();
                                 obJButtonModel.Assignment =
                                     ((AssignmentType)AssignmentType.KeyboardFunction).GetStringValue();
-                                obJButtonModel.TurboModeKeyboard.IsEnabled = objMapping.KeyGroup.TurboMode.IsTurbo;
+                                obJButtonModel.TurboModeKeyboard.IsEnabled = objMapping.KeyGroup != null && objMapping.KeyGroup.TurboMode.IsTurbo;
                                 obJButtonModel.TurboModeKeyboard.TurboSpeed =
-                                    objMapping.KeyGroup.TurboMode.KeysPerSecond;
+                                    objMapping.KeyGroup == null ? 0 : objMapping.KeyGroup.TurboMode.KeysPerSecond;
                             }
 
                             #endregion

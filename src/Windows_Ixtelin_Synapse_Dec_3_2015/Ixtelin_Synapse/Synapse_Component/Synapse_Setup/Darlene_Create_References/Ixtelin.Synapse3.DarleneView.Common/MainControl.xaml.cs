@@ -81,7 +81,7 @@ namespace Ixtelin.Darlene.UI
                 }
                 else if (getSetObjIBaseModel.GetType() == typeof(LaunchProgramsModel))
                 {
-                    if ((objButton.AssignmentValue != ((LaunchProgramsModel)getSetObjIBaseModel).ProgramPath)|| (objButton.AssignmentValue != ((LaunchProgramsModel)getSetObjIBaseModel).SiteAddress))
+                    if (objButton.AssignmentValue != (((LaunchProgramsModel)getSetObjIBaseModel).SelectedProgram ? ((LaunchProgramsModel)getSetObjIBaseModel).ProgramPath : ((LaunchProgramsModel)getSetObjIBaseModel).SiteAddress))
                     {
                        isRequested = true;
                     }
