@@ -1277,7 +1277,7 @@ namespace Ixtelin.Darlene.UI
                             else if (objMapping.MappingGroup == MappingGroup.IsMacro)
                             {
                                 var macro = objMacroClient.Get(objMapping.MacroGroup.Id);
-                                obJButtonModel.AssignmentValue = macro.Name;
+                                obJButtonModel.AssignmentValue = macro?.Name ?? string.Empty;
                                 foreach (var item in obJButtonModel.FunctionList)
                                 {
                                     item.IsSelected = item.FunctionKey.Equals("MACRO");
