@@ -2,6 +2,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Contract.MacroLib;
+using Contract.MouseLib;
 using Ixtelin.Synapse3.Common;
 
 namespace Ixtelin.Synapse3.Model
@@ -27,10 +29,10 @@ namespace Ixtelin.Synapse3.Model
 		/// </summary>
 		private static readonly KeyValuePair<int, string>[] functions =
 		{
-			new KeyValuePair<int, string>(1, MouseAssignmentType.LeftClick.ToString()),
+			new KeyValuePair<int, string>((int)MouseGroupEnum.LEFT_CLICK, MouseAssignmentType.LeftClick.ToString()),
 			new KeyValuePair<int, string>(2, MouseAssignmentType.DoubleClick.ToString()),
-			new KeyValuePair<int, string>(4, MouseAssignmentType.RightClick.ToString()),
-			new KeyValuePair<int, string>(15, "Mod")
+			new KeyValuePair<int, string>((int)MouseGroupEnum.RIGHT_CLICK, MouseAssignmentType.RightClick.ToString()),
+			new KeyValuePair<int, string>((int)MacroRecord.Mod, "Mod")
 		};
 
 		private List<MouseFunction> functionList;
