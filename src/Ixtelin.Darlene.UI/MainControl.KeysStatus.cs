@@ -41,118 +41,118 @@ namespace Ixtelin.Darlene.UI
                     if (objDarleneVM.GetDarlene.IsRightHanded)
                     {
                         if (objMapping.MouseInput.ToString() ==
-                            ((HardwareKeyType)HardwareKeyType.LeftClick).GetStringValue())
+                            HardwareKeyType.LeftClick.GetStringValue())
                         {
-                            ButtonKey = ((ButtonKeyType)ButtonKeyType.LeftClick).GetStringValue();
+                            ButtonKey = ButtonKeyType.LeftClick.GetStringValue();
                         }
                         else if (objMapping.MouseInput.ToString() ==
-                                 ((HardwareKeyType)HardwareKeyType.RightClick).GetStringValue())
+                                 HardwareKeyType.RightClick.GetStringValue())
                         {
-                            ButtonKey = ((ButtonKeyType)ButtonKeyType.RightClick).GetStringValue();
+                            ButtonKey = ButtonKeyType.RightClick.GetStringValue();
                         }
                         else if (objMapping.MouseInput.ToString() ==
-                                 ((HardwareKeyType)HardwareKeyType.ThumbButtonBack).GetStringValue())
+                                 HardwareKeyType.ThumbButtonBack.GetStringValue())
                         {
-                            ButtonKey = ((ButtonKeyType)ButtonKeyType.PreviousButton).GetStringValue();
+                            ButtonKey = ButtonKeyType.PreviousButton.GetStringValue();
                         }
                         else if (objMapping.MouseInput.ToString() ==
-                                 ((HardwareKeyType)HardwareKeyType.ThumbButtonForward).GetStringValue())
+                                 HardwareKeyType.ThumbButtonForward.GetStringValue())
                         {
-                            ButtonKey = ((ButtonKeyType)ButtonKeyType.NextButton).GetStringValue();
+                            ButtonKey = ButtonKeyType.NextButton.GetStringValue();
                         }
                         else if (objMapping.DKMInput.ToString() ==
-                                 ((HardwareKeyType)HardwareKeyType.CursorScrollRight).GetStringValue())
+                                 HardwareKeyType.CursorScrollRight.GetStringValue())
                         {
-                            ButtonKey = ((ButtonKeyType)ButtonKeyType.ScrollRight).GetStringValue();
+                            ButtonKey = ButtonKeyType.ScrollRight.GetStringValue();
                         }
                         else if (objMapping.DKMInput.ToString() ==
-                                 ((HardwareKeyType)HardwareKeyType.CursorScrollLeft).GetStringValue())
+                                 HardwareKeyType.CursorScrollLeft.GetStringValue())
                         {
-                            ButtonKey = ((ButtonKeyType)ButtonKeyType.ScrollLeft).GetStringValue();
+                            ButtonKey = ButtonKeyType.ScrollLeft.GetStringValue();
                         }
                     }
                     else
                     {
                         if (objMapping.MouseInput.ToString() ==
-                            ((HardwareKeyType)HardwareKeyType.LeftClick).GetStringValue())
+                            HardwareKeyType.LeftClick.GetStringValue())
                         {
-                            ButtonKey = ((ButtonKeyType)ButtonKeyType.RightClick).GetStringValue();
+                            ButtonKey = ButtonKeyType.RightClick.GetStringValue();
                         }
                         else if (objMapping.MouseInput.ToString() ==
-                                 ((HardwareKeyType)HardwareKeyType.RightClick).GetStringValue())
+                                 HardwareKeyType.RightClick.GetStringValue())
                         {
-                            ButtonKey = ((ButtonKeyType)ButtonKeyType.LeftClick).GetStringValue();
+                            ButtonKey = ButtonKeyType.LeftClick.GetStringValue();
                         }
                         else if (objMapping.MouseInput.ToString() ==
-                                 ((HardwareKeyType)HardwareKeyType.ThumbButtonBack).GetStringValue())
+                                 HardwareKeyType.ThumbButtonBack.GetStringValue())
                         {
-                            ButtonKey = ((ButtonKeyType)ButtonKeyType.ScrollRight).GetStringValue();
+                            ButtonKey = ButtonKeyType.ScrollRight.GetStringValue();
                         }
                         else if (objMapping.MouseInput.ToString() ==
-                                 ((HardwareKeyType)HardwareKeyType.ThumbButtonForward).GetStringValue())
+                                 HardwareKeyType.ThumbButtonForward.GetStringValue())
                         {
-                            ButtonKey = ((ButtonKeyType)ButtonKeyType.ScrollLeft).GetStringValue();
+                            ButtonKey = ButtonKeyType.ScrollLeft.GetStringValue();
                         }
                         else if (objMapping.DKMInput.ToString() ==
-                                 ((HardwareKeyType)HardwareKeyType.CursorScrollRight).GetStringValue())
+                                 HardwareKeyType.CursorScrollRight.GetStringValue())
                         {
-                            ButtonKey = ((ButtonKeyType)ButtonKeyType.PreviousButton).GetStringValue();
+                            ButtonKey = ButtonKeyType.PreviousButton.GetStringValue();
                         }
                         else if (objMapping.DKMInput.ToString() ==
-                                 ((HardwareKeyType)HardwareKeyType.CursorScrollLeft).GetStringValue())
+                                 HardwareKeyType.CursorScrollLeft.GetStringValue())
                         {
-                            ButtonKey = ((ButtonKeyType)ButtonKeyType.NextButton).GetStringValue();
+                            ButtonKey = ButtonKeyType.NextButton.GetStringValue();
                         }
                     }
 
-                    if (objMapping.MouseInput.ToString() == ((HardwareKeyType)HardwareKeyType.DpiMinusButton).GetStringValue())
+                    if (objMapping.MouseInput.ToString() == HardwareKeyType.DpiMinusButton.GetStringValue())
                     {
-                        ButtonKey = ((ButtonKeyType)ButtonKeyType.DpiMinus).GetStringValue();
+                        ButtonKey = ButtonKeyType.DpiMinus.GetStringValue();
                     }
                     else if (objMapping.MouseInput.ToString() ==
-                             ((HardwareKeyType)HardwareKeyType.DpiPlusButton).GetStringValue())
+                             HardwareKeyType.DpiPlusButton.GetStringValue())
                     {
-                        ButtonKey = ((ButtonKeyType)ButtonKeyType.DpiPlus).GetStringValue();
+                        ButtonKey = ButtonKeyType.DpiPlus.GetStringValue();
                     }
                     else if (objMapping.MouseInput.ToString() ==
-                             ((HardwareKeyType)HardwareKeyType.MiddleClick).GetStringValue())
+                             HardwareKeyType.MiddleClick.GetStringValue())
                     {
-                        ButtonKey = ((ButtonKeyType)ButtonKeyType.MiddleClick).GetStringValue();
+                        ButtonKey = ButtonKeyType.MiddleClick.GetStringValue();
                     }
                     else if (objMapping.DKMInput.ToString() ==
-                             ((HardwareKeyType)HardwareKeyType.TiltRight).GetStringValue())
+                             HardwareKeyType.TiltRight.GetStringValue())
                     {
-                        ButtonKey = ((ButtonKeyType)ButtonKeyType.TiltRight).GetStringValue();
+                        ButtonKey = ButtonKeyType.TiltRight.GetStringValue();
                     }
                     else if (objMapping.DKMInput.ToString() ==
-                             ((HardwareKeyType)HardwareKeyType.TiltUp).GetStringValue())
+                             HardwareKeyType.TiltUp.GetStringValue())
                     {
-                        ButtonKey = ((ButtonKeyType)ButtonKeyType.ScrollUp).GetStringValue();
+                        ButtonKey = ButtonKeyType.ScrollUp.GetStringValue();
                     }
                     else if (objMapping.DKMInput.ToString() ==
-                             ((HardwareKeyType)HardwareKeyType.TiltLeft).GetStringValue())
+                             HardwareKeyType.TiltLeft.GetStringValue())
                     {
-                        ButtonKey = ((ButtonKeyType)ButtonKeyType.TiltLeft).GetStringValue();
+                        ButtonKey = ButtonKeyType.TiltLeft.GetStringValue();
                     }
                     else if (objMapping.DKMInput.ToString() ==
-                             ((HardwareKeyType)HardwareKeyType.TiltDown).GetStringValue())
+                             HardwareKeyType.TiltDown.GetStringValue())
                     {
-                        ButtonKey = ((ButtonKeyType)ButtonKeyType.ScrollDown).GetStringValue();
+                        ButtonKey = ButtonKeyType.ScrollDown.GetStringValue();
                     }
                     else if (objMapping.MouseInput.ToString() ==
-                             ((HardwareKeyType)HardwareKeyType.CpiButton).GetStringValue())
+                             HardwareKeyType.CpiButton.GetStringValue())
                     {
-                        ButtonKey = ((ButtonKeyType)ButtonKeyType.CpiButton).GetStringValue();
+                        ButtonKey = ButtonKeyType.CpiButton.GetStringValue();
                     }
                     else if (objMapping.MouseInput.ToString() ==
-                             ((HardwareKeyType)HardwareKeyType.Zoom).GetStringValue())
+                             HardwareKeyType.Zoom.GetStringValue())
                     {
-                        ButtonKey = ((ButtonKeyType)ButtonKeyType.Zoom).GetStringValue();
+                        ButtonKey = ButtonKeyType.Zoom.GetStringValue();
                     }
                     else if (objMapping.DKMInput.ToString() ==
-                             ((HardwareKeyType)HardwareKeyType.CoolinButton).GetStringValue())
+                             HardwareKeyType.CoolinButton.GetStringValue())
                     {
-                        ButtonKey = ((ButtonKeyType)ButtonKeyType.Cool).GetStringValue();
+                        ButtonKey = ButtonKeyType.Cool.GetStringValue();
                     }
 
 
@@ -396,7 +396,7 @@ namespace Ixtelin.Darlene.UI
                                     if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.Keyboard)
                                     {
                                         if (objMapping.DKMInput.ToString() ==
-                                            ((HardwareKeyType)HardwareKeyType.CursorScrollLeft).GetStringValue())
+                                            HardwareKeyType.CursorScrollLeft.GetStringValue())
                                         {
                                             obJButtonModel.AssignmentValue =
                                                 ((MouseAssignmentType)MouseAssignmentType.LeftScroll)
@@ -413,7 +413,7 @@ namespace Ixtelin.Darlene.UI
                                              MouseAssignment.Voltage)
                                     {
                                         if (objMapping.DKMInput.ToString() ==
-                                            ((HardwareKeyType)HardwareKeyType.CursorScrollRight).GetStringValue())
+                                            HardwareKeyType.CursorScrollRight.GetStringValue())
                                         {
                                             obJButtonModel.AssignmentValue =
                                                 ((MouseAssignmentType)MouseAssignmentType.RightScroll)
