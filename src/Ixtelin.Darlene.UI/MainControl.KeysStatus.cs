@@ -181,33 +181,33 @@ namespace Ixtelin.Darlene.UI
                                     if (objMapping.SensitivityGroup.SensitivityAssignment ==
                                         SensitivityAssignment.Increment)
                                     {
-                                        obJButtonModel.AssignmentValue = ((SensitivityAssignmentType)SensitivityAssignmentType.Increment).GetLocalizedValue();
+                                        obJButtonModel.AssignmentValue = SensitivityAssignmentType.Increment.GetLocalizedValue();
                                     }
                                     else if (objMapping.SensitivityGroup.SensitivityAssignment ==
                                              SensitivityAssignment.Decrement)
                                     {
-                                        obJButtonModel.AssignmentValue = ((SensitivityAssignmentType)SensitivityAssignmentType.Decrement).GetLocalizedValue();
+                                        obJButtonModel.AssignmentValue = SensitivityAssignmentType.Decrement.GetLocalizedValue();
                                     }
                                     else if (objMapping.SensitivityGroup.SensitivityAssignment ==
                                              SensitivityAssignment.Cycle)
                                     {
-                                        obJButtonModel.AssignmentValue = ((SensitivityAssignmentType)SensitivityAssignmentType.Cycle).GetLocalizedValue();
+                                        obJButtonModel.AssignmentValue = SensitivityAssignmentType.Cycle.GetLocalizedValue();
                                     }
                                     else if (objMapping.SensitivityGroup.SensitivityAssignment ==
                                              SensitivityAssignment.Set1000)
                                     {
                                         obJButtonModel.AssignmentValue =
-                                            ((SensitivityAssignmentType)SensitivityAssignmentType.Set1000).GetLocalizedValue();
+                                            SensitivityAssignmentType.Set1000.GetLocalizedValue();
                                     }
                                     else if (objMapping.SensitivityGroup.SensitivityAssignment ==
                                              SensitivityAssignment.Set1800)
                                     {
                                         obJButtonModel.AssignmentValue =
-                                            ((SensitivityAssignmentType)SensitivityAssignmentType.Set1800).GetLocalizedValue();
+                                            SensitivityAssignmentType.Set1800.GetLocalizedValue();
                                     }
                                     else if(objMapping.SensitivityGroup.SensitivityAssignment == SensitivityAssignment.Set6400)
                                     {
-                                        obJButtonModel.AssignmentValue = ((SensitivityAssignmentType)SensitivityAssignmentType.Set6400).GetLocalizedValue();
+                                        obJButtonModel.AssignmentValue = SensitivityAssignmentType.Set6400.GetLocalizedValue();
                                     }
 
 
@@ -218,7 +218,7 @@ namespace Ixtelin.Darlene.UI
 
                                     obJButtonModel.ButtonAssignmentModel = new DefaultModel();
                                     obJButtonModel.Assignment =
-                                        ((AssignmentType)AssignmentType.Sensitivity).GetStringValue();
+                                        AssignmentType.Sensitivity.GetStringValue();
                                 }
                                 else if (objMapping.MappingGroup == MappingGroup.IsMultimedia)
                                 {
@@ -226,13 +226,13 @@ namespace Ixtelin.Darlene.UI
                                         MultimediaAssignment.DefaultMultimedia)
                                     {
                                         obJButtonModel.AssignmentValue =
-                                            ((MultimediaAssignmentType)MultimediaAssignmentType.DefaultMultimedia).GetLocalizedValue();
+                                            MultimediaAssignmentType.DefaultMultimedia.GetLocalizedValue();
                                     }
                                     else if (objMapping.MultimediaGroup.MultimediaAssignment ==
                                              MultimediaAssignment.GhostMultimedia)
                                     {
                                         obJButtonModel.AssignmentValue =
-                                            ((MultimediaAssignmentType)MultimediaAssignmentType.GhostMultimedia).GetLocalizedValue();
+                                            MultimediaAssignmentType.GhostMultimedia.GetLocalizedValue();
                                     }
 
                                     foreach (var item in obJButtonModel.FunctionList)
@@ -242,7 +242,7 @@ namespace Ixtelin.Darlene.UI
 
                                     obJButtonModel.ButtonAssignmentModel = new DefaultModel();
                                     obJButtonModel.Assignment =
-                                        ((AssignmentType)AssignmentType.Default).GetStringValue();
+                                        AssignmentType.Default.GetStringValue();
                                 }
                                 else if (objMapping.MappingGroup == MappingGroup.IsProfileNavigation)
                                 {
@@ -250,8 +250,7 @@ namespace Ixtelin.Darlene.UI
                                         ProfileNavigationAssignment.GhostSwitchProfile)
                                     {
                                         obJButtonModel.AssignmentValue =
-                                            ((InterDevice_ProfileNavigationAssignment)
-                                                InterDevice_ProfileNavigationAssignment.GhostSwitchProfile).GetLocalizedValue();
+                                            InterDevice_ProfileNavigationAssignment.GhostSwitchProfile.GetLocalizedValue();
                                     }
 
                                     foreach (var item in obJButtonModel.FunctionList)
@@ -261,7 +260,7 @@ namespace Ixtelin.Darlene.UI
 
                                     obJButtonModel.ButtonAssignmentModel = new DefaultModel();
                                     obJButtonModel.Assignment =
-                                        ((AssignmentType)AssignmentType.SwitchProfile).GetStringValue();
+                                        AssignmentType.SwitchProfile.GetStringValue();
                                 }
                                 else
                                 {
@@ -272,13 +271,13 @@ namespace Ixtelin.Darlene.UI
                                     if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.Default)
                                     {
                                         obJButtonModel.AssignmentValue =
-                                            ((MouseAssignmentType)MouseAssignmentType.Default).GetLocalizedValue();
+                                            MouseAssignmentType.Default.GetLocalizedValue();
                                     }
 
                                     if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.PlayPause)
                                     {
                                         obJButtonModel.AssignmentValue =
-                                            ((MouseAssignmentType)MouseAssignmentType.PlayPause).GetLocalizedValue();
+                                            MouseAssignmentType.PlayPause.GetLocalizedValue();
 
                                     }
 
@@ -288,14 +287,14 @@ namespace Ixtelin.Darlene.UI
                                         MouseAssignment.DoubleClick)
                                     {
                                         obJButtonModel.AssignmentValue =
-                                            ((MouseAssignmentType)MouseAssignmentType.DoubleClick)
+                                            MouseAssignmentType.DoubleClick
                                             .GetLocalizedValue();
                                     }
                                     else if (objMapping.MouseGroup.MouseAssignment ==
                                              MouseAssignment.MouseForward)
                                     {
                                         obJButtonModel.AssignmentValue =
-                                            ((MouseAssignmentType)MouseAssignmentType.MouseForward)
+                                            MouseAssignmentType.MouseForward
                                             .GetLocalizedValue();
                                     }
                                     else if (objMapping.MouseGroup.MouseAssignment ==
@@ -304,13 +303,13 @@ namespace Ixtelin.Darlene.UI
                                         if (objMapping.IsDefault && objMapping.MouseGroup.TurboMode.IsTurbo)
                                         {
                                             obJButtonModel.AssignmentValue =
-                                                ((MouseAssignmentType)MouseAssignmentType.RapidLeftClick)
+                                                MouseAssignmentType.RapidLeftClick
                                                 .GetLocalizedValue();
                                         }
                                         else
                                         {
                                             obJButtonModel.AssignmentValue =
-                                                ((MouseAssignmentType)MouseAssignmentType.LeftClick)
+                                                MouseAssignmentType.LeftClick
                                                 .GetLocalizedValue();
                                         }
                                     }
@@ -320,13 +319,13 @@ namespace Ixtelin.Darlene.UI
                                         if (objMapping.IsDefault && objMapping.MouseGroup.TurboMode.IsTurbo)
                                         {
                                             obJButtonModel.AssignmentValue =
-                                                ((MouseAssignmentType)MouseAssignmentType.RapidRightClick)
+                                                MouseAssignmentType.RapidRightClick
                                                 .GetLocalizedValue();
                                         }
                                         else
                                         {
                                             obJButtonModel.AssignmentValue =
-                                                ((MouseAssignmentType)MouseAssignmentType.RightClick)
+                                                MouseAssignmentType.RightClick
                                                 .GetLocalizedValue();
                                         }
                                     }
@@ -334,21 +333,21 @@ namespace Ixtelin.Darlene.UI
                                              MouseAssignment.DpiUp)
                                     {
                                         obJButtonModel.AssignmentValue =
-                                            ((MouseAssignmentType)MouseAssignmentType.RapidLeftClick)
+                                            MouseAssignmentType.RapidLeftClick
                                             .GetLocalizedValue();
                                     }
                                     else if (objMapping.MouseGroup.MouseAssignment ==
                                              MouseAssignment.DpiDown)
                                     {
                                         obJButtonModel.AssignmentValue =
-                                            ((MouseAssignmentType)MouseAssignmentType.RapidRightClick)
+                                            MouseAssignmentType.RapidRightClick
                                             .GetLocalizedValue();
                                     }
                                     else if (objMapping.MouseGroup.MouseAssignment ==
                                              MouseAssignment.GhostMode)
                                     {
                                         obJButtonModel.AssignmentValue =
-                                            ((MouseAssignment)MouseAssignment.GhostMode).GetLocalizedValue();
+                                            MouseAssignment.GhostMode.GetLocalizedValue();
                                     }
                                     else if (objMapping.MouseGroup.MouseAssignment ==
                                              MouseAssignment.SetDpi1)
@@ -356,12 +355,12 @@ namespace Ixtelin.Darlene.UI
                                         if (objMapping.IsDefault && objMapping.MouseGroup.TurboMode.IsTurbo)
                                         {
                                             obJButtonModel.AssignmentValue =
-                                                ((MouseAssignmentType)MouseAssignmentType.RapidSet1000).GetLocalizedValue();
+                                                MouseAssignmentType.RapidSet1000.GetLocalizedValue();
                                         }
                                         else
                                         {
                                             obJButtonModel.AssignmentValue =
-                                                ((MouseAssignmentType)MouseAssignmentType.Set1000)
+                                                MouseAssignmentType.Set1000
                                                 .GetLocalizedValue();
                                         }
                                     } else if (objMapping.MouseGroup.MouseAssignment ==
@@ -370,27 +369,27 @@ namespace Ixtelin.Darlene.UI
                                         if (objMapping.IsDefault && objMapping.MouseGroup.TurboMode.IsTurbo)
                                         {
                                             obJButtonModel.AssignmentValue =
-                                                ((MouseAssignmentType)MouseAssignmentType.RapidSet1800)
+                                                MouseAssignmentType.RapidSet1800
                                                 .GetLocalizedValue();
                                         }
                                         else
                                         {
                                             obJButtonModel.AssignmentValue =
-                                                ((MouseAssignmentType)MouseAssignmentType.Set1800)
+                                                MouseAssignmentType.Set1800
                                                 .GetLocalizedValue();
                                         }
                                     } else if (objMapping.MouseGroup.MouseAssignment ==
                                                MouseAssignment.CyclePollingRate)
                                     {
                                         obJButtonModel.AssignmentValue =
-                                            ((MouseAssignmentType)MouseAssignmentType.RapidSet1000)
+                                            MouseAssignmentType.RapidSet1000
                                             .GetLocalizedValue();
                                     }
                                     else if (objMapping.MouseGroup.MouseAssignment ==
                                              MouseAssignment.DpiCycleUp)
                                     {
                                         obJButtonModel.AssignmentValue =
-                                            ((MouseAssignmentType)MouseAssignmentType.RapidSet1800).GetLocalizedValue();
+                                            MouseAssignmentType.RapidSet1800.GetLocalizedValue();
                                     }
 
                                     if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.Keyboard)
@@ -399,13 +398,13 @@ namespace Ixtelin.Darlene.UI
                                             HardwareKeyType.CursorScrollLeft.GetStringValue())
                                         {
                                             obJButtonModel.AssignmentValue =
-                                                ((MouseAssignmentType)MouseAssignmentType.LeftScroll)
+                                                MouseAssignmentType.LeftScroll
                                                 .GetLocalizedValue();
                                         }
                                         else
                                         {
                                             obJButtonModel.AssignmentValue =
-                                                ((MouseAssignmentType)MouseAssignmentType.RightScroll)
+                                                MouseAssignmentType.RightScroll
                                                 .GetLocalizedValue();
                                         }
                                     }
@@ -416,13 +415,13 @@ namespace Ixtelin.Darlene.UI
                                             HardwareKeyType.CursorScrollRight.GetStringValue())
                                         {
                                             obJButtonModel.AssignmentValue =
-                                                ((MouseAssignmentType)MouseAssignmentType.RightScroll)
+                                                MouseAssignmentType.RightScroll
                                                 .GetLocalizedValue();
                                         }
                                         else
                                         {
                                             obJButtonModel.AssignmentValue =
-                                                ((MouseAssignmentType)MouseAssignmentType.LeftScroll)
+                                                MouseAssignmentType.LeftScroll
                                                 .GetLocalizedValue();
                                         }
                                     }
@@ -444,21 +443,21 @@ namespace Ixtelin.Darlene.UI
                                     SensitivityAssignment.Increment)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((SensitivityAssignmentType)SensitivityAssignmentType.Increment)
+                                        SensitivityAssignmentType.Increment
                                         .GetLocalizedValue();
                                 }
                                 else if (objMapping.SensitivityGroup.SensitivityAssignment ==
                                          SensitivityAssignment.Decrement)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((SensitivityAssignmentType)SensitivityAssignmentType.Decrement)
+                                        SensitivityAssignmentType.Decrement
                                         .GetLocalizedValue();
                                 }
                                 else if (objMapping.SensitivityGroup.SensitivityAssignment ==
                                          SensitivityAssignment.Cycle)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((SensitivityAssignmentType)SensitivityAssignmentType.Cycle)
+                                        SensitivityAssignmentType.Cycle
                                         .GetLocalizedValue();
                                 }
                                 else if (objMapping.SensitivityGroup.SensitivityAssignment ==
@@ -466,20 +465,20 @@ namespace Ixtelin.Darlene.UI
                                          !objDarleneVM.GetDarlene.SelectedProfile.IsDualMode)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((SensitivityAssignmentType)SensitivityAssignmentType.Set1000)
+                                        SensitivityAssignmentType.Set1000
                                         .GetLocalizedValue();
                                 }
                                 else if (objMapping.SensitivityGroup.SensitivityAssignment ==
                                          SensitivityAssignment.Set1800)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((SensitivityAssignmentType)SensitivityAssignmentType.Set1800)
+                                        SensitivityAssignmentType.Set1800
                                         .GetLocalizedValue();
                                 }
                                 else if (objMapping.SensitivityGroup.SensitivityAssignment == SensitivityAssignment.Set6400)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((SensitivityAssignmentType)SensitivityAssignmentType.Set6400)
+                                        SensitivityAssignmentType.Set6400
                                         .GetLocalizedValue();
                                 }
 
@@ -497,7 +496,7 @@ namespace Ixtelin.Darlene.UI
                                     objSensitivity.Stage.YValue = Convert.ToInt32(objMapping.SensitivityGroup.Y);
                                     obJButtonModel.ButtonAssignmentModel = objSensitivity;
                                     obJButtonModel.Assignment =
-                                        ((AssignmentType)AssignmentType.Sensitivity).GetStringValue();
+                                        AssignmentType.Sensitivity.GetStringValue();
                                     obJButtonModel.AssignmentValue =
                                         Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(
                                             obJButtonModel.AssignmentValue);
@@ -516,7 +515,7 @@ namespace Ixtelin.Darlene.UI
                                     objSensitivity.Stage.YValue = Convert.ToInt32(objMapping.SensitivityGroup.Y);
                                     obJButtonModel.ButtonAssignmentModel = objSensitivity;
                                     obJButtonModel.Assignment =
-                                        ((AssignmentType)AssignmentType.Sensitivity).GetStringValue();
+                                        AssignmentType.Sensitivity.GetStringValue();
                                     obJButtonModel.AssignmentValue =
                                         Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(
                                             obJButtonModel.AssignmentValue);
@@ -546,13 +545,13 @@ namespace Ixtelin.Darlene.UI
                                 if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.Default)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.Default).GetLocalizedValue();
+                                        MouseAssignmentType.Default.GetLocalizedValue();
                                 }
 
                                 if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.PlayPause)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.PlayPause).GetLocalizedValue();
+                                        MouseAssignmentType.PlayPause.GetLocalizedValue();
 
                                 }
 
@@ -562,87 +561,87 @@ namespace Ixtelin.Darlene.UI
                                     MouseAssignment.DoubleClick)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.DoubleClick).GetLocalizedValue();
+                                        MouseAssignmentType.DoubleClick.GetLocalizedValue();
 
                                 }
                                 else if (objMapping.MouseGroup.MouseAssignment ==
                                          MouseAssignment.MouseForward)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.MouseForward).GetLocalizedValue();
+                                        MouseAssignmentType.MouseForward.GetLocalizedValue();
 
                                 }
                                 else if (objMapping.MouseGroup.MouseAssignment ==
                                          MouseAssignment.NormalClick)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.LeftClick).GetLocalizedValue();
+                                        MouseAssignmentType.LeftClick.GetLocalizedValue();
 
                                 }
                                 else if (objMapping.MouseGroup.MouseAssignment ==
                                          MouseAssignment.RightClick)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.RightClick).GetLocalizedValue();
+                                        MouseAssignmentType.RightClick.GetLocalizedValue();
 
                                 }
                                 else if (objMapping.MouseGroup.MouseAssignment ==
                                          MouseAssignment.DpiUp)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.RapidLeftClick).GetLocalizedValue();
+                                        MouseAssignmentType.RapidLeftClick.GetLocalizedValue();
                                 }
                                 else if (objMapping.MouseGroup.MouseAssignment ==
                                          MouseAssignment.DpiDown)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.RapidRightClick).GetLocalizedValue();
+                                        MouseAssignmentType.RapidRightClick.GetLocalizedValue();
                                 }
                                 else if (objMapping.MouseGroup.MouseAssignment ==
                                          MouseAssignment.SetDpi1)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.Set1000).GetLocalizedValue();
+                                        MouseAssignmentType.Set1000.GetLocalizedValue();
                                 }
                                 else if (objMapping.MouseGroup.MouseAssignment ==
                                          MouseAssignment.SetDpi2)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.Set1800).GetLocalizedValue();
+                                        MouseAssignmentType.Set1800.GetLocalizedValue();
                                 }
                                 else if (objMapping.MouseGroup.MouseAssignment ==
                                          MouseAssignment.CyclePollingRate)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.RapidSet1000).GetLocalizedValue();
+                                        MouseAssignmentType.RapidSet1000.GetLocalizedValue();
                                 }
                                 else if (objMapping.MouseGroup.MouseAssignment ==
                                          MouseAssignment.GhostMode)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.GhostMode).GetLocalizedValue();
+                                        MouseAssignmentType.GhostMode.GetLocalizedValue();
                                 }
                                 else if (objMapping.MouseGroup.MouseAssignment ==
                                          MouseAssignment.DpiCycleUp)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.RapidSet1800).GetLocalizedValue();
+                                        MouseAssignmentType.RapidSet1800.GetLocalizedValue();
                                 }
 
                                 if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.Keyboard)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.RightScroll).GetLocalizedValue();
+                                        MouseAssignmentType.RightScroll.GetLocalizedValue();
                                 }
                                 else if (objMapping.MouseGroup.MouseAssignment ==
                                          MouseAssignment.Voltage)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MouseAssignmentType)MouseAssignmentType.LeftScroll).GetLocalizedValue();
+                                        MouseAssignmentType.LeftScroll.GetLocalizedValue();
                                 }
 
                                 obJButtonModel.Assignment =
-                                    ((AssignmentType)AssignmentType.MouseFunction).GetStringValue();
+                                    AssignmentType.MouseFunction.GetStringValue();
                                 obJButtonModel.TurboModeMouse.IsEnabled = objMapping.MouseGroup.TurboMode.IsTurbo;
                                 if (obJButtonModel.TurboModeMouse.IsEnabled)
                                 {
@@ -667,7 +666,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.Cut)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType.Cut)
+                                        WindowsShortcutAssignmentType.Cut
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -675,7 +674,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.Copy)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType.Copy)
+                                        WindowsShortcutAssignmentType.Copy
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -683,7 +682,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.Paste)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType.Paste)
+                                        WindowsShortcutAssignmentType.Paste
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -691,7 +690,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.Undo)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType.Undo)
+                                        WindowsShortcutAssignmentType.Undo
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -699,7 +698,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.Default)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType.Default)
+                                        WindowsShortcutAssignmentType.Default
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -707,8 +706,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.DirectionForward)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType
-                                            .DirectionForward)
+                                        WindowsShortcutAssignmentType.DirectionForward
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -716,8 +714,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.DirectionBack)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType
-                                            .DirectionBack)
+                                        WindowsShortcutAssignmentType.DirectionBack
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -725,7 +722,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.SearchOnWeb)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType.SearchOnWeb)
+                                        WindowsShortcutAssignmentType.SearchOnWeb
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -733,8 +730,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.ScrollForward)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType
-                                            .ScrollForward)
+                                        WindowsShortcutAssignmentType.ScrollForward
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -742,7 +738,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.ScrollBack)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType.ScrollBack)
+                                        WindowsShortcutAssignmentType.ScrollBack
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -750,8 +746,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.RotateClockwise)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType
-                                            .RotateClockwise)
+                                        WindowsShortcutAssignmentType.RotateClockwise
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -759,8 +754,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.RotateCounterClockwise)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType
-                                            .RotateCounterClockwise)
+                                        WindowsShortcutAssignmentType.RotateCounterClockwise
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -768,8 +762,7 @@ namespace Ixtelin.Darlene.UI
                                      WindowsShortcutAssignment.PinchOut)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType
-                                            .PinchOut)
+                                        WindowsShortcutAssignmentType.PinchOut
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -777,8 +770,7 @@ namespace Ixtelin.Darlene.UI
                                      WindowsShortcutAssignment.PinchIn)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType
-                                            .PinchIn)
+                                        WindowsShortcutAssignmentType.PinchIn
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -786,7 +778,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.ThreeFingerSwipeDown)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType.ThreeFingerSwipeDown)
+                                        WindowsShortcutAssignmentType.ThreeFingerSwipeDown
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -794,7 +786,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.ThreeFingerSwipeUp)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType.ThreeFingerSwipeUp)
+                                        WindowsShortcutAssignmentType.ThreeFingerSwipeUp
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -802,7 +794,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.ThreeFingerSwipeRight)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType.ThreeFingerSwipeRight)
+                                        WindowsShortcutAssignmentType.ThreeFingerSwipeRight
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -810,7 +802,7 @@ namespace Ixtelin.Darlene.UI
                                     WindowsShortcutAssignment.ThreeFingerSwipeLeft)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType.ThreeFingerSwipeLeft)
+                                        WindowsShortcutAssignmentType.ThreeFingerSwipeLeft
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -818,7 +810,7 @@ namespace Ixtelin.Darlene.UI
                                      WindowsShortcutAssignment.OpenApps)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType.OpenApps)
+                                        WindowsShortcutAssignmentType.OpenApps
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -826,7 +818,7 @@ namespace Ixtelin.Darlene.UI
                                      WindowsShortcutAssignment.WindowsOption)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType.WindowsOption)
+                                        WindowsShortcutAssignmentType.WindowsOption
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -834,7 +826,7 @@ namespace Ixtelin.Darlene.UI
                                      WindowsShortcutAssignment.Settings)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((WindowsShortcutAssignmentType)WindowsShortcutAssignmentType.Settings)
+                                        WindowsShortcutAssignmentType.Settings
                                         .GetLocalizedValue();
                                 }
 
@@ -846,7 +838,7 @@ namespace Ixtelin.Darlene.UI
 
                                 obJButtonModel.ButtonAssignmentModel = new WindowsShortcutsModel();
                                 obJButtonModel.Assignment =
-                                    ((AssignmentType)AssignmentType.WindowsShortcut).GetStringValue();
+                                    AssignmentType.WindowsShortcut.GetStringValue();
                                 obJButtonModel.AssignmentValue =
                                     Thread
                                         .CurrentThread.CurrentCulture.TextInfo.ToTitleCase(
@@ -861,7 +853,7 @@ namespace Ixtelin.Darlene.UI
                             else if (objMapping.MappingGroup == MappingGroup.IsInterDevice)
                             {
                                 obJButtonModel.Assignment =
-                                    ((AssignmentType)AssignmentType.InterDeviceBinding).GetStringValue();
+                                    AssignmentType.InterDeviceBinding.GetStringValue();
                                 foreach (var item in obJButtonModel.FunctionList)
                                 {
                                     item.IsSelected = item.FunctionKey.Equals("INTER-DEVICE");
@@ -893,7 +885,7 @@ namespace Ixtelin.Darlene.UI
                                         {
                                             case SensitivityAssignment.Increment:
                                                 obJButtonModel.AssignmentValue =
-                                                    ((SensitivityAssignmentType)SensitivityAssignmentType.Increment)
+                                                    SensitivityAssignmentType.Increment
                                                     .GetLocalizedValue();
                                                 objModel.ObjSensitivityModel.Stage.IsXYSensitivityEnabled =
                                                     objMapping.InterDeviceGroup.SensitivityGroup.Independent;
@@ -904,27 +896,27 @@ namespace Ixtelin.Darlene.UI
                                                 break;
                                             case SensitivityAssignment.Set6400:
                                                 obJButtonModel.AssignmentValue =
-                                                    ((SensitivityAssignmentType)SensitivityAssignmentType.Set6400)
+                                                    SensitivityAssignmentType.Set6400
                                                     .GetLocalizedValue();
                                                 break;
                                             case SensitivityAssignment.Set1800:
                                                 obJButtonModel.AssignmentValue =
-                                                    ((SensitivityAssignmentType)SensitivityAssignmentType.Set1800)
+                                                    SensitivityAssignmentType.Set1800
                                                     .GetLocalizedValue();
                                                 break;
                                             case SensitivityAssignment.Cycle:
                                                 obJButtonModel.AssignmentValue =
-                                                    ((SensitivityAssignmentType)SensitivityAssignmentType.Cycle)
+                                                    SensitivityAssignmentType.Cycle
                                                     .GetLocalizedValue();
                                                 break;
                                             case SensitivityAssignment.Set1000:
                                                 obJButtonModel.AssignmentValue =
-                                                    ((SensitivityAssignmentType)SensitivityAssignmentType.Set1000)
+                                                    SensitivityAssignmentType.Set1000
                                                     .GetLocalizedValue();
                                                 break;
                                             case SensitivityAssignment.Decrement:
                                                 obJButtonModel.AssignmentValue =
-                                                    ((SensitivityAssignmentType)SensitivityAssignmentType.Decrement)
+                                                    SensitivityAssignmentType.Decrement
                                                     .GetLocalizedValue();
                                                 break;
                                         }
@@ -1009,32 +1001,28 @@ namespace Ixtelin.Darlene.UI
                                                 objModel.SelectedProfileAction =
                                                     InterDevice_ProfileNavigationAssignment.Next;
                                                 obJButtonModel.AssignmentValue =
-                                                    ((InterDevice_ProfileNavigationAssignment)
-                                                        InterDevice_ProfileNavigationAssignment.Next).
+                                                    InterDevice_ProfileNavigationAssignment.Next.
                                                     GetLocalizedValue();
                                                 break;
                                             case ProfileNavigationAssignment.Previous:
                                                 objModel.SelectedProfileAction =
                                                     InterDevice_ProfileNavigationAssignment.Previous;
                                                 obJButtonModel.AssignmentValue =
-                                                    ((InterDevice_ProfileNavigationAssignment)
-                                                        InterDevice_ProfileNavigationAssignment.Previous).
+                                                    InterDevice_ProfileNavigationAssignment.Previous.
                                                     GetLocalizedValue();
                                                 break;
                                             case ProfileNavigationAssignment.GhostSwitchProfile:
                                                 objModel.SelectedProfileAction =
                                                     InterDevice_ProfileNavigationAssignment.GhostSwitchProfile;
                                                 obJButtonModel.AssignmentValue =
-                                                    ((InterDevice_ProfileNavigationAssignment)
-                                                        InterDevice_ProfileNavigationAssignment.GhostSwitchProfile).
+                                                    InterDevice_ProfileNavigationAssignment.GhostSwitchProfile.
                                                     GetLocalizedValue();
                                                 break;
                                             case ProfileNavigationAssignment.Default:
                                                 objModel.SelectedProfileAction =
                                                     InterDevice_ProfileNavigationAssignment.Default;
                                                 obJButtonModel.AssignmentValue =
-                                                    ((InterDevice_ProfileNavigationAssignment)
-                                                        InterDevice_ProfileNavigationAssignment.Default).
+                                                    InterDevice_ProfileNavigationAssignment.Default.
                                                     GetLocalizedValue();
                                                 break;
                                         }
@@ -1115,30 +1103,28 @@ namespace Ixtelin.Darlene.UI
                                                 objModel.SelectedProfileAction =
                                                     InterDevice_ProfileNavigationAssignment.KeymapNext;
                                                 obJButtonModel.AssignmentValue =
-                                                    ((InterDevice_ProfileNavigationAssignment)
-                                                        InterDevice_ProfileNavigationAssignment.KeymapNext).
+                                                    InterDevice_ProfileNavigationAssignment.KeymapNext.
                                                     GetLocalizedValue();
                                                 break;
                                             case KeymapAssignmentType.Previous:
                                                 objModel.SelectedProfileAction =
                                                     InterDevice_ProfileNavigationAssignment.KeymapPrevious;
                                                 obJButtonModel.AssignmentValue =
-                                                    ((InterDevice_ProfileNavigationAssignment)
-                                                        InterDevice_ProfileNavigationAssignment.KeymapPrevious).
+                                                    InterDevice_ProfileNavigationAssignment.KeymapPrevious.
                                                     GetLocalizedValue();
                                                 break;
                                             case KeymapAssignmentType.Ghost:
                                                 objModel.SelectedProfileAction =
                                                     InterDevice_ProfileNavigationAssignment.GhostKeymap;
                                                 obJButtonModel.AssignmentValue =
-                                                    ((InterDevice_ProfileNavigationAssignment)InterDevice_ProfileNavigationAssignment.GhostKeymap).
+                                                    InterDevice_ProfileNavigationAssignment.GhostKeymap.
                                                     GetLocalizedValue();
                                                 break;
                                             case KeymapAssignmentType.Default:
                                                 objModel.SelectedProfileAction =
                                                     InterDevice_ProfileNavigationAssignment.DefaultKeymap;
                                                 obJButtonModel.AssignmentValue =
-                                                    ((InterDevice_ProfileNavigationAssignment)InterDevice_ProfileNavigationAssignment.DefaultKeymap).
+                                                    InterDevice_ProfileNavigationAssignment.DefaultKeymap.
                                                     GetLocalizedValue();
                                                 break;
                                         }
@@ -1164,7 +1150,7 @@ namespace Ixtelin.Darlene.UI
                                 obJButtonModel.AssignmentValue = objMapping.TextBlockGroup.Text;
                                 obJButtonModel.ButtonAssignmentModel = new TextFunctionModel();
                                 obJButtonModel.Assignment =
-                                    ((AssignmentType)AssignmentType.TextFunction).GetStringValue();
+                                    AssignmentType.TextFunction.GetStringValue();
                             }
 
                             #endregion
@@ -1176,7 +1162,7 @@ namespace Ixtelin.Darlene.UI
                                      objMapping.MappingGroup == MappingGroup.IsPrevProfile)
                             {
                                 obJButtonModel.Assignment =
-                                    ((AssignmentType)AssignmentType.SwitchProfile).GetStringValue();
+                                    AssignmentType.SwitchProfile.GetStringValue();
                                 foreach (var item in obJButtonModel.FunctionList)
                                 {
                                     item.IsSelected = item.FunctionKey.Equals("SWITCH PROFILE");
@@ -1198,8 +1184,7 @@ namespace Ixtelin.Darlene.UI
                                     objSwitchProfile.SelectedProfileAction =
                                         InterDevice_ProfileNavigationAssignment.Next;
                                     obJButtonModel.AssignmentValue =
-                                        ((InterDevice_ProfileNavigationAssignment)
-                                            InterDevice_ProfileNavigationAssignment.Next).GetLocalizedValue();
+                                        InterDevice_ProfileNavigationAssignment.Next.GetLocalizedValue();
 
                                 }
                                 else if (
@@ -1209,8 +1194,7 @@ namespace Ixtelin.Darlene.UI
                                     objSwitchProfile.SelectedProfileAction =
                                         InterDevice_ProfileNavigationAssignment.Previous;
                                     obJButtonModel.AssignmentValue =
-                                        ((InterDevice_ProfileNavigationAssignment)
-                                            InterDevice_ProfileNavigationAssignment.Previous).GetLocalizedValue();
+                                        InterDevice_ProfileNavigationAssignment.Previous.GetLocalizedValue();
                                 }
                                 else if (
                                     objMapping.ProfileNavigationGroup.ProfileNavigationAssignment ==
@@ -1219,8 +1203,7 @@ namespace Ixtelin.Darlene.UI
                                     objSwitchProfile.SelectedProfileAction =
                                         InterDevice_ProfileNavigationAssignment.GhostSwitchProfile;
                                     obJButtonModel.AssignmentValue =
-                                        ((InterDevice_ProfileNavigationAssignment)
-                                            InterDevice_ProfileNavigationAssignment.GhostSwitchProfile)
+                                        InterDevice_ProfileNavigationAssignment.GhostSwitchProfile
                                             .GetLocalizedValue();
                                 }
                                 else if (
@@ -1230,8 +1213,7 @@ namespace Ixtelin.Darlene.UI
                                     objSwitchProfile.SelectedProfileAction =
                                         InterDevice_ProfileNavigationAssignment.Default;
                                     obJButtonModel.AssignmentValue =
-                                        ((InterDevice_ProfileNavigationAssignment)
-                                            InterDevice_ProfileNavigationAssignment.Default).GetLocalizedValue();
+                                        InterDevice_ProfileNavigationAssignment.Default.GetLocalizedValue();
                                 }
 
                                 if (objMapping.LightpacGroup.Guid != Guid.Empty)
@@ -1267,7 +1249,7 @@ namespace Ixtelin.Darlene.UI
 
                                 obJButtonModel.ButtonAssignmentModel = new SwitchLightingModel();
                                 obJButtonModel.Assignment =
-                                    ((AssignmentType)AssignmentType.SwitchLightPack).GetStringValue();
+                                    AssignmentType.SwitchLightPack.GetStringValue();
                             }
 
                             #endregion
@@ -1290,26 +1272,26 @@ namespace Ixtelin.Darlene.UI
                                 {
                                     case MacroPlaybackOption.ApplicationFocus:
                                         model.SelectedPlybackOption.Option =
-                                            ((PlayBackOptionsEnum)PlayBackOptionsEnum.ApplicationFocus)
+                                            PlayBackOptionsEnum.ApplicationFocus
                                             .GetStringValue();
                                         break;
                                     case MacroPlaybackOption.DefineRepeatCount:
                                         model.SelectedPlybackOption.Option =
-                                            ((PlayBackOptionsEnum)PlayBackOptionsEnum.DefineRepeatCount)
+                                            PlayBackOptionsEnum.DefineRepeatCount
                                             .GetStringValue();
                                         break;
                                     case MacroPlaybackOption.HoldToRepeat:
                                         model.SelectedPlybackOption.Option =
-                                            ((PlayBackOptionsEnum)PlayBackOptionsEnum.HoldToRepeat).GetStringValue();
+                                            PlayBackOptionsEnum.HoldToRepeat.GetStringValue();
                                         break;
                                     case MacroPlaybackOption.PressAndReleaseToRepeat:
                                         model.SelectedPlybackOption.Option =
-                                            ((PlayBackOptionsEnum)PlayBackOptionsEnum.PressAndReleaseToRepeat)
+                                            PlayBackOptionsEnum.PressAndReleaseToRepeat
                                             .GetStringValue();
                                         break;
                                     case MacroPlaybackOption.MacroKeyScreen:
                                         model.SelectedPlybackOption.Option =
-                                            ((PlayBackOptionsEnum)PlayBackOptionsEnum.MacroKeyScreen)
+                                            PlayBackOptionsEnum.MacroKeyScreen
                                             .GetStringValue();
                                         break;
                                 }
@@ -1321,7 +1303,7 @@ namespace Ixtelin.Darlene.UI
                                     obJButtonModel.IsInvalidForOBM = !(objMapping.IsValidExtension());
                                 }
                                 obJButtonModel.ButtonAssignmentModel = model;
-                                obJButtonModel.Assignment = ((AssignmentType)AssignmentType.Macro).GetStringValue();
+                                obJButtonModel.Assignment = AssignmentType.Macro.GetStringValue();
                             }
 
                             #endregion
@@ -1334,7 +1316,7 @@ namespace Ixtelin.Darlene.UI
                                     MultimediaAssignment.Mute)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MultimediaAssignmentType)MultimediaAssignmentType.Mute).GetLocalizedValue();
+                                        MultimediaAssignmentType.Mute.GetLocalizedValue();
 
                                 }
                                 else if (
@@ -1342,7 +1324,7 @@ namespace Ixtelin.Darlene.UI
                                     MultimediaAssignment.VolumeDown)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MultimediaAssignmentType)MultimediaAssignmentType.VolumeDown)
+                                        MultimediaAssignmentType.VolumeDown
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -1350,7 +1332,7 @@ namespace Ixtelin.Darlene.UI
                                     MultimediaAssignment.VolumeUp)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MultimediaAssignmentType)MultimediaAssignmentType.VolumeUp)
+                                        MultimediaAssignmentType.VolumeUp
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -1358,7 +1340,7 @@ namespace Ixtelin.Darlene.UI
                                     MultimediaAssignment.Rewind)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MultimediaAssignmentType)MultimediaAssignmentType.Rewind)
+                                        MultimediaAssignmentType.Rewind
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -1366,7 +1348,7 @@ namespace Ixtelin.Darlene.UI
                                     MultimediaAssignment.PlayPause)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MultimediaAssignmentType)MultimediaAssignmentType.PlayPause)
+                                        MultimediaAssignmentType.PlayPause
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -1374,14 +1356,14 @@ namespace Ixtelin.Darlene.UI
                                     MultimediaAssignment.Stop)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MultimediaAssignmentType)MultimediaAssignmentType.Stop).GetLocalizedValue();
+                                        MultimediaAssignmentType.Stop.GetLocalizedValue();
                                 }
                                 else if (
                                     objMapping.MultimediaGroup.MultimediaAssignment ==
                                     MultimediaAssignment.DefaultMultimedia)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MultimediaAssignmentType)MultimediaAssignmentType.DefaultMultimedia)
+                                        MultimediaAssignmentType.DefaultMultimedia
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -1389,7 +1371,7 @@ namespace Ixtelin.Darlene.UI
                                     MultimediaAssignment.GhostMultimedia)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MultimediaAssignmentType)MultimediaAssignmentType.GhostMultimedia)
+                                        MultimediaAssignmentType.GhostMultimedia
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -1397,7 +1379,7 @@ namespace Ixtelin.Darlene.UI
                                     MultimediaAssignment.Forward)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MultimediaAssignmentType)MultimediaAssignmentType.Forward)
+                                        MultimediaAssignmentType.Forward
                                         .GetLocalizedValue();
                                 }
                                 else if (
@@ -1407,7 +1389,7 @@ namespace Ixtelin.Darlene.UI
                                     MultimediaAssignment.PreviousTrack)
                                 {
                                     obJButtonModel.AssignmentValue =
-                                        ((MultimediaAssignmentType)MultimediaAssignmentType.PreviousTrack)
+                                        MultimediaAssignmentType.PreviousTrack
                                         .GetLocalizedValue();
                                 }
 
@@ -1418,7 +1400,7 @@ namespace Ixtelin.Darlene.UI
 
                                 obJButtonModel.ButtonAssignmentModel = new MultimediaModel();
                                 obJButtonModel.Assignment =
-                                    ((AssignmentType)AssignmentType.Multimedia).GetStringValue();
+                                    AssignmentType.Multimedia.GetStringValue();
                             }
 
                             #endregion
@@ -1447,7 +1429,7 @@ namespace Ixtelin.Darlene.UI
 
                                 obJButtonModel.ButtonAssignmentModel = new KeyboardFunctionModel();
                                 obJButtonModel.Assignment =
-                                    ((AssignmentType)AssignmentType.KeyboardFunction).GetStringValue();
+                                    AssignmentType.KeyboardFunction.GetStringValue();
                                 obJButtonModel.TurboModeKeyboard.IsEnabled = objMapping.KeyGroup != null && objMapping.KeyGroup.TurboMode.IsTurbo;
                                 obJButtonModel.TurboModeKeyboard.TurboSpeed =
                                     objMapping.KeyGroup == null ? 0 : objMapping.KeyGroup.TurboMode.KeysPerSecond;
@@ -1460,14 +1442,14 @@ namespace Ixtelin.Darlene.UI
                             else if (objMapping.MappingGroup == MappingGroup.IsDisable)
                             {
                                 obJButtonModel.AssignmentValue =
-                                    ((DisableAssignmentType)DisableAssignmentType.Disable).GetLocalizedValue();
+                                    DisableAssignmentType.Disable.GetLocalizedValue();
                                 foreach (var item in obJButtonModel.FunctionList)
                                 {
                                     item.IsSelected = item.FunctionKey.Equals("DISABLE");
                                 }
 
                                 obJButtonModel.ButtonAssignmentModel = new DisableModel();
-                                obJButtonModel.Assignment = ((AssignmentType)AssignmentType.Disable).GetStringValue();
+                                obJButtonModel.Assignment = AssignmentType.Disable.GetStringValue();
                             }
 
                             #endregion
@@ -1497,7 +1479,7 @@ namespace Ixtelin.Darlene.UI
 
                                 obJButtonModel.ButtonAssignmentModel = objLaunchProgram;
                                 obJButtonModel.Assignment =
-                                    ((AssignmentType)AssignmentType.LaunchProgram).GetStringValue();
+                                    AssignmentType.LaunchProgram.GetStringValue();
                             }
 
                             #endregion
@@ -1507,7 +1489,7 @@ namespace Ixtelin.Darlene.UI
                             else if (objMapping.MappingGroup == MappingGroup.IsHypershift)
                             {
                                 obJButtonModel.AssignmentValue =
-                                    ((HyperShiftAssignmentType)HyperShiftAssignmentType.Hypershift)
+                                    HyperShiftAssignmentType.Hypershift
                                     .GetStringValue();
                                 foreach (var item in obJButtonModel.FunctionList)
                                 {
@@ -1524,7 +1506,7 @@ namespace Ixtelin.Darlene.UI
                                 }
 
                                 obJButtonModel.ButtonAssignmentModel = new HypershiftModel();
-                                obJButtonModel.Assignment = ((AssignmentType)AssignmentType.IxtelinHypershift).GetStringValue();
+                                obJButtonModel.Assignment = AssignmentType.IxtelinHypershift.GetStringValue();
                             }
 
                             #endregion
