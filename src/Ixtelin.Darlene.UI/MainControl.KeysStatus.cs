@@ -1462,8 +1462,7 @@ namespace Ixtelin.Darlene.UI
                                 if (objMapping.LaunchGroup.Path != "")
                                 {
                                     var lastIndex = objMapping.LaunchGroup.Path.Split('\\').Length - 1;
-                                    var filename = objMapping.LaunchGroup.Path.Split('\\')[lastIndex];
-                                    obJButtonModel.AssignmentValue = filename;
+                                    obJButtonModel.AssignmentValue = objMapping.LaunchGroup.Path.Split('\\')[lastIndex];
                                     objLaunchProgram.SelectedProgram = true;
                                 }
                                 else if (objMapping.LaunchGroup.Url != "")
