@@ -208,8 +208,7 @@ namespace Ixtelin.Darlene.UI
             {
                 this.popUpIxtelinHypershift.Visibility = System.Windows.Visibility.Hidden;
                 this.animationIxtelinHypershift.Visibility = System.Windows.Visibility.Hidden;
-                ApplicationSetting _applicationSetting = ApplicationSetting.GetApplicationSettingInstance();
-                _applicationSetting.IsHypershiftFirstLoad = false;
+                ApplicationSetting.GetApplicationSettingInstance().IsHypershiftFirstLoad = false;
                 UtilityFunctions.UpdateSetting();
             }         
 
