@@ -17,10 +17,10 @@ namespace Ixtelin.Darlene.UI
     public async Task SaveNewAssignments()
     {
       this.DisableCancelSaveButton();
-      ButtonModel buttonToSave = (ButtonModel) null;
+      ButtonModel buttonToSave = null;
       foreach (ButtonGroup buttonGroup in this.objDarleneVM.SelectedProfile.GetSetButtonGroup)
       {
-        buttonToSave = ((IEnumerable<ButtonModel>) buttonGroup.ButtonList).Where<ButtonModel>((Func<ButtonModel, bool>) (obj => obj.IsFocused)).FirstOrDefault<ButtonModel>();
+        buttonToSave = buttonGroup.ButtonList.Where(obj => obj.IsFocused).FirstOrDefault();
         if (buttonToSave != null)
           break;
       }
@@ -32,71 +32,71 @@ namespace Ixtelin.Darlene.UI
       string ButtonKey = string.Empty;
       if (!this.objDarleneVM.GetDarlene.IsRightHanded)
       {
-        if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.LeftClick))
-          ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.Right);
-        else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.RightClick))
-          ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.Left);
-        else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.TiltLeft))
-          ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.MouseWheelDown);
-        else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.TiltRight))
-          ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.MouseWheelUp);
-        else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.MouseWheelUp))
-          ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.TiltRight);
-        else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.MouseWheelDown))
-          ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.TiltLeft);
+        if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.LeftClick))
+          ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.Right);
+        else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.RightClick))
+          ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.Left);
+        else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.TiltLeft))
+          ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.MouseWheelDown);
+        else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.TiltRight))
+          ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.MouseWheelUp);
+        else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.MouseWheelUp))
+          ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.TiltRight);
+        else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.MouseWheelDown))
+          ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.TiltLeft);
       }
-      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.LeftClick))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.Left);
-      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.RightClick))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.Right);
-      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.TiltLeft))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.TiltLeft);
-      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.TiltRight))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.TiltRight);
-      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.MouseWheelUp))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.MouseWheelUp);
-      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.MouseWheelDown))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.MouseWheelDown);
-      if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.MiddleClick))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.Middle);
-      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.ForwardClick))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.GesturePrimaryForward);
-      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.BackClick))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.GesturePrimaryBack);
-      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.ScrollWheelDPI))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.Wheel);
-      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.SystemButton))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.Game);
-      else if (buttonToSave.ButtonKey.Trim() == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.ScrollShift))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.GameMiddle);
-      else if (buttonToSave.ButtonKey.Trim() == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.PerformanceMode))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.LED);
-      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.DPIClutch))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.GearShiftUp);
-      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.DPICycleUp))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.GearShiftDown);
-      else if (buttonToSave.ButtonKey.Trim() == UtilityFunctions.GetStringValue((Enum) ButtonKeyType.DPICycleUpScrollTilt))
-        ButtonKey = UtilityFunctions.GetStringValue((Enum) HardwareKeyType.Scroll_Tilt_Left);
-      IEnumerable<Contract.MappingsLib.Mapping> source = this.objKeyMappingList.MappingList.Where<Contract.MappingsLib.Mapping>((Func<Contract.MappingsLib.Mapping, bool>) (p => p.MouseInput.ToString().Equals(ButtonKey) || p.DKMInput.ToString().Equals(ButtonKey)));
+      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.LeftClick))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.Left);
+      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.RightClick))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.Right);
+      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.TiltLeft))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.TiltLeft);
+      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.TiltRight))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.TiltRight);
+      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.MouseWheelUp))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.MouseWheelUp);
+      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.MouseWheelDown))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.MouseWheelDown);
+      if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.MiddleClick))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.Middle);
+      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.ForwardClick))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.GesturePrimaryForward);
+      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.BackClick))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.GesturePrimaryBack);
+      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.ScrollWheelDPI))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.Wheel);
+      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.SystemButton))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.Game);
+      else if (buttonToSave.ButtonKey.Trim() == UtilityFunctions.GetStringValue(ButtonKeyType.ScrollShift))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.GameMiddle);
+      else if (buttonToSave.ButtonKey.Trim() == UtilityFunctions.GetStringValue(ButtonKeyType.PerformanceMode))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.LED);
+      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.DPIClutch))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.GearShiftUp);
+      else if (buttonToSave.ButtonKey.Replace(" ", "") == UtilityFunctions.GetStringValue(ButtonKeyType.DPICycleUp))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.GearShiftDown);
+      else if (buttonToSave.ButtonKey.Trim() == UtilityFunctions.GetStringValue(ButtonKeyType.DPICycleUpScrollTilt))
+        ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.Scroll_Tilt_Left);
+      IEnumerable<Contract.MappingsLib.Mapping> source = this.objKeyMappingList.MappingList.Where(p => p.MouseInput.ToString().Equals(ButtonKey) || p.DKMInput.ToString().Equals(ButtonKey));
       if (this.objDarleneVM.GetDarlene.SelectedProfile.IsDualMode)
       {
-        IEnumerable<Contract.MappingsLib.Mapping> mappings = source.Where<Contract.MappingsLib.Mapping>((Func<Contract.MappingsLib.Mapping, bool>) (p => p.IsHyperShift));
-        if (mappings.Count<Contract.MappingsLib.Mapping>() > 0)
+        IEnumerable<Contract.MappingsLib.Mapping> mappings = source.Where(p => p.IsHyperShift);
+        if (mappings.Count() > 0)
           source = mappings;
       }
       Contract.MappingsLib.Mappings MappingsList = new Contract.MappingsLib.Mappings();
       MappingsList.Device = UtilityFunctions.ConvertDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice);
       MappingsList.Profile = this.objDarleneVM.GetDarlene.SelectedProfile.DeviceProfile;
-      Contract.MappingsLib.Mapping objMapping = new Contract.MappingsLib.Mapping(source.FirstOrDefault<Contract.MappingsLib.Mapping>());
+      Contract.MappingsLib.Mapping objMapping = new Contract.MappingsLib.Mapping(source.FirstOrDefault());
       objMapping.IsDefault = false;
       buttonToSave.IsInvalidForOBM = false;
       if (this.getSetObjIBaseModel.GetType() == typeof (DefaultModel))
       {
-        buttonToSave.Assignment = UtilityFunctions.GetStringValue((Enum) AssignmentType.Default);
+        buttonToSave.Assignment = UtilityFunctions.GetStringValue(AssignmentType.Default);
         buttonToSave.IsMapped = false;
         buttonToSave.AssignmentValue = ((DefaultModel) this.getSetObjIBaseModel).DefaultKey;
         this.UpdateAssignmentBinding(buttonToSave);
-        int index = this._defaultMappings.MappingList.FindIndex((Predicate<Contract.MappingsLib.Mapping>) (m => this._keyHelper.GetKeyText(m) == this._keyHelper.GetKeyText(objMapping)));
+        int index = this._defaultMappings.MappingList.FindIndex(m => this._keyHelper.GetKeyText(m) == this._keyHelper.GetKeyText(objMapping));
         if (index >= 0)
           objMapping = this._defaultMappings.MappingList[index];
       }
@@ -104,37 +104,37 @@ namespace Ixtelin.Darlene.UI
       {
         if (this.getSetObjIBaseModel.GetType() == typeof (InterdeviceModel))
         {
-          buttonToSave.Assignment = UtilityFunctions.GetStringValue((Enum) AssignmentType.Interdevice);
+          buttonToSave.Assignment = UtilityFunctions.GetStringValue(AssignmentType.Interdevice);
           buttonToSave.IsMapped = true;
           objMapping.IsDefault = false;
           objMapping.MappingGroup = Contract.MappingsLib.MappingGroup.INTERDEVICE_GROUP;
           objMapping.InterDeviceGroup.PID = ((InterdeviceModel) this.getSetObjIBaseModel).SelectedDevice.Device.Product_ID;
           objMapping.InterDeviceGroup.EID = ((InterdeviceModel) this.getSetObjIBaseModel).SelectedDevice.Device.Edition_ID;
           ((InterdeviceModel) this.getSetObjIBaseModel).IsSelectedDeviceMapped = true;
-          if (((InterdeviceModel) this.getSetObjIBaseModel).SelectedOption.Option == Application.Current.TryFindResource((object) "INTERDEVICE_OPTION_SENSITIVITY").ToString())
+          if (((InterdeviceModel) this.getSetObjIBaseModel).SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SENSITIVITY").ToString())
           {
             buttonToSave.AssignmentValue = ((InterdeviceModel) this.getSetObjIBaseModel).ObjSensitivityModel.SelectedType.Type;
             objMapping.InterDeviceGroup.InterDeviceType = Contract.MappingsLib.InterDeviceType.INTERDEVICE_SENSITIVITY;
             objMapping.InterDeviceGroup.SensitivityGroup = new Contract.MappingsLib.SensitivityGroup();
-            if (((InterdeviceModel) this.getSetObjIBaseModel).ObjSensitivityModel.SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) SensitivityAssignmentType.SetSensitivity).ToUpper())
+            if (((InterdeviceModel) this.getSetObjIBaseModel).ObjSensitivityModel.SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.SetSensitivity).ToUpper())
             {
               objMapping.InterDeviceGroup.SensitivityGroup.SensitivityAssignment = Contract.MappingsLib.SensitivityAssignment.SETSENSITIVITY;
               objMapping.InterDeviceGroup.SensitivityGroup.Independent = ((InterDevice) this.ButtonAssignmentContent.Content).GetMouseDPIModel.IsXYSensitivity;
               objMapping.InterDeviceGroup.SensitivityGroup.X = Convert.ToUInt32(((InterDevice) this.ButtonAssignmentContent.Content).GetMouseDPIModel.X);
               objMapping.InterDeviceGroup.SensitivityGroup.Y = Convert.ToUInt32(((InterDevice) this.ButtonAssignmentContent.Content).GetMouseDPIModel.Y);
             }
-            else if (((InterdeviceModel) this.getSetObjIBaseModel).ObjSensitivityModel.SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) SensitivityAssignmentType.IncreaseSensitivity).ToUpper())
+            else if (((InterdeviceModel) this.getSetObjIBaseModel).ObjSensitivityModel.SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.IncreaseSensitivity).ToUpper())
               objMapping.InterDeviceGroup.SensitivityGroup.SensitivityAssignment = Contract.MappingsLib.SensitivityAssignment.INCREASESENSITIVITY;
-            else if (((InterdeviceModel) this.getSetObjIBaseModel).ObjSensitivityModel.SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) SensitivityAssignmentType.DecreaseSensitivity).ToUpper())
+            else if (((InterdeviceModel) this.getSetObjIBaseModel).ObjSensitivityModel.SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.DecreaseSensitivity).ToUpper())
               objMapping.InterDeviceGroup.SensitivityGroup.SensitivityAssignment = Contract.MappingsLib.SensitivityAssignment.DECREASESENSITIVITY;
-            else if (((InterdeviceModel) this.getSetObjIBaseModel).ObjSensitivityModel.SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) SensitivityAssignmentType.CycleSensitivityUp).ToUpper())
+            else if (((InterdeviceModel) this.getSetObjIBaseModel).ObjSensitivityModel.SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.CycleSensitivityUp).ToUpper())
               objMapping.InterDeviceGroup.SensitivityGroup.SensitivityAssignment = Contract.MappingsLib.SensitivityAssignment.CYCLESENSITIVITY_UP;
-            else if (((InterdeviceModel) this.getSetObjIBaseModel).ObjSensitivityModel.SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) SensitivityAssignmentType.CycleSensitivityDown).ToUpper())
+            else if (((InterdeviceModel) this.getSetObjIBaseModel).ObjSensitivityModel.SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.CycleSensitivityDown).ToUpper())
               objMapping.InterDeviceGroup.SensitivityGroup.SensitivityAssignment = Contract.MappingsLib.SensitivityAssignment.CYCLESENSITIVITY_DOWN;
-            else if (((InterdeviceModel) this.getSetObjIBaseModel).ObjSensitivityModel.SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) SensitivityAssignmentType.EnableGameMode).ToUpper())
+            else if (((InterdeviceModel) this.getSetObjIBaseModel).ObjSensitivityModel.SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.EnableGameMode).ToUpper())
               objMapping.InterDeviceGroup.SensitivityGroup.SensitivityAssignment = Contract.MappingsLib.SensitivityAssignment.GAMINGMODE;
           }
-          else if (((InterdeviceModel) this.getSetObjIBaseModel).SelectedOption.Option == Application.Current.TryFindResource((object) "INTERDEVICE_OPTION_SWITCHKEYMAP").ToString())
+          else if (((InterdeviceModel) this.getSetObjIBaseModel).SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHKEYMAP").ToString())
           {
             objMapping.InterDeviceGroup.InterDeviceType = Contract.MappingsLib.InterDeviceType.INTERDEVICE_KEYMAP;
             objMapping.InterDeviceGroup.KeymapGroup = new Contract.MappingsLib.KeymapGroup();
@@ -176,7 +176,7 @@ namespace Ixtelin.Darlene.UI
                 break;
             }
           }
-          else if (((InterdeviceModel) this.getSetObjIBaseModel).SelectedOption.Option == Application.Current.TryFindResource((object) "INTERDEVICE_OPTION_SWITCHPROFILE").ToString())
+          else if (((InterdeviceModel) this.getSetObjIBaseModel).SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHPROFILE").ToString())
           {
             objMapping.InterDeviceGroup.InterDeviceType = Contract.MappingsLib.InterDeviceType.INTERDEVICE_PROFILE_SWITCH_NORMAL;
             objMapping.InterDeviceGroup.Guid = ((InterdeviceModel) this.getSetObjIBaseModel).SelectedProfile.ProfileId;
@@ -221,7 +221,7 @@ namespace Ixtelin.Darlene.UI
         {
           if (this.getSetObjIBaseModel.GetType() == typeof (SwitchProfileModel))
           {
-            buttonToSave.Assignment = UtilityFunctions.GetStringValue((Enum) AssignmentType.SwitchProfile);
+            buttonToSave.Assignment = UtilityFunctions.GetStringValue(AssignmentType.SwitchProfile);
             buttonToSave.IsMapped = true;
             objMapping.MappingGroup = Contract.MappingsLib.MappingGroup.SWITCH_PROFILE_GROUP;
             objMapping.IsDefault = false;
@@ -257,7 +257,7 @@ namespace Ixtelin.Darlene.UI
           }
           else if (this.getSetObjIBaseModel.GetType() == typeof (SwitchLightingModel))
           {
-            buttonToSave.Assignment = UtilityFunctions.GetStringValue((Enum) AssignmentType.SwitchLighting);
+            buttonToSave.Assignment = UtilityFunctions.GetStringValue(AssignmentType.SwitchLighting);
             buttonToSave.IsMapped = true;
             buttonToSave.AssignmentValue = ((SwitchLightingModel) this.getSetObjIBaseModel).SelectedLightpac.Name;
             this.UpdateAssignmentBinding(buttonToSave);
@@ -267,7 +267,7 @@ namespace Ixtelin.Darlene.UI
           }
           else if (this.getSetObjIBaseModel.GetType() == typeof (TextFunctionModel))
           {
-            buttonToSave.Assignment = UtilityFunctions.GetStringValue((Enum) AssignmentType.TextBlock);
+            buttonToSave.Assignment = UtilityFunctions.GetStringValue(AssignmentType.TextBlock);
             buttonToSave.IsMapped = true;
             buttonToSave.AssignmentValue = ((TextFunctionModel) this.getSetObjIBaseModel).TextValue;
             this.UpdateAssignmentBinding(buttonToSave);
@@ -278,7 +278,7 @@ namespace Ixtelin.Darlene.UI
           }
           else if (this.getSetObjIBaseModel.GetType() == typeof (KeyboardFunctionModel))
           {
-            buttonToSave.Assignment = UtilityFunctions.GetStringValue((Enum) AssignmentType.Keyboard);
+            buttonToSave.Assignment = UtilityFunctions.GetStringValue(AssignmentType.Keyboard);
             buttonToSave.IsMapped = true;
             this.UpdateAssignmentBinding(buttonToSave);
             objMapping.MappingGroup = Contract.MappingsLib.MappingGroup.KEYBOARD;
@@ -313,7 +313,7 @@ namespace Ixtelin.Darlene.UI
           else if (this.getSetObjIBaseModel.GetType() == typeof (MouseFunctionModel))
           {
             buttonToSave.AssignmentValue = ((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function;
-            buttonToSave.Assignment = UtilityFunctions.GetStringValue((Enum) AssignmentType.Mouse);
+            buttonToSave.Assignment = UtilityFunctions.GetStringValue(AssignmentType.Mouse);
             buttonToSave.IsMapped = true;
             this.UpdateAssignmentBinding(buttonToSave);
             objMapping.IsDefault = false;
@@ -327,62 +327,62 @@ namespace Ixtelin.Darlene.UI
             ((MouseFunctionModel) this.GetSetObjIBaseModel).TurboMode = new TurboModeModel();
             ((MouseFunctionModel) this.GetSetObjIBaseModel).TurboMode.IsEnabled = this.objLocalMouseModel.IsEnabled;
             ((MouseFunctionModel) this.GetSetObjIBaseModel).TurboMode.TurboSpeed = this.objLocalMouseModel.TurboSpeed;
-            if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.Click).ToUpper())
+            if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.Click).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.LeftClick;
-            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.DoubleClick).ToUpper())
+            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.DoubleClick).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.DoubleClick;
-            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.MouseButton4).ToUpper())
+            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.MouseButton4).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.MouseButton4;
-            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.MouseButton5).ToUpper())
+            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.MouseButton5).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.MouseButton5;
-            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.Middle).ToUpper())
+            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.Middle).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.MouseMiddle;
-            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.Right).ToUpper())
+            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.Right).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.Right;
-            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.Forward).ToUpper())
+            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.Forward).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.Forward;
-            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.Back).ToUpper())
+            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.Back).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.Back;
-            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.ScrollUp).ToUpper())
+            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.ScrollUp).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.ScrollUp;
-            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.ScrollDown).ToUpper())
+            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.ScrollDown).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.ScrollDown;
-            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.ScrollLeft).ToUpper())
+            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.ScrollLeft).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.TiltLeft;
-            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.ScrollRight).ToUpper())
+            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.ScrollRight).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.TiltRight;
-            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.ScrollGearSwitchDown).ToUpper())
+            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.ScrollGearSwitchDown).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.ScrollGearSwitchDown;
-            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.ScrollGearSwitchUp).ToUpper())
+            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.ScrollGearSwitchUp).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.ScrollGearSwitchUp;
-            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MouseAssignmentType.ScrollGearSwitchTiltRight).ToUpper())
+            else if (((MouseFunctionModel) this.getSetObjIBaseModel).SelectedFunction.Function.ToUpper() == UtilityFunctions.GetLocalizedValue(MouseAssignmentType.ScrollGearSwitchTiltRight).ToUpper())
               objMapping.MouseGroup.MouseAssignment = Contract.MappingsLib.MouseAssignment.ScrollGearSwitchTiltRight;
           }
           else if (this.getSetObjIBaseModel.GetType() == typeof (SensitivityModel))
           {
-            buttonToSave.Assignment = UtilityFunctions.GetStringValue((Enum) AssignmentType.Sensitivity);
+            buttonToSave.Assignment = UtilityFunctions.GetStringValue(AssignmentType.Sensitivity);
             buttonToSave.IsMapped = true;
             buttonToSave.AssignmentValue = ((SensitivityModel) this.getSetObjIBaseModel).SelectedType.Type;
             this.UpdateAssignmentBinding(buttonToSave);
             objMapping.IsDefault = false;
             objMapping.MappingGroup = Contract.MappingsLib.MappingGroup.SENSITIVITY_CONTROL;
             objMapping.SensitivityGroup = new Contract.MappingsLib.SensitivityGroup();
-            if (((SensitivityModel) this.getSetObjIBaseModel).SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) SensitivityAssignmentType.SetSensitivity).ToUpper())
+            if (((SensitivityModel) this.getSetObjIBaseModel).SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.SetSensitivity).ToUpper())
             {
               objMapping.SensitivityGroup.SensitivityAssignment = Contract.MappingsLib.SensitivityAssignment.SETSENSITIVITY;
               objMapping.SensitivityGroup.Independent = ((SensitivityType) this.ButtonAssignmentContent.Content).GetMouseDPIModel.IsXYSensitivity;
               objMapping.SensitivityGroup.X = Convert.ToUInt32(((SensitivityType) this.ButtonAssignmentContent.Content).GetMouseDPIModel.X);
               objMapping.SensitivityGroup.Y = Convert.ToUInt32(((SensitivityType) this.ButtonAssignmentContent.Content).GetMouseDPIModel.Y);
             }
-            else if (((SensitivityModel) this.getSetObjIBaseModel).SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) SensitivityAssignmentType.IncreaseSensitivity).ToUpper())
+            else if (((SensitivityModel) this.getSetObjIBaseModel).SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.IncreaseSensitivity).ToUpper())
               objMapping.SensitivityGroup.SensitivityAssignment = Contract.MappingsLib.SensitivityAssignment.INCREASESENSITIVITY;
-            else if (((SensitivityModel) this.getSetObjIBaseModel).SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) SensitivityAssignmentType.DecreaseSensitivity).ToUpper())
+            else if (((SensitivityModel) this.getSetObjIBaseModel).SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.DecreaseSensitivity).ToUpper())
               objMapping.SensitivityGroup.SensitivityAssignment = Contract.MappingsLib.SensitivityAssignment.DECREASESENSITIVITY;
-            else if (((SensitivityModel) this.getSetObjIBaseModel).SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) SensitivityAssignmentType.CycleSensitivityUp).ToUpper())
+            else if (((SensitivityModel) this.getSetObjIBaseModel).SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.CycleSensitivityUp).ToUpper())
               objMapping.SensitivityGroup.SensitivityAssignment = Contract.MappingsLib.SensitivityAssignment.CYCLESENSITIVITY_UP;
-            else if (((SensitivityModel) this.getSetObjIBaseModel).SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) SensitivityAssignmentType.CycleSensitivityDown).ToUpper())
+            else if (((SensitivityModel) this.getSetObjIBaseModel).SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.CycleSensitivityDown).ToUpper())
               objMapping.SensitivityGroup.SensitivityAssignment = Contract.MappingsLib.SensitivityAssignment.CYCLESENSITIVITY_DOWN;
-            else if (((SensitivityModel) this.getSetObjIBaseModel).SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) SensitivityAssignmentType.EnableGameMode).ToUpper())
+            else if (((SensitivityModel) this.getSetObjIBaseModel).SelectedType.Type.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.EnableGameMode).ToUpper())
               objMapping.SensitivityGroup.SensitivityAssignment = Contract.MappingsLib.SensitivityAssignment.GAMINGMODE;
           }
           else if (this.getSetObjIBaseModel.GetType() == typeof (MacrosConfigrationModel))
@@ -393,20 +393,20 @@ namespace Ixtelin.Darlene.UI
             objMapping.MacroGroup = new Contract.MappingsLib.MacroGroup();
             objMapping.MacroGroup.Id = macrosConfigrationModel.SelectedMacro.Guid;
             objMapping.MacroGroup.RepeatCount = macrosConfigrationModel.RepeatCount;
-            if (macrosConfigrationModel.SelectedPlybackOption.Option == UtilityFunctions.GetLocalizedValue((Enum) PlayBackOptionsEnum.RepeatXTimes))
+            if (macrosConfigrationModel.SelectedPlybackOption.Option == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.RepeatXTimes))
               objMapping.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.RepeatXTimes;
-            else if (macrosConfigrationModel.SelectedPlybackOption.Option == UtilityFunctions.GetLocalizedValue((Enum) PlayBackOptionsEnum.RepeatWhileHold))
+            else if (macrosConfigrationModel.SelectedPlybackOption.Option == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.RepeatWhileHold))
               objMapping.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.RepeatWhileHold;
-            else if (macrosConfigrationModel.SelectedPlybackOption.Option == UtilityFunctions.GetLocalizedValue((Enum) PlayBackOptionsEnum.HoldForever))
+            else if (macrosConfigrationModel.SelectedPlybackOption.Option == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.HoldForever))
               objMapping.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.HoldForever;
-            else if (macrosConfigrationModel.SelectedPlybackOption.Option == UtilityFunctions.GetLocalizedValue((Enum) PlayBackOptionsEnum.Toggle))
+            else if (macrosConfigrationModel.SelectedPlybackOption.Option == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.Toggle))
               objMapping.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.Toggle;
-            else if (macrosConfigrationModel.SelectedPlybackOption.Option == UtilityFunctions.GetLocalizedValue((Enum) PlayBackOptionsEnum.UntilNextKeyPress))
+            else if (macrosConfigrationModel.SelectedPlybackOption.Option == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.UntilNextKeyPress))
               objMapping.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.UntilNextKeyPress;
           }
           else if (this.getSetObjIBaseModel.GetType() == typeof (LaunchProgramsModel))
           {
-            buttonToSave.Assignment = UtilityFunctions.GetStringValue((Enum) AssignmentType.LaunchProgram);
+            buttonToSave.Assignment = UtilityFunctions.GetStringValue(AssignmentType.LaunchProgram);
             buttonToSave.IsMapped = true;
             if (((LaunchProgramsModel) this.getSetObjIBaseModel).SelectedProgram)
             {
@@ -438,28 +438,28 @@ namespace Ixtelin.Darlene.UI
           }
           else if (this.getSetObjIBaseModel.GetType() == typeof (MultimediaModel))
           {
-            buttonToSave.Assignment = UtilityFunctions.GetStringValue((Enum) AssignmentType.Multimedia);
+            buttonToSave.Assignment = UtilityFunctions.GetStringValue(AssignmentType.Multimedia);
             buttonToSave.IsMapped = true;
             buttonToSave.AssignmentValue = ((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function;
             this.UpdateAssignmentBinding(buttonToSave);
             objMapping.IsDefault = false;
             objMapping.MappingGroup = Contract.MappingsLib.MappingGroup.MULTIMEDIA;
             objMapping.MultimediaGroup = new Contract.MappingsLib.MultimediaGroup();
-            if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MultimediaAssignmentType.PlayPause).ToUpper())
+            if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(MultimediaAssignmentType.PlayPause).ToUpper())
               objMapping.MultimediaGroup.MultimediaAssignment = Contract.MappingsLib.MultimediaAssignment.MULTIMEDIA_PLAY_PAUSE;
-            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MultimediaAssignmentType.Stop).ToUpper())
+            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(MultimediaAssignmentType.Stop).ToUpper())
               objMapping.MultimediaGroup.MultimediaAssignment = Contract.MappingsLib.MultimediaAssignment.MULTIMEDIA_STOP;
-            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MultimediaAssignmentType.Mute).ToUpper())
+            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(MultimediaAssignmentType.Mute).ToUpper())
               objMapping.MultimediaGroup.MultimediaAssignment = Contract.MappingsLib.MultimediaAssignment.MULTIMEDIA_MUTE;
-            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MultimediaAssignmentType.VolumeIncrease).ToUpper())
+            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(MultimediaAssignmentType.VolumeIncrease).ToUpper())
               objMapping.MultimediaGroup.MultimediaAssignment = Contract.MappingsLib.MultimediaAssignment.MULTIMEDIA_INCREASE_VOLUME;
-            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MultimediaAssignmentType.VolumeDecrease).ToUpper())
+            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(MultimediaAssignmentType.VolumeDecrease).ToUpper())
               objMapping.MultimediaGroup.MultimediaAssignment = Contract.MappingsLib.MultimediaAssignment.MULTIMEDIA_DECREASE_VOLUME;
-            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MultimediaAssignmentType.NextTrack).ToUpper())
+            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(MultimediaAssignmentType.NextTrack).ToUpper())
               objMapping.MultimediaGroup.MultimediaAssignment = Contract.MappingsLib.MultimediaAssignment.MULTIMEDIA_NEXT_TRACK;
-            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MultimediaAssignmentType.PreviousTrack).ToUpper())
+            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(MultimediaAssignmentType.PreviousTrack).ToUpper())
               objMapping.MultimediaGroup.MultimediaAssignment = Contract.MappingsLib.MultimediaAssignment.MULTIMEDIA_PREVIOUS_TRACK;
-            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MultimediaAssignmentType.Lockscreen).ToUpper())
+            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(MultimediaAssignmentType.Lockscreen).ToUpper())
             {
               if (objMapping.MultimediaGroup != null)
               {
@@ -469,113 +469,113 @@ namespace Ixtelin.Darlene.UI
                   objMapping.MultimediaGroup.MultimediaAssignment = Contract.MappingsLib.MultimediaAssignment.MULTIMEDIA_LOCKSCREEN;
               }
             }
-            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MultimediaAssignmentType.MyComputer).ToUpper())
+            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(MultimediaAssignmentType.MyComputer).ToUpper())
               objMapping.MultimediaGroup.MultimediaAssignment = Contract.MappingsLib.MultimediaAssignment.MULTIMEDIA_LAUNCH_MYCOMPUTER;
-            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) MultimediaAssignmentType.Homepage).ToUpper())
+            else if (((MultimediaModel) this.getSetObjIBaseModel).SelectedFunction.Function.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(MultimediaAssignmentType.Homepage).ToUpper())
               objMapping.MultimediaGroup.MultimediaAssignment = Contract.MappingsLib.MultimediaAssignment.MULTIMEDIA_LAUNCH_HOME;
           }
           else if (this.getSetObjIBaseModel.GetType() == typeof (Windows8CharmsModel))
           {
-            buttonToSave.Assignment = UtilityFunctions.GetStringValue((Enum) AssignmentType.WindowsCharms);
+            buttonToSave.Assignment = UtilityFunctions.GetStringValue(AssignmentType.WindowsCharms);
             buttonToSave.IsMapped = true;
             buttonToSave.AssignmentValue = ((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name;
             this.UpdateAssignmentBinding(buttonToSave);
             objMapping.IsDefault = false;
             objMapping.MappingGroup = Contract.MappingsLib.MappingGroup.WINDOW_8CHARMS;
             objMapping.Windows8CharmsGroup = new Contract.MappingsLib.Windows8CharmsGroup();
-            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue((Enum) Windows8CharmsAssignmentType.Charm1))
+            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue(Windows8CharmsAssignmentType.Charm1))
               objMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Contract.MappingsLib.Windows8CharmsAssignment.Charm1;
-            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue((Enum) Windows8CharmsAssignmentType.Charm2))
+            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue(Windows8CharmsAssignmentType.Charm2))
               objMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Contract.MappingsLib.Windows8CharmsAssignment.Charm2;
-            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue((Enum) Windows8CharmsAssignmentType.Charm3))
+            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue(Windows8CharmsAssignmentType.Charm3))
               objMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Contract.MappingsLib.Windows8CharmsAssignment.Charm3;
-            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue((Enum) Windows8CharmsAssignmentType.Charm4))
+            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue(Windows8CharmsAssignmentType.Charm4))
               objMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Contract.MappingsLib.Windows8CharmsAssignment.Charm4;
-            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue((Enum) Windows8CharmsAssignmentType.Charm5))
+            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue(Windows8CharmsAssignmentType.Charm5))
               objMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Contract.MappingsLib.Windows8CharmsAssignment.Charm5;
-            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue((Enum) Windows8CharmsAssignmentType.Charm6))
+            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue(Windows8CharmsAssignmentType.Charm6))
               objMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Contract.MappingsLib.Windows8CharmsAssignment.Charm6;
-            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue((Enum) Windows8CharmsAssignmentType.Charm7))
+            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue(Windows8CharmsAssignmentType.Charm7))
               objMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Contract.MappingsLib.Windows8CharmsAssignment.Charm7;
-            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue((Enum) Windows8CharmsAssignmentType.Charm8))
+            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue(Windows8CharmsAssignmentType.Charm8))
               objMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Contract.MappingsLib.Windows8CharmsAssignment.Charm8;
-            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue((Enum) Windows8CharmsAssignmentType.Charm9))
+            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue(Windows8CharmsAssignmentType.Charm9))
               objMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Contract.MappingsLib.Windows8CharmsAssignment.Charm9;
-            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue((Enum) Windows8CharmsAssignmentType.Charm10))
+            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue(Windows8CharmsAssignmentType.Charm10))
               objMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Contract.MappingsLib.Windows8CharmsAssignment.Charm10;
-            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue((Enum) Windows8CharmsAssignmentType.Charm11))
+            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue(Windows8CharmsAssignmentType.Charm11))
               objMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Contract.MappingsLib.Windows8CharmsAssignment.Charm11;
-            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue((Enum) Windows8CharmsAssignmentType.Charm12))
+            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue(Windows8CharmsAssignmentType.Charm12))
               objMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Contract.MappingsLib.Windows8CharmsAssignment.Charm12;
-            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue((Enum) Windows8CharmsAssignmentType.Charm13))
+            if (((Windows8CharmsModel) this.getSetObjIBaseModel).SelectedCharm.Name.Trim() == UtilityFunctions.GetLocalizedValue(Windows8CharmsAssignmentType.Charm13))
               objMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Contract.MappingsLib.Windows8CharmsAssignment.Charm13;
           }
           else if (this.getSetObjIBaseModel.GetType() == typeof (WindowsShortcutsModel))
           {
-            buttonToSave.Assignment = UtilityFunctions.GetStringValue((Enum) AssignmentType.WindowsShortcuts);
+            buttonToSave.Assignment = UtilityFunctions.GetStringValue(AssignmentType.WindowsShortcuts);
             buttonToSave.IsMapped = true;
             buttonToSave.AssignmentValue = ((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut;
             this.UpdateAssignmentBinding(buttonToSave);
             objMapping.IsDefault = false;
             objMapping.MappingGroup = Contract.MappingsLib.MappingGroup.WINDOW_SHORTCUTS;
             objMapping.WindowsShortcutGroup = new Contract.MappingsLib.WindowsShortcutGroup();
-            if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.Cut).ToUpper())
+            if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Cut).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_CUT;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.Paste).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Paste).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_PASTE;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.SelectAll).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.SelectAll).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_SELECT_ALL;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.Save).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Save).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_SAVE;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.Find).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Find).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_FIND;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.Print).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Print).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_PRINT;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.Undo).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Undo).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_UNDO;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.New).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.New).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_NEW;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.Preview).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Preview).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_PRINT_PREVIEW;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.Redo).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Redo).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_REDO;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.Maximize).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Maximize).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_MAXIMIZE;
-            if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.RightClick).ToUpper())
+            if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.RightClick).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_RIGHT_CLICK;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.LeftClick).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.LeftClick).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_LEFT_CLICK;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.Calculator).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Calculator).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_CALCULATOR;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.WebBrowser).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.WebBrowser).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_WEB_BROWSER;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.Mail).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Mail).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_MAIL;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.Messenger).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Messenger).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_MESSENGER;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.Mode).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Mode).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SCREEN_MODE;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.CloseWindows).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.CloseWindows).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_CLOSE_WINDOW;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.MinimizeWindow).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.MinimizeWindow).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_MINIMIZE;
-            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue((Enum) WindowsShortcutAssignmentType.PreviewPreviousPage).ToUpper())
+            else if (((WindowsShortcutsModel) this.getSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() == UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.PreviewPreviousPage).ToUpper())
               objMapping.WindowsShortcutGroup.WindowsShortcutAssignment = Contract.MappingsLib.WindowsShortcutAssignment.SHORTCUT_PREVIEW_PREVIOUS_PAGE;
           }
           else if (this.getSetObjIBaseModel.GetType() == typeof (DisableModel))
           {
-            buttonToSave.Assignment = UtilityFunctions.GetStringValue((Enum) AssignmentType.Disable);
+            buttonToSave.Assignment = UtilityFunctions.GetStringValue(AssignmentType.Disable);
             buttonToSave.IsMapped = true;
-            buttonToSave.AssignmentValue = UtilityFunctions.GetLocalizedValue((Enum) DisableAssignmentType.Disabled);
+            buttonToSave.AssignmentValue = UtilityFunctions.GetLocalizedValue(DisableAssignmentType.Disabled);
             this.UpdateAssignmentBinding(buttonToSave);
             objMapping.IsDefault = false;
             objMapping.MappingGroup = Contract.MappingsLib.MappingGroup.DISABLE;
           }
           else if (this.getSetObjIBaseModel.GetType() == typeof (HypershiftModel))
           {
-            buttonToSave.Assignment = UtilityFunctions.GetStringValue((Enum) AssignmentType.HypershiftMode);
+            buttonToSave.Assignment = UtilityFunctions.GetStringValue(AssignmentType.HypershiftMode);
             buttonToSave.IsMapped = true;
-            buttonToSave.AssignmentValue = UtilityFunctions.GetStringValue((Enum) HyperShiftAssignmentType.Hypershift);
+            buttonToSave.AssignmentValue = UtilityFunctions.GetStringValue(HyperShiftAssignmentType.Hypershift);
             this.UpdateAssignmentBinding(buttonToSave);
             objMapping.IsDefault = false;
             objMapping.MappingGroup = Contract.MappingsLib.MappingGroup.HYPER_SHIFT_MODE;
@@ -585,7 +585,7 @@ namespace Ixtelin.Darlene.UI
       if (this.popButtonAssignmentDirtyChanges != null)
         this.popButtonAssignmentDirtyChanges.IsOpen = false;
       if (this.getSetObjIBaseModel.GetType() != typeof (KeyboardFunctionModel) && this.getSetObjIBaseModel.GetType() != typeof (MouseFunctionModel))
-        this.oldButtonActionBaseModel = ObjectExtensions.Copy<IBaseModel>(this.getSetObjIBaseModel);
+        this.oldButtonActionBaseModel = ObjectExtensions.Copy(this.getSetObjIBaseModel);
       this.objDarleneTopViewControl.SetDisabledState();
       if (this.objDarleneVM.GetDarlene.SelectedProfile.IsDualMode)
         objMapping.IsHyperShift = true;
@@ -599,41 +599,41 @@ namespace Ixtelin.Darlene.UI
         UtilityFunctions.OBMProcessingProfilesIds.Remove(this.objDarleneVM.SelectedProfile.DeviceProfile.ProfileId);
       }
       this.objMappingClient.Set(MappingsList);
-      this.objKeyMappingList = this.objMappingClient.GetByDeviceHandle(((Contract.Common.Device) ApplicationSetting.GetApplicationSettingInstance().CurrentDevice).Handle);
+      this.objKeyMappingList = this.objMappingClient.GetByDeviceHandle(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle);
       if (!this.objDarleneVM.GetDarlene.SelectedProfile.IsDualMode && buttonToSave.ButtonAssignmentModel != null && buttonToSave.ButtonAssignmentModel.GetType() == typeof (HypershiftModel))
       {
-        IEnumerable<Contract.MappingsLib.Mapping> source1 = this.objKeyMappingList.MappingList.Where<Contract.MappingsLib.Mapping>((Func<Contract.MappingsLib.Mapping, bool>) (p => (p.MouseInput.ToString().Equals(ButtonKey) || p.DKMInput.ToString().Equals(ButtonKey)) && p.IsHyperShift));
-        IEnumerable<Contract.MappingsLib.Mapping> source2 = this._defaultMappings.MappingList.Where<Contract.MappingsLib.Mapping>((Func<Contract.MappingsLib.Mapping, bool>) (p => (p.MouseInput.ToString().Equals(ButtonKey) || p.DKMInput.ToString().Equals(ButtonKey)) && p.IsHyperShift));
-        if (source1.FirstOrDefault<Contract.MappingsLib.Mapping>().DKMInput.ToString() == UtilityFunctions.GetStringValue((Enum) HardwareKeyType.Game) || objMapping.DKMInput.ToString() == UtilityFunctions.GetStringValue((Enum) HardwareKeyType.Wheel))
+        IEnumerable<Contract.MappingsLib.Mapping> source1 = this.objKeyMappingList.MappingList.Where(p => (p.MouseInput.ToString().Equals(ButtonKey) || p.DKMInput.ToString().Equals(ButtonKey)) && p.IsHyperShift);
+        IEnumerable<Contract.MappingsLib.Mapping> source2 = this._defaultMappings.MappingList.Where(p => (p.MouseInput.ToString().Equals(ButtonKey) || p.DKMInput.ToString().Equals(ButtonKey)) && p.IsHyperShift);
+        if (source1.FirstOrDefault().DKMInput.ToString() == UtilityFunctions.GetStringValue(HardwareKeyType.Game) || objMapping.DKMInput.ToString() == UtilityFunctions.GetStringValue(HardwareKeyType.Wheel))
         {
-          source1.FirstOrDefault<Contract.MappingsLib.Mapping>().MappingGroup = Contract.MappingsLib.MappingGroup.SENSITIVITY_CONTROL;
-          source1.FirstOrDefault<Contract.MappingsLib.Mapping>().SensitivityGroup = source2.FirstOrDefault<Contract.MappingsLib.Mapping>()?.SensitivityGroup;
+          source1.FirstOrDefault().MappingGroup = Contract.MappingsLib.MappingGroup.SENSITIVITY_CONTROL;
+          source1.FirstOrDefault().SensitivityGroup = source2.FirstOrDefault()?.SensitivityGroup;
         }
         else
         {
-          source1.FirstOrDefault<Contract.MappingsLib.Mapping>().MappingGroup = Contract.MappingsLib.MappingGroup.MOUSE;
-          source1.FirstOrDefault<Contract.MappingsLib.Mapping>().MouseGroup = source2.FirstOrDefault<Contract.MappingsLib.Mapping>()?.MouseGroup;
+          source1.FirstOrDefault().MappingGroup = Contract.MappingsLib.MappingGroup.MOUSE;
+          source1.FirstOrDefault().MouseGroup = source2.FirstOrDefault()?.MouseGroup;
         }
-        source1.FirstOrDefault<Contract.MappingsLib.Mapping>().IsDefault = true;
-        source1.FirstOrDefault<Contract.MappingsLib.Mapping>().IsHyperShift = true;
+        source1.FirstOrDefault().IsDefault = true;
+        source1.FirstOrDefault().IsHyperShift = true;
         this.objMappingClient.Set(this.objKeyMappingList);
       }
       if (!this.objDarleneVM.GetDarlene.SelectedProfile.IsDualMode && objMapping.MappingGroup == Contract.MappingsLib.MappingGroup.HYPER_SHIFT_MODE)
       {
-        IEnumerable<Contract.MappingsLib.Mapping> hyperShiftMappings = this.objKeyMappingList.MappingList.Where<Contract.MappingsLib.Mapping>((Func<Contract.MappingsLib.Mapping, bool>) (p => (p.MouseInput.ToString().Equals(ButtonKey) || p.DKMInput.ToString().Equals(ButtonKey)) && p.IsHyperShift));
-        if (hyperShiftMappings.Count<Contract.MappingsLib.Mapping>() == 0)
+        IEnumerable<Contract.MappingsLib.Mapping> hyperShiftMappings = this.objKeyMappingList.MappingList.Where(p => (p.MouseInput.ToString().Equals(ButtonKey) || p.DKMInput.ToString().Equals(ButtonKey)) && p.IsHyperShift);
+        if (hyperShiftMappings.Count() == 0)
         {
           objMapping.IsHyperShift = true;
           this.objMappingClient.Set(MappingsList);
         }
         else
         {
-          hyperShiftMappings.FirstOrDefault<Contract.MappingsLib.Mapping>().IsDefault = false;
-          hyperShiftMappings.FirstOrDefault<Contract.MappingsLib.Mapping>().MappingGroup = Contract.MappingsLib.MappingGroup.HYPER_SHIFT_MODE;
+          hyperShiftMappings.FirstOrDefault().IsDefault = false;
+          hyperShiftMappings.FirstOrDefault().MappingGroup = Contract.MappingsLib.MappingGroup.HYPER_SHIFT_MODE;
           this.objMappingClient.Set(this.objKeyMappingList);
         }
       }
-      this.objKeyMappingList = this.objMappingClient.GetByDeviceHandle(((Contract.Common.Device) ApplicationSetting.GetApplicationSettingInstance().CurrentDevice).Handle);
+      this.objKeyMappingList = this.objMappingClient.GetByDeviceHandle(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle);
       if (this.objDarleneVM.GetDarlene.SelectedProfile.IsDualMode)
         this.LoadKeysStatus(true);
       else
