@@ -77,17 +77,17 @@ namespace Ixtelin.Darlene.UI
         ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.GearShiftDown);
       else if (buttonToSave.ButtonKey.Trim() == UtilityFunctions.GetStringValue(ButtonKeyType.DPICycleUpScrollTilt))
         ButtonKey = UtilityFunctions.GetStringValue(HardwareKeyType.Scroll_Tilt_Left);
-      IEnumerable<Contract.MappingsLib.Mapping> source = this.objKeyMappingList.MappingList.Where(p => p.MouseInput.ToString().Equals(ButtonKey) || p.DKMInput.ToString().Equals(ButtonKey));
+      IEnumerable<Contract.MappingsLib.Mapping> buttonMappings = this.objKeyMappingList.MappingList.Where(p => p.MouseInput.ToString().Equals(ButtonKey) || p.DKMInput.ToString().Equals(ButtonKey));
       if (this.objDarleneVM.GetDarlene.SelectedProfile.IsDualMode)
       {
-        IEnumerable<Contract.MappingsLib.Mapping> mappings = source.Where(p => p.IsHyperShift);
+        IEnumerable<Contract.MappingsLib.Mapping> mappings = buttonMappings.Where(p => p.IsHyperShift);
         if (mappings.Count() > 0)
-          source = mappings;
+          buttonMappings = mappings;
       }
       Contract.MappingsLib.Mappings MappingsList = new Contract.MappingsLib.Mappings();
       MappingsList.Device = UtilityFunctions.ConvertDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice);
       MappingsList.Profile = this.objDarleneVM.GetDarlene.SelectedProfile.DeviceProfile;
-      Contract.MappingsLib.Mapping objMapping = new Contract.MappingsLib.Mapping(source.FirstOrDefault());
+      Contract.MappingsLib.Mapping objMapping = new Contract.MappingsLib.Mapping(buttonMappings.FirstOrDefault());
       objMapping.IsDefault = false;
       buttonToSave.IsInvalidForOBM = false;
       if (this.getSetObjIBaseModel.GetType() == typeof (DefaultModel))
@@ -602,20 +602,20 @@ namespace Ixtelin.Darlene.UI
       this.objKeyMappingList = this.objMappingClient.GetByDeviceHandle(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle);
       if (!this.objDarleneVM.GetDarlene.SelectedProfile.IsDualMode && buttonToSave.ButtonAssignmentModel != null && buttonToSave.ButtonAssignmentModel.GetType() == typeof (HypershiftModel))
       {
-        IEnumerable<Contract.MappingsLib.Mapping> source1 = this.objKeyMappingList.MappingList.Where(p => (p.MouseInput.ToString().Equals(ButtonKey) || p.DKMInput.ToString().Equals(ButtonKey)) && p.IsHyperShift);
-        IEnumerable<Contract.MappingsLib.Mapping> source2 = this._defaultMappings.MappingList.Where(p => (p.MouseInput.ToString().Equals(ButtonKey) || p.DKMInput.ToString().Equals(ButtonKey)) && p.IsHyperShift);
-        if (source1.FirstOrDefault().DKMInput.ToString() == UtilityFunctions.GetStringValue(HardwareKeyType.Game) || objMapping.DKMInput.ToString() == UtilityFunctions.GetStringValue(HardwareKeyType.Wheel))
+        IEnumerable<Contract.MappingsLib.Mapping> savedHyperShiftMappings = this.objKeyMappingList.MappingList.Where(p => (p.MouseInput.ToString().Equals(ButtonKey) || p.DKMInput.ToString().Equals(ButtonKey)) && p.IsHyperShift);
+        IEnumerable<Contract.MappingsLib.Mapping> defaultHyperShiftMappings = this._defaultMappings.MappingList.Where(p => (p.MouseInput.ToString().Equals(ButtonKey) || p.DKMInput.ToString().Equals(ButtonKey)) && p.IsHyperShift);
+        if (savedHyperShiftMappings.FirstOrDefault().DKMInput.ToString() == UtilityFunctions.GetStringValue(HardwareKeyType.Game) || objMapping.DKMInput.ToString() == UtilityFunctions.GetStringValue(HardwareKeyType.Wheel))
         {
-          source1.FirstOrDefault().MappingGroup = Contract.MappingsLib.MappingGroup.SENSITIVITY_CONTROL;
-          source1.FirstOrDefault().SensitivityGroup = source2.FirstOrDefault()?.SensitivityGroup;
+          savedHyperShiftMappings.FirstOrDefault().MappingGroup = Contract.MappingsLib.MappingGroup.SENSITIVITY_CONTROL;
+          savedHyperShiftMappings.FirstOrDefault().SensitivityGroup = defaultHyperShiftMappings.FirstOrDefault()?.SensitivityGroup;
         }
         else
         {
-          source1.FirstOrDefault().MappingGroup = Contract.MappingsLib.MappingGroup.MOUSE;
-          source1.FirstOrDefault().MouseGroup = source2.FirstOrDefault()?.MouseGroup;
+          savedHyperShiftMappings.FirstOrDefault().MappingGroup = Contract.MappingsLib.MappingGroup.MOUSE;
+          savedHyperShiftMappings.FirstOrDefault().MouseGroup = defaultHyperShiftMappings.FirstOrDefault()?.MouseGroup;
         }
-        source1.FirstOrDefault().IsDefault = true;
-        source1.FirstOrDefault().IsHyperShift = true;
+        savedHyperShiftMappings.FirstOrDefault().IsDefault = true;
+        savedHyperShiftMappings.FirstOrDefault().IsHyperShift = true;
         this.objMappingClient.Set(this.objKeyMappingList);
       }
       if (!this.objDarleneVM.GetDarlene.SelectedProfile.IsDualMode && objMapping.MappingGroup == Contract.MappingsLib.MappingGroup.HYPER_SHIFT_MODE)
