@@ -335,8 +335,8 @@ namespace Ixtelin.Darlene.UI
                     + "Exception: " + Environment.NewLine + e.ToString());
             }
 
-            UtilityFunctions.runAnimationForDpiStages += new EventHandler(UtilityFunctions_runAnimationForDpiStages);
-            UtilityFunctions.runAnimationForDpi += new EventHandler(UtilityFunctions_runAnimationForDpi);
+            UtilityFunctions.runAnimationForDpiStages += UtilityFunctions_runAnimationForDpiStages;
+            UtilityFunctions.runAnimationForDpi += UtilityFunctions_runAnimationForDpi;
 
             objDarleneVM.PropertyChanged += delegate (object sender, PropertyChangedEventArgs e)
             {
@@ -356,7 +356,7 @@ namespace Ixtelin.Darlene.UI
                 }
             };
 
-            UtilityFunctions.LanguageChange += new Action(UtilityFunctions_LanguageChanged);
+            UtilityFunctions.LanguageChange += UtilityFunctions_LanguageChanged;
             UtilityFunctions.ThemeChange += UtilityFunctions_ThemeChange;
 
             worker.RunWorkerAsync();

@@ -111,7 +111,7 @@ namespace Ixtelin.Darlene.UI
             custProfile.ReloadProfiles -= ReloadProfiles;
             custProfile.InvokeProfileActions -= CustProfile_InvokeProfileActions;
             UtilityFunctions.RemoveCurrentPluginCallBack();
-            ((ObservableCollection<Device>)ApplicationSetting.GetApplicationSettingInstance().PlugedDevices).CollectionChanged -= PlugedDevices_CollectionChanged;
+            ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.CollectionChanged -= PlugedDevices_CollectionChanged;
             if (dec != null)
             {
                 dec.OnProfileChanged -= Dec_OnProfileChanged;
@@ -237,7 +237,7 @@ namespace Ixtelin.Darlene.UI
             }
             custProfile.ReloadProfiles += ReloadProfiles;
             custProfile.InvokeProfileActions += CustProfile_InvokeProfileActions;
-            ((ObservableCollection<Device>)ApplicationSetting.GetApplicationSettingInstance().PlugedDevices).CollectionChanged += PlugedDevices_CollectionChanged;
+            ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.CollectionChanged += PlugedDevices_CollectionChanged;
             _isLoading = false;
         }
 
