@@ -170,10 +170,10 @@ namespace Ixtelin.Darlene.UI
 
             LoadButtonGroups();
 
-            BackgroundWorker worker = new BackgroundWorker();
-            worker.DoWork += Worker_LoadMacroData;
-            worker.RunWorkerCompleted += Worker_MacroDataLoaded;
-            worker.RunWorkerAsync();
+            BackgroundWorker macroDataWorker = new BackgroundWorker();
+            macroDataWorker.DoWork += Worker_LoadMacroData;
+            macroDataWorker.RunWorkerCompleted += Worker_MacroDataLoaded;
+            macroDataWorker.RunWorkerAsync();
         }
 
         private void Worker_MacroDataLoaded(object sender, RunWorkerCompletedEventArgs e)
@@ -380,9 +380,9 @@ namespace Ixtelin.Darlene.UI
 
             if (objDarleneVM.IsCalibrationSupport)
             {
-                var CalibrationControl = container.Resolve<Orca5CalibrationView>();
-                CalibrationControl.DataContext = objDarleneVM.CalibrationViewModel;
-                this.CalibrationControl.Content = CalibrationControl;
+                var calibrationView = container.Resolve<Orca5CalibrationView>();
+                calibrationView.DataContext = objDarleneVM.CalibrationViewModel;
+                this.CalibrationControl.Content = calibrationView;
 
                 objDarleneVM.CalibrationViewModel.SetAndLoadDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice);
             }
