@@ -170,10 +170,10 @@ namespace Ixtelin.Darlene.UI
 
             LoadButtonGroups();
 
-            BackgroundWorker worker = new BackgroundWorker();
-            worker.DoWork += Worker_LoadMacroData;
-            worker.RunWorkerCompleted += Worker_MacroDataLoaded;
-            worker.RunWorkerAsync();
+            BackgroundWorker macroDataWorker = new BackgroundWorker();
+            macroDataWorker.DoWork += Worker_LoadMacroData;
+            macroDataWorker.RunWorkerCompleted += Worker_MacroDataLoaded;
+            macroDataWorker.RunWorkerAsync();
         }
 
         private void Worker_MacroDataLoaded(object sender, RunWorkerCompletedEventArgs e)
@@ -335,8 +335,8 @@ namespace Ixtelin.Darlene.UI
                     + "Exception: " + Environment.NewLine + e.ToString());
             }
 
-            UtilityFunctions.runAnimationForDpiStages += new EventHandler(UtilityFunctions_runAnimationForDpiStages);
-            UtilityFunctions.runAnimationForDpi += new EventHandler(UtilityFunctions_runAnimationForDpi);
+            UtilityFunctions.runAnimationForDpiStages += UtilityFunctions_runAnimationForDpiStages;
+            UtilityFunctions.runAnimationForDpi += UtilityFunctions_runAnimationForDpi;
 
             objDarleneVM.PropertyChanged += delegate (object sender, PropertyChangedEventArgs e)
             {
@@ -356,7 +356,7 @@ namespace Ixtelin.Darlene.UI
                 }
             };
 
-            UtilityFunctions.LanguageChange += new Action(UtilityFunctions_LanguageChanged);
+            UtilityFunctions.LanguageChange += UtilityFunctions_LanguageChanged;
             UtilityFunctions.ThemeChange += UtilityFunctions_ThemeChange;
 
             worker.RunWorkerAsync();
@@ -380,9 +380,9 @@ namespace Ixtelin.Darlene.UI
 
             if (objDarleneVM.IsCalibrationSupport)
             {
-                var CalibrationControl = container.Resolve<Orca5CalibrationView>();
-                CalibrationControl.DataContext = objDarleneVM.CalibrationViewModel;
-                this.CalibrationControl.Content = CalibrationControl;
+                var calibrationView = container.Resolve<Orca5CalibrationView>();
+                calibrationView.DataContext = objDarleneVM.CalibrationViewModel;
+                this.CalibrationControl.Content = calibrationView;
 
                 objDarleneVM.CalibrationViewModel.SetAndLoadDevice(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice);
             }
