@@ -112,7 +112,7 @@ namespace Ixtelin.Darlene.UI
                         onthefly.Visibility = Visibility.Visible;
                     }
                 }
-                if (DeviceHelper.GetDeviceInstance((Contract.Common.Device)ApplicationSetting.GetApplicationSettingInstance().CurrentDevice).IsOBMSupported)
+                if (DeviceHelper.GetDeviceInstance(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice).IsOBMSupported)
                 {
                     InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                 }

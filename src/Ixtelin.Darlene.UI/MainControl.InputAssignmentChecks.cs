@@ -250,7 +250,7 @@ namespace Ixtelin.Darlene.UI
             }
             else if (ObjInterface is SensitivityType)
             {
-                ((Common.ObservableObjectModel)((SensitivityType)ObjInterface).GetMouseDPIModel).PropertyChanged += GetMouseDPIModel_PropertyChanged;
+                ((SensitivityType)ObjInterface).GetMouseDPIModel.PropertyChanged += GetMouseDPIModel_PropertyChanged;
                 if (assignment == string.Empty)
                 {
                     if (((Model.SensitivityModel)GetSetObjIBaseModel).SensitivityTypes.Count == 0)
@@ -335,9 +335,9 @@ namespace Ixtelin.Darlene.UI
 
                 ((KeyboardFunction)ButtonAssignmentContent.Content).SetFocus();
                 Keyboard.Focus(GetKeyCodeControl());
-                StackPanel sp = (StackPanel)((KeyboardFunction)((ContentPresenter)UtilityFunctions.FindVisualChild<ContentPresenter>(ButtonAssignmentContent)).Content).Content;
+                StackPanel sp = (StackPanel)((KeyboardFunction)UtilityFunctions.FindVisualChild<ContentPresenter>(ButtonAssignmentContent).Content).Content;
 
-                FocusManager.SetFocusedElement((DependencyObject)sp, GetKeyCodeControl());
+                FocusManager.SetFocusedElement(sp, GetKeyCodeControl());
                 ButtonAssignmentList.UpdateLayout();
                 foreach (ButtonGroup objGroup in ButtonAssignmentList.Items)
                 {
@@ -349,7 +349,7 @@ namespace Ixtelin.Darlene.UI
                         {
                             item.Focus();
                             Keyboard.Focus(item);
-                            FocusManager.SetFocusedElement((DependencyObject)listView, (IInputElement)item);
+                            FocusManager.SetFocusedElement(listView, item);
                         }
                     }
                 }
