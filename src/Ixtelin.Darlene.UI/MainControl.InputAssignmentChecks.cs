@@ -432,12 +432,12 @@ namespace Ixtelin.Darlene.UI
             {
                 if (assignment == string.Empty)
                 {
-                    ((Model.LaunchProgramsModel)GetSetObjIBaseModel).PropertyChanged += MainControl_PropertyChanged;
+                    ((Model.LaunchProgramsModel)GetSetObjIBaseModel).PropertyChanged += LaunchProgramsModel_PropertyChanged;
                     DisableCancelSaveButton();
                 }
                 else
                 {
-                    ((Model.LaunchProgramsModel)GetSetObjIBaseModel).PropertyChanged += MainControl_PropertyChanged;
+                    ((Model.LaunchProgramsModel)GetSetObjIBaseModel).PropertyChanged += LaunchProgramsModel_PropertyChanged;
                     EnableCancelSaveButton();
                 }
             }
@@ -480,7 +480,7 @@ namespace Ixtelin.Darlene.UI
             }
         }
 
-        private void MainControl_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void LaunchProgramsModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             if ((!string.IsNullOrEmpty(((Model.LaunchProgramsModel)sender)?.ProgramPath) && ((Model.LaunchProgramsModel)sender).SelectedProgram) ||
                 (((Model.LaunchProgramsModel)sender).SelectedWebsite && !string.IsNullOrEmpty(((Model.LaunchProgramsModel)sender)?.SiteAddress)))
