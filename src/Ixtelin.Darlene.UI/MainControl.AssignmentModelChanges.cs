@@ -127,24 +127,24 @@ namespace Ixtelin.Darlene.UI
 
         private void MacrosConfigurationModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            var tempMouseMapping = new Mapping { MappingGroup = MappingGroup.Macro };
+            var tempMacroMapping = new Mapping { MappingGroup = MappingGroup.Macro };
             if (GetSetObjIBaseModel != null)
             {
                 if (((MacrosConfigrationModel)GetSetObjIBaseModel).SelectedPlybackOption.Option.ToUpper() == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.ONCEPERPRESS).ToUpper())
                 {
-                    tempMouseMapping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.OncePerPress;
+                    tempMacroMapping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.OncePerPress;
                 }
                 if (((MacrosConfigrationModel)GetSetObjIBaseModel).SelectedPlybackOption.Option.ToUpper() == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.CONTINUOUSLY).ToUpper())
                 {
-                    tempMouseMapping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.Continuously;
+                    tempMacroMapping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.Continuously;
                 }
                 if (((MacrosConfigrationModel)GetSetObjIBaseModel).SelectedPlybackOption.Option.ToUpper() == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.UNTILPRESSED).ToUpper())
                 {
-                    tempMouseMapping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.UntilPressed;
+                    tempMacroMapping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.UntilPressed;
                 }
                 if (((MacrosConfigrationModel)GetSetObjIBaseModel).SelectedPlybackOption.Option.ToUpper() == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.UNTILRELEASED).ToUpper())
                 {
-                    tempMouseMapping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.UntilReleased;
+                    tempMacroMapping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.UntilReleased;
                 }
                 if (e.PropertyName == "SelectedMacro")
                 {
@@ -152,7 +152,7 @@ namespace Ixtelin.Darlene.UI
                     InvalidOBMFunctionMsg.Visibility = Visibility.Hidden;
                     var objMacroClient = new MacroClient();
                     var objMacro = objMacroClient.Get(((MacrosConfigrationModel)GetSetObjIBaseModel).SelectedMacro.Guid);
-                    if (objMacro == null || !objMacro.IsValid() || !tempMouseMapping.IsValid())
+                    if (objMacro == null || !objMacro.IsValid() || !tempMacroMapping.IsValid())
                     {
                         InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                     }
@@ -163,7 +163,7 @@ namespace Ixtelin.Darlene.UI
                     InvalidOBMFunctionMsg.Visibility = Visibility.Hidden;
                     var objMacroClient = new MacroClient();
                     var objMacro = objMacroClient.Get(((MacrosConfigrationModel)GetSetObjIBaseModel).SelectedMacro.Guid);
-                    if (objMacro == null || !objMacro.IsValid() || !tempMouseMapping.IsValid())
+                    if (objMacro == null || !objMacro.IsValid() || !tempMacroMapping.IsValid())
                     {
                         InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                     }
@@ -302,93 +302,93 @@ namespace Ixtelin.Darlene.UI
             {
                 EnableCancelSaveButton();
                 InvalidOBMFunctionMsg.Visibility = Visibility.Hidden;
-                var tempMouseMapping = new Mapping { MappingGroup = MappingGroup.WindowsShortcut };
+                var tempShortcutMapping = new Mapping { MappingGroup = MappingGroup.WindowsShortcut };
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.OPEN_ACCESSORIES)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenAccessories;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenAccessories;
                 }
 
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.OPEN_SYSTEM_TOOLS)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenSystemTools;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenSystemTools;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.SHOW_HIDE_DESKTOP)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.ShowHideDesktop;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.ShowHideDesktop;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.OPEN_WINDOWS_MEDIA_PLAYER)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenMediaPlayer;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenMediaPlayer;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.OPEN_MY_COMPUTER)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenMyComputer;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenMyComputer;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.OPEN_BROWSER)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenBrowser;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenBrowser;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.OPEN_MAIL)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenMail;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenMail;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.MINIMIZE)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.Minimize;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.Minimize;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.MAXIMIZE)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.Maximize;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.Maximize;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.MINIMIZE_ALL)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.MinimizeAll;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.MinimizeAll;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.RESTORE_ALL_MINIMIZED)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.RestoreAllMinimized;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.RestoreAllMinimized;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.CLOSE_ACTIVE_TASK)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.CloseActiveTask;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.CloseActiveTask;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.SWITCH_TABS)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.SwitchTabs;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.SwitchTabs;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.SWITCH_APPLICATION)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.SwitchApplications;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.SwitchApplications;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.ALTTAB)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.AltTab;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.AltTab;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.WINDOW_TASKSWITCHER)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.WindowTaskswitcher;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.WindowTaskswitcher;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.WINDOW_PROPERTIES)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.WindowProperties;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.WindowProperties;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.LOCK_COMPUTER)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.LockComputer;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.LockComputer;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.OPEN_RUN)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenRun;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenRun;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.OPEN_TASK_MANAGER)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenTaskManager;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenTaskManager;
                 }
                 if (((WindowsShortcutsModel)GetSetObjIBaseModel).SelectedShortcut.Id == (int)WindowShortcutsEnum.OPEN_CONTROL_PANEL)
                 {
-                    tempMouseMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenControlPanel;
+                    tempShortcutMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OpenControlPanel;
                 }
-                if (!tempMouseMapping.IsValid())
+                if (!tempShortcutMapping.IsValid())
                 {
                     InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                 }
@@ -401,49 +401,49 @@ namespace Ixtelin.Darlene.UI
             {
                 EnableCancelSaveButton();
                 InvalidOBMFunctionMsg.Visibility = Visibility.Hidden;
-                Mapping tempMouseMapping = new Mapping { MappingGroup = MappingGroup.Multimedia };
+                Mapping tempMultimediaMapping = new Mapping { MappingGroup = MappingGroup.Multimedia };
                 if (((MultimediaModel)GetSetObjIBaseModel).SelectedFunction.Id == (int)MultimediaEnum.MUTE)
                 {
-                    tempMouseMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.Mute;
+                    tempMultimediaMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.Mute;
                 }
 
                 if (((MultimediaModel)GetSetObjIBaseModel).SelectedFunction.Id == (int)MultimediaEnum.RECORD)
                 {
-                    tempMouseMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.Record;
+                    tempMultimediaMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.Record;
                 }
                 if (((MultimediaModel)GetSetObjIBaseModel).SelectedFunction.Id == (int)MultimediaEnum.PLAY_PAUSE)
                 {
-                    tempMouseMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.PlayPause;
+                    tempMultimediaMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.PlayPause;
                 }
                 if (((MultimediaModel)GetSetObjIBaseModel).SelectedFunction.Id == (int)MultimediaEnum.STOP)
                 {
-                    tempMouseMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.Stop;
+                    tempMultimediaMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.Stop;
                 }
                 if (((MultimediaModel)GetSetObjIBaseModel).SelectedFunction.Id == (int)MultimediaEnum.PREVIOUS)
                 {
-                    tempMouseMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.Previous;
+                    tempMultimediaMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.Previous;
                 }
                 if (((MultimediaModel)GetSetObjIBaseModel).SelectedFunction.Id == (int)MultimediaEnum.NEXT)
                 {
-                    tempMouseMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.Next;
+                    tempMultimediaMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.Next;
                 }
                 if (((MultimediaModel)GetSetObjIBaseModel).SelectedFunction.Id == (int)MultimediaEnum.SOURCES)
                 {
-                    tempMouseMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.Sources;
+                    tempMultimediaMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.Sources;
                 }
                 if (((MultimediaModel)GetSetObjIBaseModel).SelectedFunction.Id == (int)MultimediaEnum.MY_KEEP_EASY_MEDIA)
                 {
-                    tempMouseMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.MyKeepEasyMedia;
+                    tempMultimediaMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.MyKeepEasyMedia;
                 }
                 if (((MultimediaModel)GetSetObjIBaseModel).SelectedFunction.Id == (int)MultimediaEnum.COPY_RECODER)
                 {
-                    tempMouseMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.CopyRecoder;
+                    tempMultimediaMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.CopyRecoder;
                 }
                 if (((MultimediaModel)GetSetObjIBaseModel).SelectedFunction.Id == (int)MultimediaEnum.LAUNCH_MEDIA_PLAYER)
                 {
-                    tempMouseMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.LaunchMediaPlayer;
+                    tempMultimediaMapping.MultimediaGroup.MultimediaAssignment = MultimediaAssignment.LaunchMediaPlayer;
                 }
-                if (!tempMouseMapping.IsValid())
+                if (!tempMultimediaMapping.IsValid())
                 {
                     InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                 }
@@ -456,61 +456,61 @@ namespace Ixtelin.Darlene.UI
             {
                 EnableCancelSaveButton();
                 InvalidOBMFunctionMsg.Visibility = Visibility.Hidden;
-                Mapping tempMouseMapping = new Mapping { MappingGroup = MappingGroup.Windows8Charms };
+                Mapping tempCharmsMapping = new Mapping { MappingGroup = MappingGroup.Windows8Charms };
                 if (((Windows8CharmsModel)GetSetObjIBaseModel).SelectedCharm.Id == (int)Windows8CharmEnum.CHARMS)
                 {
-                    tempMouseMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Charms;
+                    tempCharmsMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Charms;
                 }
 
                 if (((Windows8CharmsModel)GetSetObjIBaseModel).SelectedCharm.Id == (int)Windows8CharmEnum.COPY)
                 {
-                    tempMouseMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Copy;
+                    tempCharmsMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Copy;
                 }
                 if (((Windows8CharmsModel)GetSetObjIBaseModel).SelectedCharm.Id == (int)Windows8CharmEnum.CUT)
                 {
-                    tempMouseMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Cut;
+                    tempCharmsMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Cut;
                 }
                 if (((Windows8CharmsModel)GetSetObjIBaseModel).SelectedCharm.Id == (int)Windows8CharmEnum.DEVICES)
                 {
-                    tempMouseMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Devices;
+                    tempCharmsMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Devices;
                 }
                 if (((Windows8CharmsModel)GetSetObjIBaseModel).SelectedCharm.Id == (int)Windows8CharmEnum.PASTE)
                 {
-                    tempMouseMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Paste;
+                    tempCharmsMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Paste;
                 }
                 if (((Windows8CharmsModel)GetSetObjIBaseModel).SelectedCharm.Id == (int)Windows8CharmEnum.SEARCH)
                 {
-                    tempMouseMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Search;
+                    tempCharmsMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Search;
                 }
                 if (((Windows8CharmsModel)GetSetObjIBaseModel).SelectedCharm.Id == (int)Windows8CharmEnum.SELECT_ALL)
                 {
-                    tempMouseMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.SelectAll;
+                    tempCharmsMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.SelectAll;
                 }
                 if (((Windows8CharmsModel)GetSetObjIBaseModel).SelectedCharm.Id == (int)Windows8CharmEnum.SETTINGS)
                 {
-                    tempMouseMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Settings;
+                    tempCharmsMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Settings;
                 }
                 if (((Windows8CharmsModel)GetSetObjIBaseModel).SelectedCharm.Id == (int)Windows8CharmEnum.SHARE)
                 {
-                    tempMouseMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Share;
+                    tempCharmsMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Share;
                 }
                 if (((Windows8CharmsModel)GetSetObjIBaseModel).SelectedCharm.Id == (int)Windows8CharmEnum.START)
                 {
-                    tempMouseMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Start;
+                    tempCharmsMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Start;
                 }
                 if (((Windows8CharmsModel)GetSetObjIBaseModel).SelectedCharm.Id == (int)Windows8CharmEnum.UNDO)
                 {
-                    tempMouseMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Undo;
+                    tempCharmsMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.Undo;
                 }
                 if (((Windows8CharmsModel)GetSetObjIBaseModel).SelectedCharm.Id == (int)Windows8CharmEnum.WIN_APPBAR)
                 {
-                    tempMouseMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.WinAppbar;
+                    tempCharmsMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.WinAppbar;
                 }
                 if (((Windows8CharmsModel)GetSetObjIBaseModel).SelectedCharm.Id == (int)Windows8CharmEnum.WIN_SNAP)
                 {
-                    tempMouseMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.WinSnap;
+                    tempCharmsMapping.Windows8CharmsGroup.Windows8CharmsAssignment = Windows8CharmsAssignment.WinSnap;
                 }
-                if (!tempMouseMapping.IsValid())
+                if (!tempCharmsMapping.IsValid())
                 {
                     InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                 }
