@@ -172,12 +172,12 @@ namespace Ixtelin.Darlene.UI
                             {
                                 if (objButtonModel.ButtonKey == selectedButton)
                                 {
-                                    bool btnAssignValChanged = false;
+                                    bool remapCancelled = false;
                                     if (ButtonAssignmentFunctionHelper.IsButtonAssignmentValueChanged(getSetObjIBaseModel, oldButtonActionBaseModel))
                                     {
-                                        btnAssignValChanged = ShowSaveRemappedWindow() == "Cancel";
+                                        remapCancelled = ShowSaveRemappedWindow() == "Cancel";
                                     }
-                                    if (btnAssignValChanged)
+                                    if (remapCancelled)
                                     {
                                         break;
                                     }
@@ -189,23 +189,23 @@ namespace Ixtelin.Darlene.UI
 
                                     ButtonAssignmentFunctions.ItemsSource = objButtonModel.FunctionList;
 
-                                    foreach (AssignmentFunctions temp in ButtonAssignmentFunctions.Items)
+                                    foreach (AssignmentFunctions function in ButtonAssignmentFunctions.Items)
                                     {
                                         if ((objButtonModel.IsMapped &&
-                                                temp.FunctionName.ToUpper() == objButtonModel.Assignment.ToUpper()) ||
+                                                function.FunctionName.ToUpper() == objButtonModel.Assignment.ToUpper()) ||
                                             ((objButtonModel.Assignment.Equals(Application.Current.TryFindResource("assignmentTypeMouse")?.ToString(), StringComparison.InvariantCultureIgnoreCase) &&
-                                                temp.FunctionName.Replace(" ", "").Equals(Application.Current.TryFindResource("DEFAULT")?.ToString().Replace(" ", ""), StringComparison.InvariantCultureIgnoreCase)) ||
+                                                function.FunctionName.Replace(" ", "").Equals(Application.Current.TryFindResource("DEFAULT")?.ToString().Replace(" ", ""), StringComparison.InvariantCultureIgnoreCase)) ||
                                             (!objButtonModel.IsMapped &&
                                                 ((objButtonModel.Assignment.Equals(Application.Current.TryFindResource("Function_SENSITIVITY")?.ToString(), StringComparison.InvariantCultureIgnoreCase) ||
                                                 objButtonModel.Assignment.Equals(Application.Current.TryFindResource("Function_SWITCH_PROFILE")?.ToString(), StringComparison.InvariantCultureIgnoreCase)) &&
-                                                temp.FunctionName.Replace(" ", "").Equals(Application.Current.TryFindResource("DEFAULT")?.ToString().Replace(" ", ""), StringComparison.InvariantCultureIgnoreCase)))))
+                                                function.FunctionName.Replace(" ", "").Equals(Application.Current.TryFindResource("DEFAULT")?.ToString().Replace(" ", ""), StringComparison.InvariantCultureIgnoreCase)))))
                                         {
-                                            temp.IsSelected = true;
-                                            ButtonAssignmentFunctions.SelectedItem = temp;
+                                            function.IsSelected = true;
+                                            ButtonAssignmentFunctions.SelectedItem = function;
                                         }
                                         else
                                         {
-                                            temp.IsSelected = false;
+                                            function.IsSelected = false;
                                         }
                                     }
 
