@@ -250,7 +250,7 @@ namespace Ixtelin.Darlene.UI
             }
             else if (ObjInterface is SensitivityType)
             {
-                ((Common.ObservableObjectModel)((SensitivityType)ObjInterface).GetMouseDPIModel).PropertyChanged += GetMouseDPIModel_PropertyChanged;
+                ((SensitivityType)ObjInterface).GetMouseDPIModel.PropertyChanged += GetMouseDPIModel_PropertyChanged;
                 if (assignment == string.Empty)
                 {
                     if (((Model.SensitivityModel)GetSetObjIBaseModel).SensitivityTypes.Count == 0)
@@ -335,9 +335,9 @@ namespace Ixtelin.Darlene.UI
 
                 ((KeyboardFunction)ButtonAssignmentContent.Content).SetFocus();
                 Keyboard.Focus(GetKeyCodeControl());
-                StackPanel sp = (StackPanel)((KeyboardFunction)((ContentPresenter)UtilityFunctions.FindVisualChild<ContentPresenter>(ButtonAssignmentContent)).Content).Content;
+                StackPanel sp = (StackPanel)((KeyboardFunction)UtilityFunctions.FindVisualChild<ContentPresenter>(ButtonAssignmentContent).Content).Content;
 
-                FocusManager.SetFocusedElement((DependencyObject)sp, GetKeyCodeControl());
+                FocusManager.SetFocusedElement(sp, GetKeyCodeControl());
                 ButtonAssignmentList.UpdateLayout();
                 foreach (ButtonGroup objGroup in ButtonAssignmentList.Items)
                 {
@@ -349,7 +349,7 @@ namespace Ixtelin.Darlene.UI
                         {
                             item.Focus();
                             Keyboard.Focus(item);
-                            FocusManager.SetFocusedElement((DependencyObject)listView, (IInputElement)item);
+                            FocusManager.SetFocusedElement(listView, item);
                         }
                     }
                 }
@@ -432,12 +432,12 @@ namespace Ixtelin.Darlene.UI
             {
                 if (assignment == string.Empty)
                 {
-                    ((Model.LaunchProgramsModel)GetSetObjIBaseModel).PropertyChanged += MainControl_PropertyChanged;
+                    ((Model.LaunchProgramsModel)GetSetObjIBaseModel).PropertyChanged += LaunchProgramsModel_PropertyChanged;
                     DisableCancelSaveButton();
                 }
                 else
                 {
-                    ((Model.LaunchProgramsModel)GetSetObjIBaseModel).PropertyChanged += MainControl_PropertyChanged;
+                    ((Model.LaunchProgramsModel)GetSetObjIBaseModel).PropertyChanged += LaunchProgramsModel_PropertyChanged;
                     EnableCancelSaveButton();
                 }
             }
@@ -480,7 +480,7 @@ namespace Ixtelin.Darlene.UI
             }
         }
 
-        private void MainControl_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void LaunchProgramsModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             if ((!string.IsNullOrEmpty(((Model.LaunchProgramsModel)sender)?.ProgramPath) && ((Model.LaunchProgramsModel)sender).SelectedProgram) ||
                 (((Model.LaunchProgramsModel)sender).SelectedWebsite && !string.IsNullOrEmpty(((Model.LaunchProgramsModel)sender)?.SiteAddress)))
