@@ -207,14 +207,14 @@ namespace Ixtelin.Darlene.UI
             objKeyMappingList = mappings;
         }
 
-        private void Button_MouseEnter(object sender, MouseEventArgs e)
+        private void helpbtn_MouseEnter(object sender, MouseEventArgs e)
         {
             helpbtn_toolTip.IsOpen = true;
             helpbtn_toolTip.PlacementTarget = helpbtn;
             helpbtn_toolTip.Placement = System.Windows.Controls.Primitives.PlacementMode.Right;
         }
 
-        private void Button_MouseLeave(object sender, MouseEventArgs e)
+        private void helpbtn_MouseLeave(object sender, MouseEventArgs e)
         {
             helpbtn_toolTip.IsOpen = false;
         }
@@ -290,7 +290,7 @@ namespace Ixtelin.Darlene.UI
         {
             return objProfileControllerClient.GetProfilesByDeviceHandle(handle);
         }
-        private void Canvas_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void onBoardProfilesIconPanel_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             if(IsAnimationOnGoing)
             {
@@ -323,7 +323,7 @@ namespace Ixtelin.Darlene.UI
                     Oscillations = 0,
                     Springiness = 3
                 };
-                ObjAnimation.Completed += new EventHandler(ObjAnimation_Completed3);
+                ObjAnimation.Completed += new EventHandler(OpenOnBoardMemPanelAnimation_Completed);
 
                 onBoardMemPanel.BeginAnimation(FrameworkElement.WidthProperty, ObjAnimation);
             }
@@ -348,12 +348,12 @@ namespace Ixtelin.Darlene.UI
                     Oscillations = 0,
                     Springiness = 3
                 };
-                ObjAnimation.Completed += new EventHandler(ObjAnimation_Completed2);
+                ObjAnimation.Completed += new EventHandler(CloseOnBoardMemPanelAnimation_Completed);
                 onBoardMemPanel.BeginAnimation(FrameworkElement.WidthProperty, ObjAnimation);
             }
         }
 
-        private void ObjAnimation_Completed2(object sender, EventArgs e)
+        private void CloseOnBoardMemPanelAnimation_Completed(object sender, EventArgs e)
         {
             onBoardMemPanel.Visibility = Visibility.Collapsed;
             IsAnimationOnGoing = false;
@@ -369,7 +369,7 @@ namespace Ixtelin.Darlene.UI
             onBoardProfilesIconBorder.BorderBrush = (SolidColorBrush)new BrushConverter().ConvertFrom("#B9B9B9");
         }
 
-        private void ObjAnimation_Completed3(object sender, EventArgs e)
+        private void OpenOnBoardMemPanelAnimation_Completed(object sender, EventArgs e)
         {
             if (ApplicationSetting.GetApplicationSettingInstance().IsFirstLoad)
             {
@@ -379,7 +379,7 @@ namespace Ixtelin.Darlene.UI
             IsAnimationOnGoing = false;
         }
 
-        private void Button_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void onBoardMemButton_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             DoubleAnimation objAnimation = new DoubleAnimation();
             objAnimation.BeginTime = TimeSpan.FromSeconds(0);
@@ -392,7 +392,7 @@ namespace Ixtelin.Darlene.UI
                 Oscillations = 0,
                 Springiness = 3
             };
-            objAnimation.Completed += new EventHandler(ObjAnimation_Completed2);
+            objAnimation.Completed += new EventHandler(CloseOnBoardMemPanelAnimation_Completed);
             onBoardMemPanel.BeginAnimation(FrameworkElement.WidthProperty, objAnimation);
         }
 

@@ -920,7 +920,7 @@ namespace Ixtelin.Darlene.UI
 			onBoardProfilesIconBorder.MouseLeave += onBoardProfilesIconBorder_MouseLeave;
 
 			StackPanel onBoardProfilesIconPanel = new StackPanel();
-			onBoardProfilesIconPanel.MouseLeftButtonDown += Canvas_MouseLeftButtonDown;
+			onBoardProfilesIconPanel.MouseLeftButtonDown += onBoardProfilesIconPanel_MouseLeftButtonDown;
 
 			memoryIcon = new System.Windows.Shapes.Path();
 
@@ -965,8 +965,8 @@ namespace Ixtelin.Darlene.UI
 			elips32 = new EllipseGeometry();
 
 			helpbtn = new Button();
-			helpbtn.MouseEnter += Button_MouseEnter;
-			helpbtn.MouseLeave += Button_MouseLeave;
+			helpbtn.MouseEnter += helpbtn_MouseEnter;
+			helpbtn.MouseLeave += helpbtn_MouseLeave;
 			helpbtn.PreviewMouseUp += helpbtn_PreviewMouseUp;
 			helpbtn.Click += helpbtn_Click;
 			helpbtn_toolTip = new ToolTip();
@@ -1001,7 +1001,7 @@ namespace Ixtelin.Darlene.UI
 			on_board_mem_HelpBtnTooltip = new ToolTip();
 
 			Button onBoardMemButton = new Button();
-			onBoardMemButton.PreviewMouseLeftButtonDown += Button_MouseLeftButtonDown;
+			onBoardMemButton.PreviewMouseLeftButtonDown += onBoardMemButton_PreviewMouseLeftButtonDown;
 
 			onBoardProfilesList = new ListBox();
 			onBoardProfilesList.DisplayMemberPath = "Profile.ProfileNameLocal";
