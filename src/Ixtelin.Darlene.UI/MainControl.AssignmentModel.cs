@@ -138,7 +138,7 @@ namespace Ixtelin.Darlene.UI
                     ((MacrosConfigrationModel)getSetObjIBaseModel).SelectedMacro = ((MacrosConfigrationModel)value).SelectedMacro;
                     ((MacrosConfigrationModel)getSetObjIBaseModel).AvailableMacros = ((MacrosConfigrationModel)value).AvailableMacros;
                     ((MacrosConfigrationModel)getSetObjIBaseModel).RepeatCount = ((MacrosConfigrationModel)value).RepeatCount;
-                    ((MacrosConfigrationModel)getSetObjIBaseModel).PropertyChanged += MainControl_PropertyChanged1; ;
+                    ((MacrosConfigrationModel)getSetObjIBaseModel).PropertyChanged += MacroModel_PropertyChanged;
                 }
                 else if (value.GetType() == typeof(LaunchProgramsModel))
                 {
@@ -223,16 +223,14 @@ namespace Ixtelin.Darlene.UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void MainControl_PropertyChanged1(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void MacroModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName.Equals("NewMacro"))
             {
-                var info = Ixtelin.Synapse3.Common.ApplicationSetting.GetApplicationSettingInstance().CurrentDevice;
-                objKeyMappingList = objMappingClient.GetByDeviceHandle(info.Handle);
+                objKeyMappingList = objMappingClient.GetByDeviceHandle(Ixtelin.Synapse3.Common.ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle);
 
-                ObservableCollection<Ixtelin.Synapse3.Model.ButtonGroup> observableButtonGroups = new ObservableCollection<Ixtelin.Synapse3.Model.ButtonGroup>();
+                ObservableCollection<Ixtelin.Synapse3.Model.ButtonGroup> observableButtonGroups = ((DarleneVM)DataContext).SelectedProfile.GetSetButtonGroup;
 
-                observableButtonGroups = ((DarleneVM)DataContext).SelectedProfile.GetSetButtonGroup;
                 Ixtelin.Synapse3.Model.ButtonModel buttonModel = new Ixtelin.Synapse3.Model.ButtonModel();
                 foreach (var group in objDarleneVM.SelectedProfile.GetSetButtonGroup)
                 {
