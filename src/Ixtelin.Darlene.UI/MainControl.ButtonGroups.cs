@@ -460,7 +460,7 @@ namespace Ixtelin.Darlene.UI
             if (baseModel.SelectedMacro != null)
             {
                 ((MacrosConfigrationModel)GetSetObjIBaseModel).PropertyChanged += MacrosConfigurationModel_PropertyChanged;
-                Contract.MacroLib.Macro macro = ((MacroClient)new MacroClient()).Get(baseModel.SelectedMacro.Guid);
+                Contract.MacroLib.Macro macro = new MacroClient().Get(baseModel.SelectedMacro.Guid);
 
                 if (macro == null || !UtilityFunctions.IsValid(macro))
                 {
