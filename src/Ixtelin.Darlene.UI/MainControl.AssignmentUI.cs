@@ -119,10 +119,10 @@ namespace Ixtelin.Darlene.UI
             }
             else if (cChoice.ToUpper().Equals(Application.Current.TryFindResource("Function_KEYBOARD_FUNCTION").ToString().ToUpper()))
             {
-                var obj = new KeyboardFunctionModel();
-                obj.RebindKeyTo = _keyboardFunctionCommon.GetKeyboardFunctionAssignmentValue(new Synapse3.ButtonAssignment.ButtonKeyAssignment() { ButtonKey = ApplicationSetting._instance.ButtonAction, IsHyperShift = objDarleneVM.GetDarlene.SelectedProfile.IsDualMode });
-                GetSetObjIBaseModel = obj;
-                oldButtonActionBaseModel = obj.Copy();
+                var objKeyboardFunctionModel = new KeyboardFunctionModel();
+                objKeyboardFunctionModel.RebindKeyTo = _keyboardFunctionCommon.GetKeyboardFunctionAssignmentValue(new Synapse3.ButtonAssignment.ButtonKeyAssignment() { ButtonKey = ApplicationSetting._instance.ButtonAction, IsHyperShift = objDarleneVM.GetDarlene.SelectedProfile.IsDualMode });
+                GetSetObjIBaseModel = objKeyboardFunctionModel;
+                oldButtonActionBaseModel = objKeyboardFunctionModel.Copy();
             }
             else if (cChoice.ToUpper().Equals(Application.Current.TryFindResource("Function_Text").ToString().ToUpper()))
             {

@@ -471,28 +471,28 @@ namespace Ixtelin.Darlene.UI
                 }
                 else
                 {
-                    Contract.MappingsLib.Mapping obj = new Contract.MappingsLib.Mapping();
-                    obj.MappingGroup = Contract.MappingsLib.MappingGroup.Macro;
+                    Contract.MappingsLib.Mapping objMapping = new Contract.MappingsLib.Mapping();
+                    objMapping.MappingGroup = Contract.MappingsLib.MappingGroup.Macro;
                     if (assignment != string.Empty && AssignmentMacroValue.Length > 2)
                     {
                         if (AssignmentMacroValue[2].ToUpper() == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.KeepDown).ToUpper())
                         {
-                            obj.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.KeepDown;
+                            objMapping.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.KeepDown;
                         }
                         if (AssignmentMacroValue[2].ToUpper() == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.HoldDown).ToUpper())
                         {
-                            obj.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.HoldDown;
+                            objMapping.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.HoldDown;
                         }
                         if (AssignmentMacroValue[2].ToUpper() == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.StartStop).ToUpper())
                         {
-                            obj.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.StartStop;
+                            objMapping.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.StartStop;
                         }
                         if (AssignmentMacroValue[2].ToUpper() == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.LoopOption).ToUpper())
                         {
-                            obj.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.LoopOption;
+                            objMapping.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.LoopOption;
                         }
                     }
-                    if (!UtilityFunctions.IsValid(obj))
+                    if (!UtilityFunctions.IsValid(objMapping))
                     {
                         if (InvalidOBMFunctionMsg != null)
                         {
