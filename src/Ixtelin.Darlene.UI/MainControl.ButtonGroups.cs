@@ -207,14 +207,14 @@ namespace Ixtelin.Darlene.UI
             objKeyMappingList = mappings;
         }
 
-        private void Button_MouseEnter(object sender, MouseEventArgs e)
+        private void helpbtn_MouseEnter(object sender, MouseEventArgs e)
         {
             helpbtn_toolTip.IsOpen = true;
             helpbtn_toolTip.PlacementTarget = helpbtn;
             helpbtn_toolTip.Placement = System.Windows.Controls.Primitives.PlacementMode.Right;
         }
 
-        private void Button_MouseLeave(object sender, MouseEventArgs e)
+        private void helpbtn_MouseLeave(object sender, MouseEventArgs e)
         {
             helpbtn_toolTip.IsOpen = false;
         }
@@ -290,7 +290,7 @@ namespace Ixtelin.Darlene.UI
         {
             return objProfileControllerClient.GetProfilesByDeviceHandle(handle);
         }
-        private void Canvas_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void onBoardProfilesIconPanel_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             if(IsAnimationOnGoing)
             {
@@ -323,7 +323,7 @@ namespace Ixtelin.Darlene.UI
                     Oscillations = 0,
                     Springiness = 3
                 };
-                ObjAnimation.Completed += new EventHandler(ObjAnimation_Completed3);
+                ObjAnimation.Completed += new EventHandler(OpenOnBoardMemPanelAnimation_Completed);
 
                 onBoardMemPanel.BeginAnimation(FrameworkElement.WidthProperty, ObjAnimation);
             }
@@ -348,12 +348,12 @@ namespace Ixtelin.Darlene.UI
                     Oscillations = 0,
                     Springiness = 3
                 };
-                ObjAnimation.Completed += new EventHandler(ObjAnimation_Completed2);
+                ObjAnimation.Completed += new EventHandler(CloseOnBoardMemPanelAnimation_Completed);
                 onBoardMemPanel.BeginAnimation(FrameworkElement.WidthProperty, ObjAnimation);
             }
         }
 
-        private void ObjAnimation_Completed2(object sender, EventArgs e)
+        private void CloseOnBoardMemPanelAnimation_Completed(object sender, EventArgs e)
         {
             onBoardMemPanel.Visibility = Visibility.Collapsed;
             IsAnimationOnGoing = false;
@@ -369,7 +369,7 @@ namespace Ixtelin.Darlene.UI
             onBoardProfilesIconBorder.BorderBrush = (SolidColorBrush)new BrushConverter().ConvertFrom("#B9B9B9");
         }
 
-        private void ObjAnimation_Completed3(object sender, EventArgs e)
+        private void OpenOnBoardMemPanelAnimation_Completed(object sender, EventArgs e)
         {
             if (ApplicationSetting.GetApplicationSettingInstance().IsFirstLoad)
             {
@@ -379,7 +379,7 @@ namespace Ixtelin.Darlene.UI
             IsAnimationOnGoing = false;
         }
 
-        private void Button_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void onBoardMemButton_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             DoubleAnimation objAnimation = new DoubleAnimation();
             objAnimation.BeginTime = TimeSpan.FromSeconds(0);
@@ -392,7 +392,7 @@ namespace Ixtelin.Darlene.UI
                 Oscillations = 0,
                 Springiness = 3
             };
-            objAnimation.Completed += new EventHandler(ObjAnimation_Completed2);
+            objAnimation.Completed += new EventHandler(CloseOnBoardMemPanelAnimation_Completed);
             onBoardMemPanel.BeginAnimation(FrameworkElement.WidthProperty, objAnimation);
         }
 
@@ -460,7 +460,7 @@ namespace Ixtelin.Darlene.UI
             if (baseModel.SelectedMacro != null)
             {
                 ((MacrosConfigrationModel)GetSetObjIBaseModel).PropertyChanged += MacrosConfigurationModel_PropertyChanged;
-                Contract.MacroLib.Macro macro = ((MacroClient)new MacroClient()).Get(baseModel.SelectedMacro.Guid);
+                Contract.MacroLib.Macro macro = new MacroClient().Get(baseModel.SelectedMacro.Guid);
 
                 if (macro == null || !UtilityFunctions.IsValid(macro))
                 {
@@ -471,28 +471,28 @@ namespace Ixtelin.Darlene.UI
                 }
                 else
                 {
-                    Contract.MappingsLib.Mapping obj = new Contract.MappingsLib.Mapping();
-                    obj.MappingGroup = Contract.MappingsLib.MappingGroup.Macro;
+                    Contract.MappingsLib.Mapping objMapping = new Contract.MappingsLib.Mapping();
+                    objMapping.MappingGroup = Contract.MappingsLib.MappingGroup.Macro;
                     if (assignment != string.Empty && AssignmentMacroValue.Length > 2)
                     {
                         if (AssignmentMacroValue[2].ToUpper() == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.KeepDown).ToUpper())
                         {
-                            obj.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.KeepDown;
+                            objMapping.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.KeepDown;
                         }
                         if (AssignmentMacroValue[2].ToUpper() == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.HoldDown).ToUpper())
                         {
-                            obj.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.HoldDown;
+                            objMapping.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.HoldDown;
                         }
                         if (AssignmentMacroValue[2].ToUpper() == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.StartStop).ToUpper())
                         {
-                            obj.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.StartStop;
+                            objMapping.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.StartStop;
                         }
                         if (AssignmentMacroValue[2].ToUpper() == UtilityFunctions.GetLocalizedValue(PlayBackOptionsEnum.LoopOption).ToUpper())
                         {
-                            obj.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.LoopOption;
+                            objMapping.MacroGroup.MacroPlaybackOption = Contract.MappingsLib.MacroPlaybackOption.LoopOption;
                         }
                     }
-                    if (!UtilityFunctions.IsValid(obj))
+                    if (!UtilityFunctions.IsValid(objMapping))
                     {
                         if (InvalidOBMFunctionMsg != null)
                         {
