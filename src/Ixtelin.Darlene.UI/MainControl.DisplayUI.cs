@@ -81,11 +81,11 @@ namespace Ixtelin.Darlene.UI {
                     ((KeyboardFunctionModel)oldButtonActionBaseModel).TurboMode = objLocalKeyboardModel;
 
                     if (ButtonAssignmentContent.Content.GetType() == typeof(Ixtelin.Synapse3.ButtonAssignment.KeyboardFunction)) {
-                        GetKeyCodeControl().KeyUp += MainControl_KeyUp;
-                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Checked += MainControl_Checked;
-                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Unchecked += MainControl_Checked;
-                        ((TextBox)TurboModeControl.FindName("txtTurboSpeed")).TextChanged += MainControl_TextChanged;
-                        ((Slider)TurboModeControl.FindName("singleTickSlider")).ValueChanged += MainControl_ValueChanged;
+                        GetKeyCodeControl().KeyUp += KeyCodeControl_KeyUp;
+                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Checked += chkEnableTurbo_Checked;
+                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Unchecked += chkEnableTurbo_Checked;
+                        ((TextBox)TurboModeControl.FindName("txtTurboSpeed")).TextChanged += txtTurboSpeed_TextChanged;
+                        ((Slider)TurboModeControl.FindName("singleTickSlider")).ValueChanged += singleTickSlider_ValueChanged;
                     }
                 }
                 else if (objBtnAssignmentScreenInterface.GetType() == typeof(Ixtelin.Synapse3.ButtonAssignment.MouseFunction)) {
@@ -107,10 +107,10 @@ namespace Ixtelin.Darlene.UI {
                     ((MouseFunctionModel)oldButtonActionBaseModel).TurboMode = objLocalMouseModel;
 
                     if (ButtonAssignmentContent.Content.GetType() == typeof(Ixtelin.Synapse3.ButtonAssignment.MouseFunction)) {
-                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Checked += MainControl_Checked;
-                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Unchecked += MainControl_Checked;
-                        ((TextBox)TurboModeControl.FindName("txtTurboSpeed")).TextChanged += MainControl_TextChanged;
-                        ((Slider)TurboModeControl.FindName("singleTickSlider")).ValueChanged += MainControl_ValueChanged;
+                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Checked += chkEnableTurbo_Checked;
+                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Unchecked += chkEnableTurbo_Checked;
+                        ((TextBox)TurboModeControl.FindName("txtTurboSpeed")).TextChanged += txtTurboSpeed_TextChanged;
+                        ((Slider)TurboModeControl.FindName("singleTickSlider")).ValueChanged += singleTickSlider_ValueChanged;
                     }
 
                     MouseFunctionModel objMouseFunctionModel = new MouseFunctionModel();
@@ -187,8 +187,8 @@ namespace Ixtelin.Darlene.UI {
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="RoutedPropertyChangedEventArgs{System.Double}" /> instance containing the event data.</param>
-        private void MainControl_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e) {
-            MainControl_Checked(null, null);
+        private void singleTickSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e) {
+            chkEnableTurbo_Checked(null, null);
         }
 
         /// <summary>
@@ -196,8 +196,8 @@ namespace Ixtelin.Darlene.UI {
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="TextChangedEventArgs" /> instance containing the event data.</param>
-        void MainControl_TextChanged(object sender, TextChangedEventArgs e) {
-            MainControl_Checked(null, null);
+        void txtTurboSpeed_TextChanged(object sender, TextChangedEventArgs e) {
+            chkEnableTurbo_Checked(null, null);
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace Ixtelin.Darlene.UI {
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="RoutedEventArgs" /> instance containing the event data.</param>
-        void MainControl_Checked(object sender, RoutedEventArgs e) {
+        void chkEnableTurbo_Checked(object sender, RoutedEventArgs e) {
             if (ButtonAssignmentContent.Content != null) {
                 if ((ButtonAssignmentContent.Content is Ixtelin.Synapse3.ButtonAssignment.KeyboardFunction)) {
                     if (!_keyboardFunctionCommon.IsKeyRecordingSelected() || !string.IsNullOrEmpty(((KeyboardFunctionModel)GetSetObjIBaseModel)?.RebindKeyTo)) {
@@ -234,8 +234,8 @@ namespace Ixtelin.Darlene.UI {
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="KeyEventArgs" /> instance containing the event data.</param>
-        private void MainControl_KeyUp(object sender, KeyEventArgs e) {
-            MainControl_Checked(null, null);
+        private void KeyCodeControl_KeyUp(object sender, KeyEventArgs e) {
+            chkEnableTurbo_Checked(null, null);
         }
         #endregion ViewEvents
 
