@@ -50,7 +50,7 @@ namespace Ixtelin.Darlene.UI {
                 CheckInputAssignments(objBtnAssignmentScreenInterface, assignment);
 
                 var objButton = new ButtonModel();
-                string type2;
+                string assignedType;
                 foreach (var item in objDarleneVM.SelectedProfile.GetSetButtonGroup) {
                     if ((objButton = item.ButtonList.Where(obj => obj.IsFocused).FirstOrDefault()) != null) {
                         break;
@@ -151,21 +151,21 @@ namespace Ixtelin.Darlene.UI {
                     TurboModeControl.Visibility = Visibility.Collapsed;
                 }
 
-                type2 = string.Empty;
+                assignedType = string.Empty;
                 if (objButton.Assignment.Equals(Application.Current.TryFindResource("assignmentTypeMouse")?.ToString(), StringComparison.InvariantCultureIgnoreCase) ||
                     objButton.Assignment.Equals(Application.Current.TryFindResource("Function_SENSITIVITY")?.ToString(), StringComparison.InvariantCultureIgnoreCase) ||
                     objButton.Assignment.Equals(Application.Current.TryFindResource("Function_SWITCH_PROFILE")?.ToString(), StringComparison.InvariantCultureIgnoreCase)) {
 
                     if (!objButton.IsMapped) {
-                        type2 = Application.Current.TryFindResource("Function_DEFAULT")?.ToString();
+                        assignedType = Application.Current.TryFindResource("Function_DEFAULT")?.ToString();
                     }
                     else
-                        type2 = objButton.Assignment;
+                        assignedType = objButton.Assignment;
                 }
                 else
-                    type2 = objButton.Assignment;
+                    assignedType = objButton.Assignment;
 
-                if (screenType.ToUpper() == type2.ToUpper()) {
+                if (screenType.ToUpper() == assignedType.ToUpper()) {
                     DisableCancelSaveButton();
                 }
             }
