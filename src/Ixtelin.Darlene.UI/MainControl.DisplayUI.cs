@@ -1,4 +1,5 @@
 namespace Ixtelin.Darlene.UI {
+    using Contract.MacroLib;
     using Gma.System.MouseKeyHook;
     using Ixtelin.Synapse3.Advanced.ViewModel;
     using Ixtelin.Synapse3.ButtonAssignment;
@@ -123,9 +124,9 @@ namespace Ixtelin.Darlene.UI {
                         objMouseFunctionModel.SelectedFunction.Id != 9 &&
                         objMouseFunctionModel.SelectedFunction.Id != 12 &&
                         objMouseFunctionModel.SelectedFunction.Id != 13 &&
-                       !(objMouseFunctionModel.SelectedFunction.Id == 14);
+                       !(objMouseFunctionModel.SelectedFunction.Id == (int)MacroRecord.ScrollModeSwitch);
 
-                    if (objMouseFunctionModel.SelectedFunction.Id == 5) {
+                    if (objMouseFunctionModel.SelectedFunction.Id == Convert.ToInt32(MouseFunctionBML.KEY_ON_THE_FLY)) {
                         if (objButton.TurboModeMouse.IsEnabled) {
                             InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                         }
