@@ -996,8 +996,8 @@ namespace Ixtelin.Darlene.UI
 
 			on_board_mem_HelpBtn = new Button();
 			on_board_mem_HelpBtn.PreviewMouseUp += on_board_mem_HelpBtn_PreviewMouseUp;
-			on_board_mem_HelpBtn.MouseEnter += Button_MouseEnter_1;
-			on_board_mem_HelpBtn.MouseLeave += Button_MouseLeave_1;
+			on_board_mem_HelpBtn.MouseEnter += on_board_mem_HelpBtn_MouseEnter;
+			on_board_mem_HelpBtn.MouseLeave += on_board_mem_HelpBtn_MouseLeave;
 			on_board_mem_HelpBtnTooltip = new ToolTip();
 
 			Button onBoardMemButton = new Button();

@@ -86,7 +86,7 @@ namespace Ixtelin.Darlene.UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Button_MouseEnter_1(object sender, MouseEventArgs e)
+        private void on_board_mem_HelpBtn_MouseEnter(object sender, MouseEventArgs e)
         {
             on_board_mem_HelpBtnTooltip.IsOpen = true;
             on_board_mem_HelpBtnTooltip.PlacementTarget = on_board_mem_HelpBtn;
@@ -98,7 +98,7 @@ namespace Ixtelin.Darlene.UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Button_MouseLeave_1(object sender, MouseEventArgs e)
+        private void on_board_mem_HelpBtn_MouseLeave(object sender, MouseEventArgs e)
         {
             on_board_mem_HelpBtnTooltip.IsOpen = false;
         }
