@@ -42,8 +42,7 @@ namespace Ixtelin.Darlene.UI
             //< if type is workflow, add the sequence option when it is missing
             if(objMacro?.Type == MacroType.Workflow)
             {
-                var sequence = options.Where(t => t.Option.Equals(Application.Current.TryFindResource("Play_Sequence").ToString())).Count();
-                if (sequence >  0)
+                if (options.Where(t => t.Option.Equals(Application.Current.TryFindResource("Play_Sequence").ToString())).Count() >  0)
                 {
                     return;
                 }
@@ -356,8 +355,7 @@ namespace Ixtelin.Darlene.UI
         {
             if (this.ButtonAssignmentContent?.Content?.GetType() == typeof(LaunchProgram))
             {
-                var launchProgramUI = ((LaunchProgram)this.ButtonAssignmentContent.Content);
-                if (launchProgramUI.IsWebsiteBoxFocused())
+                if (((LaunchProgram)this.ButtonAssignmentContent.Content).IsWebsiteBoxFocused())
                 {
                     return;
                 }
@@ -366,8 +364,7 @@ namespace Ixtelin.Darlene.UI
             }
             else if (this.ButtonAssignmentContent?.Content?.GetType() == typeof(TextFunction))
             {
-                var textFunctionUI = ((TextFunction)this.ButtonAssignmentContent.Content);
-                if (textFunctionUI.IsTextBoxFocused())
+                if (((TextFunction)this.ButtonAssignmentContent.Content).IsTextBoxFocused())
                 {
                     return;
                 }
