@@ -1,4 +1,5 @@
 namespace Ixtelin.Darlene.UI {
+    using Contract.MacroLib;
     using Gma.System.MouseKeyHook;
     using Ixtelin.Synapse3.Advanced.ViewModel;
     using Ixtelin.Synapse3.ButtonAssignment;
@@ -50,7 +51,7 @@ namespace Ixtelin.Darlene.UI {
                 CheckInputAssignments(objBtnAssignmentScreenInterface, assignment);
 
                 var objButton = new ButtonModel();
-                string type2;
+                string assignedType;
                 foreach (var item in objDarleneVM.SelectedProfile.GetSetButtonGroup) {
                     if ((objButton = item.ButtonList.Where(obj => obj.IsFocused).FirstOrDefault()) != null) {
                         break;
@@ -81,11 +82,11 @@ namespace Ixtelin.Darlene.UI {
                     ((KeyboardFunctionModel)oldButtonActionBaseModel).TurboMode = objLocalKeyboardModel;
 
                     if (ButtonAssignmentContent.Content.GetType() == typeof(Ixtelin.Synapse3.ButtonAssignment.KeyboardFunction)) {
-                        GetKeyCodeControl().KeyUp += MainControl_KeyUp;
-                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Checked += MainControl_Checked;
-                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Unchecked += MainControl_Checked;
-                        ((TextBox)TurboModeControl.FindName("txtTurboSpeed")).TextChanged += MainControl_TextChanged;
-                        ((Slider)TurboModeControl.FindName("singleTickSlider")).ValueChanged += MainControl_ValueChanged;
+                        GetKeyCodeControl().KeyUp += KeyCodeControl_KeyUp;
+                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Checked += chkEnableTurbo_Checked;
+                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Unchecked += chkEnableTurbo_Checked;
+                        ((TextBox)TurboModeControl.FindName("txtTurboSpeed")).TextChanged += txtTurboSpeed_TextChanged;
+                        ((Slider)TurboModeControl.FindName("singleTickSlider")).ValueChanged += singleTickSlider_ValueChanged;
                     }
                 }
                 else if (objBtnAssignmentScreenInterface.GetType() == typeof(Ixtelin.Synapse3.ButtonAssignment.MouseFunction)) {
@@ -107,10 +108,10 @@ namespace Ixtelin.Darlene.UI {
                     ((MouseFunctionModel)oldButtonActionBaseModel).TurboMode = objLocalMouseModel;
 
                     if (ButtonAssignmentContent.Content.GetType() == typeof(Ixtelin.Synapse3.ButtonAssignment.MouseFunction)) {
-                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Checked += MainControl_Checked;
-                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Unchecked += MainControl_Checked;
-                        ((TextBox)TurboModeControl.FindName("txtTurboSpeed")).TextChanged += MainControl_TextChanged;
-                        ((Slider)TurboModeControl.FindName("singleTickSlider")).ValueChanged += MainControl_ValueChanged;
+                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Checked += chkEnableTurbo_Checked;
+                        ((CheckBox)TurboModeControl.FindName("chkEnableTurbo")).Unchecked += chkEnableTurbo_Checked;
+                        ((TextBox)TurboModeControl.FindName("txtTurboSpeed")).TextChanged += txtTurboSpeed_TextChanged;
+                        ((Slider)TurboModeControl.FindName("singleTickSlider")).ValueChanged += singleTickSlider_ValueChanged;
                     }
 
                     MouseFunctionModel objMouseFunctionModel = new MouseFunctionModel();
@@ -123,9 +124,9 @@ namespace Ixtelin.Darlene.UI {
                         objMouseFunctionModel.SelectedFunction.Id != 9 &&
                         objMouseFunctionModel.SelectedFunction.Id != 12 &&
                         objMouseFunctionModel.SelectedFunction.Id != 13 &&
-                       !(objMouseFunctionModel.SelectedFunction.Id == 14);
+                       !(objMouseFunctionModel.SelectedFunction.Id == (int)MacroRecord.ScrollModeSwitch);
 
-                    if (objMouseFunctionModel.SelectedFunction.Id == 5) {
+                    if (objMouseFunctionModel.SelectedFunction.Id == Convert.ToInt32(MouseFunctionBML.KEY_ON_THE_FLY)) {
                         if (objButton.TurboModeMouse.IsEnabled) {
                             InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                         }
@@ -151,21 +152,21 @@ namespace Ixtelin.Darlene.UI {
                     TurboModeControl.Visibility = Visibility.Collapsed;
                 }
 
-                type2 = string.Empty;
+                assignedType = string.Empty;
                 if (objButton.Assignment.Equals(Application.Current.TryFindResource("assignmentTypeMouse")?.ToString(), StringComparison.InvariantCultureIgnoreCase) ||
                     objButton.Assignment.Equals(Application.Current.TryFindResource("Function_SENSITIVITY")?.ToString(), StringComparison.InvariantCultureIgnoreCase) ||
                     objButton.Assignment.Equals(Application.Current.TryFindResource("Function_SWITCH_PROFILE")?.ToString(), StringComparison.InvariantCultureIgnoreCase)) {
 
                     if (!objButton.IsMapped) {
-                        type2 = Application.Current.TryFindResource("Function_DEFAULT")?.ToString();
+                        assignedType = Application.Current.TryFindResource("Function_DEFAULT")?.ToString();
                     }
                     else
-                        type2 = objButton.Assignment;
+                        assignedType = objButton.Assignment;
                 }
                 else
-                    type2 = objButton.Assignment;
+                    assignedType = objButton.Assignment;
 
-                if (screenType.ToUpper() == type2.ToUpper()) {
+                if (screenType.ToUpper() == assignedType.ToUpper()) {
                     DisableCancelSaveButton();
                 }
             }
@@ -187,8 +188,8 @@ namespace Ixtelin.Darlene.UI {
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="RoutedPropertyChangedEventArgs{System.Double}" /> instance containing the event data.</param>
-        private void MainControl_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e) {
-            MainControl_Checked(null, null);
+        private void singleTickSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e) {
+            chkEnableTurbo_Checked(null, null);
         }
 
         /// <summary>
@@ -196,8 +197,8 @@ namespace Ixtelin.Darlene.UI {
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="TextChangedEventArgs" /> instance containing the event data.</param>
-        void MainControl_TextChanged(object sender, TextChangedEventArgs e) {
-            MainControl_Checked(null, null);
+        void txtTurboSpeed_TextChanged(object sender, TextChangedEventArgs e) {
+            chkEnableTurbo_Checked(null, null);
         }
 
         /// <summary>
@@ -205,7 +206,7 @@ namespace Ixtelin.Darlene.UI {
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="RoutedEventArgs" /> instance containing the event data.</param>
-        void MainControl_Checked(object sender, RoutedEventArgs e) {
+        void chkEnableTurbo_Checked(object sender, RoutedEventArgs e) {
             if (ButtonAssignmentContent.Content != null) {
                 if ((ButtonAssignmentContent.Content is Ixtelin.Synapse3.ButtonAssignment.KeyboardFunction)) {
                     if (!_keyboardFunctionCommon.IsKeyRecordingSelected() || !string.IsNullOrEmpty(((KeyboardFunctionModel)GetSetObjIBaseModel)?.RebindKeyTo)) {
@@ -234,8 +235,8 @@ namespace Ixtelin.Darlene.UI {
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="KeyEventArgs" /> instance containing the event data.</param>
-        private void MainControl_KeyUp(object sender, KeyEventArgs e) {
-            MainControl_Checked(null, null);
+        private void KeyCodeControl_KeyUp(object sender, KeyEventArgs e) {
+            chkEnableTurbo_Checked(null, null);
         }
         #endregion ViewEvents
 

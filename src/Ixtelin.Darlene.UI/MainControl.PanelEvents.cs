@@ -42,8 +42,7 @@ namespace Ixtelin.Darlene.UI
             //< if type is workflow, add the sequence option when it is missing
             if(objMacro?.Type == MacroType.Workflow)
             {
-                var sequence = options.Where(t => t.Option.Equals(Application.Current.TryFindResource("Play_Sequence").ToString())).Count();
-                if (sequence >  0)
+                if (options.Where(t => t.Option.Equals(Application.Current.TryFindResource("Play_Sequence").ToString())).Count() >  0)
                 {
                     return;
                 }
@@ -86,7 +85,7 @@ namespace Ixtelin.Darlene.UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Button_MouseEnter_1(object sender, MouseEventArgs e)
+        private void on_board_mem_HelpBtn_MouseEnter(object sender, MouseEventArgs e)
         {
             on_board_mem_HelpBtnTooltip.IsOpen = true;
             on_board_mem_HelpBtnTooltip.PlacementTarget = on_board_mem_HelpBtn;
@@ -98,7 +97,7 @@ namespace Ixtelin.Darlene.UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Button_MouseLeave_1(object sender, MouseEventArgs e)
+        private void on_board_mem_HelpBtn_MouseLeave(object sender, MouseEventArgs e)
         {
             on_board_mem_HelpBtnTooltip.IsOpen = false;
         }
@@ -356,8 +355,7 @@ namespace Ixtelin.Darlene.UI
         {
             if (this.ButtonAssignmentContent?.Content?.GetType() == typeof(LaunchProgram))
             {
-                var launchProgramUI = ((LaunchProgram)this.ButtonAssignmentContent.Content);
-                if (launchProgramUI.IsWebsiteBoxFocused())
+                if (((LaunchProgram)this.ButtonAssignmentContent.Content).IsWebsiteBoxFocused())
                 {
                     return;
                 }
@@ -366,8 +364,7 @@ namespace Ixtelin.Darlene.UI
             }
             else if (this.ButtonAssignmentContent?.Content?.GetType() == typeof(TextFunction))
             {
-                var textFunctionUI = ((TextFunction)this.ButtonAssignmentContent.Content);
-                if (textFunctionUI.IsTextBoxFocused())
+                if (((TextFunction)this.ButtonAssignmentContent.Content).IsTextBoxFocused())
                 {
                     return;
                 }
