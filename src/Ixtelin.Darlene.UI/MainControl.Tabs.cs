@@ -55,7 +55,7 @@ namespace Ixtelin.Darlene.UI
                 int index = 0;
                 for (index = 0; index < this.tbPluginSubMenu.Items.Count; index++)
                 {
-                    if ((((Label)((RzTabItem)this.tbPluginSubMenu.Items[index] as RzTabItem).Header).Content.ToString()).ToUpper(CultureInfo.InvariantCulture) == tabName)
+                    if ((((Label)((RzTabItem)this.tbPluginSubMenu.Items[index]).Header).Content.ToString()).ToUpper(CultureInfo.InvariantCulture) == tabName)
                     {
                         break;
                     }
@@ -440,7 +440,7 @@ namespace Ixtelin.Darlene.UI
             isMouseDown = true;
             /* highlight click effects in tab item */
             Label selectOpacity = ((this.tbPluginSubMenu.SelectedItem as TabItem).Header as Label);
-            Label currentOpacity = ((Label)sender as Label);
+            Label currentOpacity = (Label)sender;
             if (currentOpacity.Name.ToString() != selectOpacity.Name.ToString())
             {
                 Control c = this.tbPluginSubMenu.FindName(currentOpacity.Name.ToString()) as Control;
@@ -462,7 +462,7 @@ namespace Ixtelin.Darlene.UI
         /// <param name="e"></param>
         private void TabItem_MouseEnter(object sender, MouseEventArgs e)
         {
-            Label currentOpacity = ((Label)sender as Label);
+            Label currentOpacity = (Label)sender;
 
             Control c = this.tbPluginSubMenu.FindName(currentOpacity.Name.ToString()) as Control;
             if (c != null)
@@ -482,7 +482,7 @@ namespace Ixtelin.Darlene.UI
         private void TabItem_MouseLeave(object sender, MouseEventArgs e)
         {
             Label selectOpacity = ((this.tbPluginSubMenu.SelectedItem as TabItem).Header as Label);
-            Label currentOpacity = ((Label)sender as Label);
+            Label currentOpacity = (Label)sender;
             if (currentOpacity.Name.ToString() != selectOpacity.Name.ToString())
             {
                 Control c = this.tbPluginSubMenu.FindName(currentOpacity.Name.ToString()) as Control;
