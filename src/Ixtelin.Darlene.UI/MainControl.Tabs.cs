@@ -439,11 +439,11 @@ namespace Ixtelin.Darlene.UI
         {
             isMouseDown = true;
             /* highlight click effects in tab item */
-            Label selectOpacity = ((this.tbPluginSubMenu.SelectedItem as TabItem).Header as Label);
-            Label currentOpacity = (Label)sender;
-            if (currentOpacity.Name.ToString() != selectOpacity.Name.ToString())
+            Label selectedLabel = ((this.tbPluginSubMenu.SelectedItem as TabItem).Header as Label);
+            Label currentLabel = (Label)sender;
+            if (currentLabel.Name.ToString() != selectedLabel.Name.ToString())
             {
-                Control c = this.tbPluginSubMenu.FindName(currentOpacity.Name.ToString()) as Control;
+                Control c = this.tbPluginSubMenu.FindName(currentLabel.Name.ToString()) as Control;
                 if (c != null)
                 {
                     c.Opacity = 0.50;
@@ -462,9 +462,9 @@ namespace Ixtelin.Darlene.UI
         /// <param name="e"></param>
         private void TabItem_MouseEnter(object sender, MouseEventArgs e)
         {
-            Label currentOpacity = (Label)sender;
+            Label currentLabel = (Label)sender;
 
-            Control c = this.tbPluginSubMenu.FindName(currentOpacity.Name.ToString()) as Control;
+            Control c = this.tbPluginSubMenu.FindName(currentLabel.Name.ToString()) as Control;
             if (c != null)
             {
                 c.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
@@ -481,11 +481,11 @@ namespace Ixtelin.Darlene.UI
         /* Resetting to Transparent if mousr hover */
         private void TabItem_MouseLeave(object sender, MouseEventArgs e)
         {
-            Label selectOpacity = ((this.tbPluginSubMenu.SelectedItem as TabItem).Header as Label);
-            Label currentOpacity = (Label)sender;
-            if (currentOpacity.Name.ToString() != selectOpacity.Name.ToString())
+            Label selectedLabel = ((this.tbPluginSubMenu.SelectedItem as TabItem).Header as Label);
+            Label currentLabel = (Label)sender;
+            if (currentLabel.Name.ToString() != selectedLabel.Name.ToString())
             {
-                Control c = this.tbPluginSubMenu.FindName(currentOpacity.Name.ToString()) as Control;
+                Control c = this.tbPluginSubMenu.FindName(currentLabel.Name.ToString()) as Control;
                 if (c != null)
                 {
                     c.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#4CFFFFFF"));
