@@ -394,8 +394,7 @@ namespace Ixtelin.Darlene.UI
         {
             if (isMouseDown)
             {
-                bool isValueChanged = ButtonAssignmentFunctionHelper.IsButtonAssignmentValueChanged(getSetObjIBaseModel, oldButtonActionBaseModel);
-                if (isValueChanged)
+                if (ButtonAssignmentFunctionHelper.IsButtonAssignmentValueChanged(getSetObjIBaseModel, oldButtonActionBaseModel))
                 {
                     string remappingResult = ShowSaveRemappedWindow();
                     if (remappingResult == "Cancel")
