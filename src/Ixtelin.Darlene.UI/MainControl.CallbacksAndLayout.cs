@@ -655,8 +655,7 @@ namespace Ixtelin.Darlene.UI
 		#region Mouse SCREEN
 		private void btnSetEnabled(object sender, EventArgs e)
 		{
-			Ixtelin.Synapse3.BatteryIndicator.NewBatteryIndicator btn = (Ixtelin.Synapse3.BatteryIndicator.NewBatteryIndicator)sender;
-			btn.IsEnabled = true;
+			((Ixtelin.Synapse3.BatteryIndicator.NewBatteryIndicator)sender).IsEnabled = true;
 		}
 		#endregion
 		#endregion
