@@ -312,25 +312,25 @@ namespace Ixtelin.Darlene.UI
 						== currentMappings.Where(p => p.IsHyperShift == isHyperShift).Count())
 					{
 						ObservableCollection<ButtonModel> buttons = (ButtonAssignmentList.ItemsSource as ObservableCollection<ButtonModel>);
-						Contract.MappingsLib.Mapping tempMap = null;
+						Contract.MappingsLib.Mapping buttonMapping = null;
 
 						for (int i = 0; i < buttons.Count; i++)
 						{
-							tempMap =
+							buttonMapping =
 								currentMappings.First(p => p.IsHyperShift == isHyperShift
 								&& (int)p.Button.ButtonMapping == ButtonMappingKey.First(offset => offset.Key.ToLower().Replace(" ", "").Equals(buttons[i].ButtonKey.ToLower()
 								.Replace(" ", ""))).Value);
 
-							if (tempMap.ButtonFunctionalityMap.IsCustommacro())
+							if (buttonMapping.ButtonFunctionalityMap.IsCustommacro())
 							{
-								tempMap.ButtonFunctionalityMap.IsCustomMacro = true;
-								tempMap.ButtonFunctionalityMap.CustomMacroName = MacroModel.MacroNameMappings["default"];
+								buttonMapping.ButtonFunctionalityMap.IsCustomMacro = true;
+								buttonMapping.ButtonFunctionalityMap.CustomMacroName = MacroModel.MacroNameMappings["default"];
 							}
 
 							buttons[i] =
 								buttons[i].ToButtonModel(
-								tempMap,
-								DarleneModel.CurrentDeviceMetadata.DeviceImages.Find(_new => _new.ImageType.Equals(Contract.ImageType.button_listing)).ImageData,
+								buttonMapping,
+								DarleneModel.CurrentDeviceMetadata.DeviceImages.Find(image => image.ImageType.Equals(Contract.ImageType.button_listing)).ImageData,
 								DarleneModel.CurrentDeviceProfileImage);
 						}
 
@@ -348,14 +348,14 @@ namespace Ixtelin.Darlene.UI
 						{
 							buttons =
 							DarleneModel.CurrentGhostMap.Where(p => p.IsHyperShift == isHyperShift)
-							.Select(p => p.ToButtonModel(DarleneModel.CurrentDeviceMetadata.DeviceImages.Find(_new => _new.ImageType.Equals(Contract.ImageType.button_listing)).ImageData,
+							.Select(p => p.ToButtonModel(DarleneModel.CurrentDeviceMetadata.DeviceImages.Find(image => image.ImageType.Equals(Contract.ImageType.button_listing)).ImageData,
 							DarleneModel.CurrentDeviceProfileImage)).ToList();
 						}
 						else
 						{
 							buttons =
 							currentMappings.Where(p => p.IsHyperShift == isHyperShift)
-							.Select(p => p.ToButtonModel(DarleneModel.CurrentDeviceMetadata.DeviceImages.Find(_new => _new.ImageType.Equals(Contract.ImageType.button_listing)).ImageData,
+							.Select(p => p.ToButtonModel(DarleneModel.CurrentDeviceMetadata.DeviceImages.Find(image => image.ImageType.Equals(Contract.ImageType.button_listing)).ImageData,
 							DarleneModel.CurrentDeviceProfileImage)).ToList();
 						}
 
