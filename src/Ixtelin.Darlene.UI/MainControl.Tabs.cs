@@ -55,7 +55,7 @@ namespace Ixtelin.Darlene.UI
                 int index = 0;
                 for (index = 0; index < this.tbPluginSubMenu.Items.Count; index++)
                 {
-                    if ((((Label)((RzTabItem)this.tbPluginSubMenu.Items[index] as RzTabItem).Header).Content.ToString()).ToUpper(CultureInfo.InvariantCulture) == tabName)
+                    if ((((Label)((RzTabItem)this.tbPluginSubMenu.Items[index]).Header).Content.ToString()).ToUpper(CultureInfo.InvariantCulture) == tabName)
                     {
                         break;
                     }
@@ -394,8 +394,7 @@ namespace Ixtelin.Darlene.UI
         {
             if (isMouseDown)
             {
-                bool isValueChanged = ButtonAssignmentFunctionHelper.IsButtonAssignmentValueChanged(getSetObjIBaseModel, oldButtonActionBaseModel);
-                if (isValueChanged)
+                if (ButtonAssignmentFunctionHelper.IsButtonAssignmentValueChanged(getSetObjIBaseModel, oldButtonActionBaseModel))
                 {
                     string remappingResult = ShowSaveRemappedWindow();
                     if (remappingResult == "Cancel")
@@ -439,11 +438,11 @@ namespace Ixtelin.Darlene.UI
         {
             isMouseDown = true;
             /* highlight click effects in tab item */
-            Label selectOpacity = ((this.tbPluginSubMenu.SelectedItem as TabItem).Header as Label);
-            Label currentOpacity = ((Label)sender as Label);
-            if (currentOpacity.Name.ToString() != selectOpacity.Name.ToString())
+            Label selectedLabel = ((this.tbPluginSubMenu.SelectedItem as TabItem).Header as Label);
+            Label currentLabel = (Label)sender;
+            if (currentLabel.Name.ToString() != selectedLabel.Name.ToString())
             {
-                Control c = this.tbPluginSubMenu.FindName(currentOpacity.Name.ToString()) as Control;
+                Control c = this.tbPluginSubMenu.FindName(currentLabel.Name.ToString()) as Control;
                 if (c != null)
                 {
                     c.Opacity = 0.50;
@@ -462,9 +461,9 @@ namespace Ixtelin.Darlene.UI
         /// <param name="e"></param>
         private void TabItem_MouseEnter(object sender, MouseEventArgs e)
         {
-            Label currentOpacity = ((Label)sender as Label);
+            Label currentLabel = (Label)sender;
 
-            Control c = this.tbPluginSubMenu.FindName(currentOpacity.Name.ToString()) as Control;
+            Control c = this.tbPluginSubMenu.FindName(currentLabel.Name.ToString()) as Control;
             if (c != null)
             {
                 c.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FFFFFF"));
@@ -481,11 +480,11 @@ namespace Ixtelin.Darlene.UI
         /* Resetting to Transparent if mousr hover */
         private void TabItem_MouseLeave(object sender, MouseEventArgs e)
         {
-            Label selectOpacity = ((this.tbPluginSubMenu.SelectedItem as TabItem).Header as Label);
-            Label currentOpacity = ((Label)sender as Label);
-            if (currentOpacity.Name.ToString() != selectOpacity.Name.ToString())
+            Label selectedLabel = ((this.tbPluginSubMenu.SelectedItem as TabItem).Header as Label);
+            Label currentLabel = (Label)sender;
+            if (currentLabel.Name.ToString() != selectedLabel.Name.ToString())
             {
-                Control c = this.tbPluginSubMenu.FindName(currentOpacity.Name.ToString()) as Control;
+                Control c = this.tbPluginSubMenu.FindName(currentLabel.Name.ToString()) as Control;
                 if (c != null)
                 {
                     c.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#4CFFFFFF"));
