@@ -1,4 +1,4 @@
-// Stand-in for the Synapse 3 host's logger, Ixtelin.Synapse3.Logging.RzLogger (also the one the plug-in names LogUtils.Logger): writes lines to System.Diagnostics.Trace.
+// Stand-in for the Synapse 3 host's logger, Ixtelin.Synapse3.Logging.RzLogger (also the one the plug-in names Logger): writes lines to System.Diagnostics.Trace.
 using System;
 using System.Diagnostics;
 
